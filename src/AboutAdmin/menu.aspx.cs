@@ -1,0 +1,62 @@
+namespace WebVote.AboutAdmin
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		menu 的摘要说明。
+	/// </summary>
+	public class menu : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.Label Label2;
+		protected System.Web.UI.WebControls.HyperLink hplMain;
+		protected System.Web.UI.WebControls.HyperLink HyperLink6;
+		protected global::WebVote.AboutAdminData.menu Menu1;
+		protected System.Web.UI.WebControls.HyperLink hplPassEdit;
+		protected System.Web.UI.WebControls.HyperLink hplUser;
+		protected System.Web.UI.WebControls.HyperLink hplLogout;
+		protected System.Web.UI.WebControls.HyperLink hplHome;
+		protected System.Web.UI.WebControls.Label Label1;
+
+
+		#region  Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+
+		}
+		#endregion
+
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(Session["loginname"]!=null)
+			{
+			}
+			else
+			{
+				Response.Redirect("logine.aspx");
+			}
+
+		}
+
+
+	
+
+
+	}
+}

@@ -1,0 +1,17 @@
+namespace WebVote.MobileVote
+{
+    public partial class doc_pdf_disp_h5
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label lblDocNo;
+        protected global::System.Web.UI.WebControls.Button btnReturnMain;
+        protected global::System.Web.UI.WebControls.Button btnReturn;
+        protected global::System.Web.UI.WebControls.Button btnDownload;
+        protected global::System.Web.UI.WebControls.TextBox txtDocName;
+        protected global::System.Web.UI.WebControls.TextBox txtDocNameS;
+        protected global::System.Web.UI.WebControls.Label lblDocId;
+        protected global::System.Web.UI.WebControls.Literal ltlDownLoad;
+        protected global::System.Web.UI.WebControls.Literal ltlFile;
+    }
+}

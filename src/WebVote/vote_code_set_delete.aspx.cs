@@ -1,0 +1,69 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using WebClassOne;
+
+namespace WebVote.WebVote
+{
+    public class vote_code_set_delete : System.Web.UI.Page
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected System.Web.UI.HtmlControls.HtmlTable TABLE2;
+        protected System.Web.UI.WebControls.Label Label6;
+        protected System.Web.UI.WebControls.HyperLink HyperLink2;
+        protected System.Web.UI.WebControls.HyperLink HyperLink1;
+
+        public AboutVote vote = new AboutVote();
+        public int DelResult;
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            string sDel = System.Convert.ToString(Request.QueryString["id"]);
+            if (Session["jusername"] == null)
+            {
+                Response.Redirect("login.aspx");
+            }
+            else
+            {
+                if (!IsPostBack)
+                {
+                    
+                }
+            }
+
+            string sTable = Session["tTable"].ToString();
+            DelResult = vote.CodeList_Delete(sTable, sDel);
+            if (DelResult == 1)
+            {
+                string sRetURL = Session["vote_code_set_delete_RetURL"].ToString();
+                Response.Redirect(sRetURL);
+            }
+            else
+            {
+            }
+            
+        }
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+        }
+        #endregion
+    }
+
+}
