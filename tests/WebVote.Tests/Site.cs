@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+namespace WebVote.Tests
+{
+    // A browser for the started site: keeps cookies, follows redirects, posts forms back with their fields.
+    public class Browser
+    {
+        public static readonly string Root = Environment.GetEnvironmentVariable("WEBVOTE_URL") ?? "http://127.0.0.1:8080";
+        readonly HttpClient client;
+        public string Html = "";
+        public Uri Url;
+
+        public Browser()
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+        }
+
+        public string Get(string path)
+        {
+            return Read(client.GetAsync(new Uri(new Uri(Root), path)).Result);
+        }
+
+        string Read(HttpResponseMessage response)
+        {
+            Url = response.RequestMessage.RequestUri;
+            Html = response.Content.ReadAsStringAsync().Result;
+            return Html;
+        }
+
+        // Posts the page's form: its current fields, the given ones (by control ID) and the clicked button.
+        public string Post(Dictionary<string, string> fields, string button)
+        {
+            Dictionary<string, string> form = Fields(Html);
+            foreach (KeyValuePair<string, string> f in fields)
+                form[Name(f.Key)] = f.Value;
+            if (button != null) form[Name(button)] = "x";
+            string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            return Read(client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
+        }
+
+        // A control's posted name: the name that equals the ID or ends with $ID.
+        string Name(string id)
+        {
+            foreach (Match m in Regex.Matches(Html, "name=\"([^\"]+)\""))
+            {
+                string n = m.Groups[1].Value;
+                if (n == id || n.EndsWith("$" + id)) return n;
+            }
+            return id;
+        }
+
+        static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        // The fields a browser sends: inputs with values, checked boxes, selected options, text areas.
+        static Dictionary<string, string> Fields(string html)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>"))
+            {
+                string tag = m.Value, name = Attr(tag, "name"), type = Attr(tag, "type") ?? "text";
+                if (name == null || type == "submit" || type == "button" || type == "image" || type == "file") continue;
+                if ((type == "checkbox" || type == "radio") && !tag.Contains("checked")) continue;
+                form[name] = Attr(tag, "value") ?? (type == "checkbox" ? "on" : "");
+            }
+            foreach (Match m in Regex.Matches(html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option[^>]*>");
+                if (name == null || options.Count == 0) continue;
+                string value = Attr(options[0].Value, "value");
+                foreach (Match o in options)
+                    if (o.Value.Contains("selected")) value = Attr(o.Value, "value");
+                form[name] = value;
+            }
+            foreach (Match m in Regex.Matches(html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+                form[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+            return form;
+        }
+    }
+
+    // Rows that a test needs, straight into the site's database.
+    public static class Sql
+    {
+        const string Connection = "Server=127.0.0.1;Database=webvote;User ID=webvote;Password=webvote;CharacterSet=utf8mb4;TreatTinyAsBoolean=false";
+
+        public static object Run(string sql)
+        {
+            using (MySqlConnection conn = new MySqlConnection(Connection))
+            {
+                conn.Open();
+                return new MySqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        // The MD5 forms that the committee login checks.
+        public static string Md5(string password)
+        {
+            return System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password, "MD5");
+        }
+
+        public static void AddUser(string name, string password, int power, string note)
+        {
+            string md5 = Md5(password);
+            Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,nUserPower,tNote,tUserWebModel,tBuildingCode,tBuilding) VALUES('"
+                + name + "','" + md5 + "','" + md5.Substring(8, 16) + "'," + power + ",'" + note + "','业委会信息管理','01','阳光小区')");
+        }
+
+        public static void AddOwner(string name, string mobile, string password, string kind)
+        {
+            Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower) VALUES('"
+                + name + "','" + mobile + "','" + password + "','01','阳光小区','" + kind + "',1)");
+        }
+    }
+}
