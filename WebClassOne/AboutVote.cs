@@ -11,5 +11,375 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT * FROM tOwner WHERE tMobile=@login AND tPassword=@pass",
                 "@login", login, "@pass", password);
         }
+
+        // The building with this code (vote_home_h5, vote_main_h5).
+        public DataSet Building_Detail(string tableName, string code)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tBuilding WHERE tCode=@code", "@code", code);
+        }
+
+        // The class that documents uploaded from the phone go under.
+        public string Get_Building_Class(string code)
+        {
+            return Db.Text("SELECT tClass FROM tBuilding WHERE tCode=@code", "@code", code);
+        }
+
+        // The unit number of an owner.
+        public string Get_Owner_UnitNo(string ownerId)
+        {
+            return Db.Text("SELECT tUnitNo FROM tOwner WHERE iId=@id", "@id", ownerId);
+        }
+
+        // The names of the owners of a unit.
+        public string Get_UnitNo_OwnerList(string unitNo)
+        {
+            return Db.Text("SELECT GROUP_CONCAT(tName SEPARATOR ',') FROM tOwner WHERE tUnitNo=@u", "@u", unitNo);
+        }
+
+        // The menu entries of a main-page class open to this owner: "|code|code|".
+        public string Get_UserPower(string ownerId, string menuClass)
+        {
+            return "|" + Db.Text("SELECT GROUP_CONCAT(tCode ORDER BY tCode SEPARATOR '|') FROM tUserPower WHERE tClass=@c AND (iOwnerId=0 OR iOwnerId=@id)",
+                "@c", menuClass, "@id", ownerId) + "|";
+        }
+
+        // The title of a building, by its name.
+        public string Get_Building_Title(string building)
+        {
+            return Db.Text("SELECT tTitle FROM tBuilding WHERE tName=@b", "@b", building);
+        }
+
+        public bool Get_Owner_Manager(string ownerId)
+        {
+            return Db.Text("SELECT bManager FROM tOwner WHERE iId=@id", "@id", ownerId) == "-1";
+        }
+
+        // 业主 or 物业.
+        public string Get_Owner_Property(string ownerId)
+        {
+            return Db.Text("SELECT tKind FROM tOwner WHERE iId=@id", "@id", ownerId);
+        }
+
+        // A building's questionnaires by name and issue dates.
+        public DataSet Questionnaire_List(string tableName, string building, string fileName, string date1, string date2, string ownerId)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tQuestionnaire WHERE tBuilding=@b AND tFileName LIKE CONCAT('%',@f,'%')"
+                + " AND (@d1='' OR dIssueDate>=@d1) AND (@d2='' OR dIssueDate<DATE_ADD(@d2, INTERVAL 1 DAY)) ORDER BY dIssueDate DESC",
+                "@b", building, "@f", fileName, "@d1", date1, "@d2", date2);
+        }
+
+        public int VoteList_Insert(string ownerId, string owner, string docListId, string fileName, string option, string voteDate)
+        {
+            return Db.Execute("INSERT INTO tVoteList (iOwnerId, tOwner, iDocListId, tFileName, tOption, dVoteDate) VALUES (@o, @n, @d, @f, @op, @dt)",
+                "@o", ownerId, "@n", owner, "@d", docListId, "@f", fileName, "@op", option, "@dt", voteDate);
+        }
+
+        public string Get_DocList_FileName(string docId)
+        {
+            return Db.Text("SELECT tFileName FROM tDocList WHERE iId=@id", "@id", docId);
+        }
+
+        // A document's PDF attachments; htmlFileName is the file's name without its folder.
+        public DataSet DocPdfList_List(string tableName, string docId)
+        {
+            return Db.Fill(tableName, "SELECT *, SUBSTRING_INDEX(REPLACE(tFilePath,'\\\\','/'),'/',-1) AS htmlFileName FROM tDocPdfList WHERE iDocId=@d ORDER BY iId",
+                "@d", docId);
+        }
+
+        public DataSet DocPdfList_Detail(string id)
+        {
+            return Db.Fill("tDocPdfList", "SELECT * FROM tDocPdfList WHERE iId=@id", "@id", id);
+        }
+
+        public int DocPdfList_Insert(string docId, string filePath, string updtDate, string updtOper)
+        {
+            return Db.Execute("INSERT INTO tDocPdfList (iDocId, tFilePath, dUpdtDate, tUpdtOper) VALUES (@d, @f, @dt, @op)",
+                "@d", docId, "@f", filePath, "@dt", updtDate, "@op", updtOper);
+        }
+
+        public int DocPdfList_Delete(string id)
+        {
+            return Db.Execute("DELETE FROM tDocPdfList WHERE iId=@id", "@id", id);
+        }
+
+        // All buildings, for the operator's building list.
+        public DataSet Building_List(string tableName)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tBuilding ORDER BY tCode");
+        }
+
+        // A building's code, by its name.
+        public string Get_Building_Code(string building)
+        {
+            return Db.Text("SELECT tCode FROM tBuilding WHERE tName=@b", "@b", building);
+        }
+
+        // Owner_List sets these from the owner it finds: 业主 or 物业, the manager flag and the user power.
+        public string sProperty = "";
+        public string sManager = "";
+        public string sUserPower = "";
+
+        // An owner by id; tProperty is the kind (业主 or 物业).
+        public DataSet Owner_List(string tableName, string id)
+        {
+            DataSet ds = Db.Fill(tableName, "SELECT *, tKind AS tProperty FROM tOwner WHERE iId=@id", "@id", id);
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                DataRow r = ds.Tables[0].Rows[0];
+                sProperty = r["tKind"].ToString();
+                sManager = r["bManager"].ToString();
+                sUserPower = r["nUserPower"].ToString();
+            }
+            return ds;
+        }
+
+        // Owners of a building (its name or code); empty conditions are left out.
+        public DataSet Owner_List_Query(string tableName, string building, string name, string unitNo, string mobile,
+            string ownerList, string manager, string vote, string property, string relation)
+        {
+            return Db.Fill(tableName, "SELECT *, tKind AS tProperty, CONCAT(tUnitNo, ' ', tName) AS tOwner FROM tOwner"
+                + " WHERE (tBuilding=@b OR tBuildingCode=@b) AND tName LIKE @name AND tUnitNo LIKE @unit AND tMobile LIKE @mobile"
+                + " AND tOwnerList LIKE @list AND tRelation LIKE @rel AND (@man='' OR bManager=@man) AND (@vote='' OR bVote=@vote)"
+                + " AND (@prop='' OR tKind=@prop) ORDER BY tUnitNo, iId",
+                "@b", building, "@name", "%" + name + "%", "@unit", "%" + unitNo + "%", "@mobile", "%" + mobile + "%",
+                "@list", "%" + ownerList + "%", "@rel", "%" + relation + "%", "@man", manager, "@vote", vote, "@prop", property);
+        }
+
+        static object Date(string s)
+        {
+            System.DateTime d;
+            return System.DateTime.TryParse(s, out d) ? (object)d : null;
+        }
+
+        static decimal Num(string s)
+        {
+            decimal n;
+            return decimal.TryParse(s, out n) ? n : 0;
+        }
+
+        public int Owner_Insert(string name, string nickName, string mobile, string password, string identifyCode, string buildingNo,
+            string floor, string room, string unitNo, string remark, string manager, string buildingCode, string building, string area,
+            string vote, string ownerList, string importFrom, string importDate, string amount1, string amount2, string amount3,
+            string amount4, string kind, int userPower, string oper, string operDate)
+        {
+            return Db.Execute("INSERT INTO tOwner (tName, tNickName, tMobile, tPassword, tIdentifyCode, tBuildingNo, tFloor, tRoom, tUnitNo,"
+                + " tRemark, bManager, tBuildingCode, tBuilding, nArea, bVote, tOwnerList, tImportFrom, dImportDate, mAmount1, mAmount2,"
+                + " mAmount3, mAmount4, tKind, nUserPower, tInputOper, dInputDate) VALUES (@name, @nick, @mobile, @pass, @idc, @bno,"
+                + " @floor, @room, @unit, @rem, @man, @bcode, @b, @area, @vote, @list, @from, @fromDate, @a1, @a2, @a3, @a4, @kind,"
+                + " @power, @oper, @date)",
+                "@name", name, "@nick", nickName, "@mobile", mobile, "@pass", password, "@idc", identifyCode, "@bno", buildingNo,
+                "@floor", floor, "@room", room, "@unit", unitNo, "@rem", remark, "@man", manager, "@bcode", buildingCode, "@b", building,
+                "@area", Num(area), "@vote", vote, "@list", ownerList, "@from", importFrom, "@fromDate", Date(importDate),
+                "@a1", Num(amount1), "@a2", Num(amount2), "@a3", Num(amount3), "@a4", Num(amount4), "@kind", kind,
+                "@power", userPower, "@oper", oper, "@date", Date(operDate));
+        }
+
+        public int Owner_Update(string id, string name, string nickName, string mobile, string password, string identifyCode,
+            string buildingNo, string floor, string room, string unitNo, string remark, string manager, string buildingCode,
+            string building, string area, string vote, string ownerList, string computerName, string browser, string amount1,
+            string amount2, string amount3, string amount4, string kind, int userPower, string oper, string operDate)
+        {
+            return Db.Execute("UPDATE tOwner SET tName=@name, tNickName=@nick, tMobile=@mobile, tPassword=@pass, tIdentifyCode=@idc,"
+                + " tBuildingNo=@bno, tFloor=@floor, tRoom=@room, tUnitNo=@unit, tRemark=@rem, bManager=@man, tBuildingCode=@bcode,"
+                + " tBuilding=@b, nArea=@area, bVote=@vote, tOwnerList=@list, mAmount1=@a1, mAmount2=@a2, mAmount3=@a3, mAmount4=@a4,"
+                + " tKind=@kind, nUserPower=@power, tInputOper=@oper, dInputDate=@date WHERE iId=@id",
+                "@name", name, "@nick", nickName, "@mobile", mobile, "@pass", password, "@idc", identifyCode, "@bno", buildingNo,
+                "@floor", floor, "@room", room, "@unit", unitNo, "@rem", remark, "@man", manager, "@bcode", buildingCode, "@b", building,
+                "@area", Num(area), "@vote", vote, "@list", ownerList, "@a1", Num(amount1), "@a2", Num(amount2), "@a3", Num(amount3),
+                "@a4", Num(amount4), "@kind", kind, "@power", userPower, "@oper", oper, "@date", Date(operDate), "@id", id);
+        }
+
+        public int OwnerList_Delete(string id)
+        {
+            return Db.Execute("DELETE FROM tOwner WHERE iId=@id", "@id", id);
+        }
+
+        // Another owner (not id) with the same building, unit, name and mobile.
+        public bool Get_Mobile_Double(string id, string building, string unitNo, string name, string mobile)
+        {
+            return Db.Count("SELECT COUNT(*) FROM tOwner WHERE iId<>@id AND tBuilding=@b AND tUnitNo=@unit AND tName=@name AND tMobile=@mobile",
+                "@id", id, "@b", building, "@unit", unitNo, "@name", name, "@mobile", mobile) > 0;
+        }
+
+        // Another owner (not id) of the unit who has this vote right.
+        public bool Get_Vote_Double(string id, string building, string unitNo, string vote)
+        {
+            return Db.Count("SELECT COUNT(*) FROM tOwner WHERE iId<>@id AND tBuilding=@b AND tUnitNo=@unit AND bVote=@vote",
+                "@id", id, "@b", building, "@unit", unitNo, "@vote", vote) > 0;
+        }
+
+        public DataSet UnitNo_Detail(string tableName, string unitNo)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tUnitNo WHERE tUnitNo=@unit", "@unit", unitNo);
+        }
+
+        public DataSet UnitNo_List(string tableName, string id)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tUnitNo WHERE iId=@id", "@id", id);
+        }
+
+        public DataSet UnitNo_List_Query(string tableName, string building, string unitNo)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tUnitNo WHERE tBuilding=@b AND tUnitNo LIKE @unit ORDER BY tUnitNo",
+                "@b", building, "@unit", "%" + unitNo + "%");
+        }
+
+        public int UnitNo_Insert(string buildingNo, string floor, string room, string unitNo, string building, string buildingCode)
+        {
+            return Db.Execute("INSERT INTO tUnitNo (tBuildingNo, tFloor, tRoom, tUnitNo, tBuilding, tBuildingCode) VALUES (@bno, @floor, @room, @unit, @b, @bcode)",
+                "@bno", buildingNo, "@floor", floor, "@room", room, "@unit", unitNo, "@b", building, "@bcode", buildingCode);
+        }
+
+        public int UnitNo_Update(string id, string buildingNo, string floor, string room, string unitNo, string building, string buildingCode)
+        {
+            return Db.Execute("UPDATE tUnitNo SET tBuildingNo=@bno, tFloor=@floor, tRoom=@room, tUnitNo=@unit, tBuilding=@b, tBuildingCode=@bcode WHERE iId=@id",
+                "@bno", buildingNo, "@floor", floor, "@room", room, "@unit", unitNo, "@b", building, "@bcode", buildingCode, "@id", id);
+        }
+
+        public int UnitNoList_Delete(string id)
+        {
+            return Db.Execute("DELETE FROM tUnitNo WHERE iId=@id", "@id", id);
+        }
+
+        // The code tables the pages name; any other name is refused.
+        static string CodeTable(string table)
+        {
+            if (table != "tBuildingNo" && table != "tRoomNo" && table != "tKind")
+                throw new System.ArgumentException("no code table " + table);
+            return table;
+        }
+
+        public DataSet Code_List(string table, string building, string code, string name)
+        {
+            return Db.Fill(table, "SELECT * FROM " + CodeTable(table) + " WHERE tBuilding IN (@b, '') AND tCode LIKE @code AND tName LIKE @name ORDER BY tCode",
+                "@b", building, "@code", "%" + code + "%", "@name", "%" + name + "%");
+        }
+
+        public DataSet Code_List_iId(string table, string id)
+        {
+            return Db.Fill(table, "SELECT * FROM " + CodeTable(table) + " WHERE iId=@id", "@id", id);
+        }
+
+        public int CodeList_Insert(string table, string code, string name, string indexCode, string building)
+        {
+            return Db.Execute("INSERT INTO " + CodeTable(table) + " (tCode, tName, tIndexCode, tBuilding) VALUES (@code, @name, @index, @b)",
+                "@code", code, "@name", name, "@index", indexCode, "@b", building);
+        }
+
+        public int CodeList_Update(string table, string code, string name, string indexCode, string building, string id)
+        {
+            return Db.Execute("UPDATE " + CodeTable(table) + " SET tCode=@code, tName=@name, tIndexCode=@index, tBuilding=@b WHERE iId=@id",
+                "@code", code, "@name", name, "@index", indexCode, "@b", building, "@id", id);
+        }
+
+        public int CodeList_Delete(string table, string id)
+        {
+            return Db.Execute("DELETE FROM " + CodeTable(table) + " WHERE iId=@id", "@id", id);
+        }
+
+        // Document classes and statuses of a building, with those of every building.
+        public DataSet Class_List(string buildingCode)
+        {
+            return Db.Fill("tClass", "SELECT tCode, tName FROM tClass WHERE tBuildingCode IN (@b, '') ORDER BY tCode", "@b", buildingCode);
+        }
+
+        public DataSet Status_List(string buildingCode)
+        {
+            return Db.Fill("tStatus", "SELECT tCode, tName FROM tStatus WHERE tBuildingCode IN (@b, '') ORDER BY tCode", "@b", buildingCode);
+        }
+
+        // -1 when a .docx lies beside the document.
+        static int HasWord(string filePath)
+        {
+            string word = System.IO.Path.ChangeExtension(filePath, ".docx");
+            return word != filePath && System.IO.File.Exists(word) ? -1 : 0;
+        }
+
+        // A new document, numbered after the building's last.
+        public int DocList_Insert(string fileName, string filePath, string docClass, string disp, string vote, string issueDate,
+            string deadLine, string currentDate, string buildingCode, string building, string manager, string oper, string operDate)
+        {
+            return Db.Execute("INSERT INTO tDocList (iNo, tFileName, tFilePath, tClass, bDisp, bVote, bManager, bHasWord, dIssueDate, dDeadLine,"
+                + " dCurrentDate, tBuildingCode, tBuilding, tInputOper, dInputDate) SELECT COALESCE(MAX(iNo), 0) + 1, @name, @path, @class,"
+                + " @disp, @vote, @man, @word, @issue, @dead, @cur, @bcode, @b, @oper, @date FROM tDocList WHERE tBuilding=@b",
+                "@name", fileName, "@path", filePath, "@class", docClass, "@disp", disp, "@vote", vote, "@man", manager,
+                "@word", HasWord(filePath), "@issue", Date(issueDate), "@dead", Date(deadLine), "@cur", Date(currentDate),
+                "@bcode", buildingCode, "@b", building, "@oper", oper, "@date", Date(operDate));
+        }
+
+        // A date left empty keeps the stored one.
+        public int DocList_Update(string id, string fileName, string filePath, string docClass, string status, string statusCode,
+            string disp, string vote, string issueDate, string deadLine, string currentDate, string buildingCode, string building,
+            string manager, string wuYe, string oper, string operDate)
+        {
+            return Db.Execute("UPDATE tDocList SET tFileName=@name, tFilePath=@path, tClass=@class, tStatus=@status, tStatusCode=@scode,"
+                + " bDisp=@disp, bVote=@vote, dIssueDate=COALESCE(@issue, dIssueDate), dDeadLine=COALESCE(@dead, dDeadLine),"
+                + " dCurrentDate=COALESCE(@cur, dCurrentDate), tBuildingCode=@bcode, tBuilding=@b, bManager=@man, bWuYe=@wuye,"
+                + " bHasWord=@word, tUpdtOper=@oper, dUpdtDate=@date WHERE iId=@id",
+                "@name", fileName, "@path", filePath, "@class", docClass, "@status", status, "@scode", statusCode, "@disp", disp,
+                "@vote", vote, "@issue", Date(issueDate), "@dead", Date(deadLine), "@cur", Date(currentDate), "@bcode", buildingCode,
+                "@b", building, "@man", manager, "@wuye", wuYe, "@word", HasWord(filePath), "@oper", oper, "@date", Date(operDate), "@id", id);
+        }
+
+        public int DocList_Delete(string id)
+        {
+            Db.Execute("DELETE FROM tDocPicList WHERE iDocId=@id", "@id", id);
+            return Db.Execute("DELETE FROM tDocList WHERE iId=@id", "@id", id);
+        }
+
+        // Hides a document.
+        public int DocList_bDisp_Update(string id)
+        {
+            return Db.Execute("UPDATE tDocList SET bDisp=0 WHERE iId=@id", "@id", id);
+        }
+
+        public string Get_DocList_FilePath(string id)
+        {
+            return Db.Text("SELECT tFilePath FROM tDocList WHERE iId=@id", "@id", id);
+        }
+
+        // Documents of a building. docClass is a class name or code (全部 or empty: all); manager "0" leaves out the
+        // managers' documents; property 物业 keeps the documents shown to the property company; dates bound the issue date.
+        public DataSet DocList_List(string tableName, string docClass, string building, string fileName, string manager, string disp,
+            string vote, string issueDate1, string issueDate2, string property, string no)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tDocList WHERE tBuilding=@b AND tFileName LIKE @name"
+                + " AND (@class IN ('', '全部') OR tClass=@class OR tClass IN (SELECT tName FROM tClass WHERE tCode=@class)"
+                + " OR tClass IN (SELECT tCode FROM tClass WHERE tName=@class))"
+                + " AND (@man='' OR bManager=@man) AND (@disp='' OR bDisp=@disp) AND (@vote='' OR bVote=@vote)"
+                + " AND (@d1 IS NULL OR dIssueDate>=@d1) AND (@d2 IS NULL OR dIssueDate<DATE_ADD(@d2, INTERVAL 1 DAY))"
+                + " AND (@prop<>'物业' OR bWuYe=-1) AND (@no='' OR iNo=@no) ORDER BY dIssueDate DESC, iId DESC",
+                "@b", building, "@name", "%" + fileName + "%", "@class", docClass, "@man", manager, "@disp", disp, "@vote", vote,
+                "@d1", Date(issueDate1), "@d2", Date(issueDate2), "@prop", property, "@no", no);
+        }
+
+        public DataSet DocList_List_iId(string id)
+        {
+            return Db.Fill("tDocList", "SELECT * FROM tDocList WHERE iId=@id", "@id", id);
+        }
+
+        // The pictures of a document, oldest first or, with order "Desc", newest first.
+        public DataSet DocPicList_DocId(string tableName, string docId, string order)
+        {
+            return Db.Fill(tableName, "SELECT * FROM tDocPicList WHERE iDocId=@id ORDER BY iId"
+                + (order.ToUpper() == "DESC" ? " DESC" : ""), "@id", docId);
+        }
+
+        public int DocPicList_Insert(string docId, string picPath, string date, string oper)
+        {
+            return Db.Execute("INSERT INTO tDocPicList (iDocId, tPicPath, dUpdtDate, tUpdtOper) VALUES (@id, @path, @date, @oper)",
+                "@id", docId, "@path", picPath, "@date", Date(date), "@oper", oper);
+        }
+
+        public int DocPicList_Delete(string id)
+        {
+            return Db.Execute("DELETE FROM tDocPicList WHERE iId=@id", "@id", id);
+        }
+
+        // The file name of a stored path (after its last \ or /).
+        public string Get_DocName(string filePath)
+        {
+            return filePath.Substring(filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+        }
     }
 }

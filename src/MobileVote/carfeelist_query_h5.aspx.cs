@@ -66,7 +66,10 @@ namespace WebVote.MobileVote
         public void Show_Table()
         {
             Fill_QueryCond();
-
+            DataView dv = car.CarFeeList_List("CarFeeList", sBuilding, sMonth1, sMonth2).Tables[0].DefaultView;
+            dv.RowFilter = "tUnitNo='" + sUnitNo.Replace("'", "''") + "'";
+            DataGrid.DataSource = dv;
+            DataGrid.DataBind();
         }
         public void Fill_QueryCond()
         {

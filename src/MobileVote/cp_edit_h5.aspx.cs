@@ -178,6 +178,7 @@ namespace WebVote.MobileVote
         protected void btnOK_Click(object sender, EventArgs e)
         {
             sEvaluationRecordId = System.Convert.ToString(Request.QueryString["id"]);
+            sNeedPic = evaluation.Get_NeedPic(ddlOption.SelectedItem.Text.ToString());
             string sBack;
             bool bCheck = true;
             sBack = "";

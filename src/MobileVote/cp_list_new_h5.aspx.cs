@@ -122,12 +122,12 @@ namespace WebVote.MobileVote
                     Session["EvaluationLogId"] = sEvaluationLogId;
                     //创建问题照片目录  
                     string sPath = "";
-                    sPath = sCpPicPath + "\\" + sCheckDate;
+                    sPath = sCpPicPath + "/" + sCheckDate;
                     if (!Directory.Exists(sPath))
                     {
                         Directory.CreateDirectory(sPath);
                     }
-                    sPath = sCpPicPath + "\\small\\" + sCheckDate;
+                    sPath = sCpPicPath + "/small/" + sCheckDate;
                     if (!Directory.Exists(sPath))
                     {
                         Directory.CreateDirectory(sPath);
@@ -158,7 +158,7 @@ namespace WebVote.MobileVote
                     Session["EvaluationLogId"] = sEvaluationLogId;
                     //创建问题照片目录  
                     string sPath = "";
-                    sPath = sCpPicPath + "\\" + sCheckDate;
+                    sPath = sCpPicPath + "/" + sCheckDate;
                     if (!Directory.Exists(sPath))
                     {
                         Directory.CreateDirectory(sPath);

@@ -80,10 +80,10 @@ namespace WebVote.MobileVote
                      sPicNewFileName = sBuildingCode.Trim();
 
                      sPicNewFileName = sPicNewFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + PicNum + ".jpg";
-                     string newPath = sCpPicPath + "\\" + sCheckDate + "\\" + sPicNewFileName; //大图 保存路径
-                     string Path_Small = sCpPicPath + @"\small" + "\\" + sCheckDate + "\\" + sPicNewFileName.Replace(".jpg", "small.jpg"); //小图 保存路径
+                     string newPath = sCpPicPath + "/" + sCheckDate + "/" + sPicNewFileName; //大图 保存路径
+                     string Path_Small = sCpPicPath + @"/small" + "/" + sCheckDate + "/" + sPicNewFileName.Replace(".jpg", "small.jpg"); //小图 保存路径
 
-                     string sDbPath = sTempPicPath + "\\" + sCheckDate + "\\" +sPicNewFileName; //保存数据库的 地址
+                     string sDbPath = sTempPicPath + "/" + sCheckDate + "/" +sPicNewFileName; //保存数据库的 地址
                
 
                      string imageName = inputStr.Substring(inputStr.IndexOf("base64,") + 7);//将‘，’前面的多余字符串删掉

@@ -99,9 +99,9 @@ namespace WebVote.MobileVote
 					string FilePath_Name;
 					string FilePath_Name_small;
 					string FilePath_Name_small_New;					
-					FilePath_Name= sCpPicPath +"\\"+ sCheckDate +"\\"+ FileName;
-					FilePath_Name_small= sCpPicPath +"\\small\\"+ sCheckDate +"\\"+ FileName.Replace(".jpg","small.jpg");
-					FilePath_Name_small_New=LittlePic+"\\"+ sCheckDate +"\\"+FileName;
+					FilePath_Name= sCpPicPath +"/"+ sCheckDate +"/"+ FileName;
+					FilePath_Name_small= sCpPicPath +"/small/"+ sCheckDate +"/"+ FileName.Replace(".jpg","small.jpg");
+					FilePath_Name_small_New=LittlePic+"/"+ sCheckDate +"/"+FileName;
 					
 					//把base64编码(没有base64头：去掉前缀data:image/jpeg;base64,)还原成图片
 

@@ -197,13 +197,13 @@ namespace WebVote.MobileVote
             sCheckDate = Session["CheckDate"].ToString();
             string p = "";
             //1 大图片
-            p = sCpPicPath + "\\" + sCheckDate;
+            p = sCpPicPath + "/" + sCheckDate;
             if (!Directory.Exists(p))
             {
                 Directory.CreateDirectory(p);
             }
             //小图片
-            p = sCpPicPath + "\\small\\" + sCheckDate;
+            p = sCpPicPath + "/small/" + sCheckDate;
             if (!Directory.Exists(p))
             {
                 Directory.CreateDirectory(p);

@@ -42,7 +42,7 @@ namespace WebVote.MobileVote
 		{	
 			// 在此处放置用户代码以初始化页面
 
-			Session["cp_result_detail_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
+			Session["cp_result_add_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
 			
 
 			tabDsp.Visible = true;
@@ -54,9 +54,9 @@ namespace WebVote.MobileVote
 				calCheckDateS.SelectedDate = Convert.ToDateTime(sCheckDate1);
 				txtCheckDateE.Text = sCheckDate2;
 				calCheckDateE.SelectedDate = Convert.ToDateTime(sCheckDate2);
-				lblUserName.Text = sUserName;
 
 				Show_Table();
+				lblUserName.Text = sUserName;
 			}
 		}
 

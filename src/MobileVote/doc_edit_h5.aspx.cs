@@ -235,7 +235,7 @@ namespace WebVote.MobileVote
             sCheckDate = lblInputDate.Text.ToString();
 
             //大图Path建立
-            sPath = sDocPicPath + @"\" + sCheckDate;
+            sPath = sDocPicPath + "/" + sCheckDate;
 
             if (!Directory.Exists(sPath))
             {
@@ -243,7 +243,7 @@ namespace WebVote.MobileVote
             }
 
             //小图Path建立
-            sPath = sDocPicPath + @"\small\" + sCheckDate;
+            sPath = sDocPicPath + "/small/" + sCheckDate;
 
             if (!Directory.Exists(sPath))
             {
@@ -367,7 +367,7 @@ namespace WebVote.MobileVote
                 }
                 else
                 {
-                    string sNewPath = ConfigurationSettings.AppSettings["WebVote.docPicPath"].ToString().Replace ( @"\\" , @"\");
+                    string sNewPath = ConfigurationSettings.AppSettings["WebVote.docPath"] + sBuilding + "/";
                     string sFullFileName = "";
                     sNewPath = sNewPath.Replace("DocPic", sBuilding);
                     tPicPath = sFilePath.Replace(sNewPath, "").Replace(@"\", "");

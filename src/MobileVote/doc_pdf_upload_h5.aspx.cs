@@ -162,7 +162,7 @@ namespace WebVote.MobileVote
             if (postedFile.ContentLength > 0)
             {
                 sFileName = Path.GetFileName(postedFile.FileName);
-                sExtension = sFileName.Substring(sFileName.LastIndexOf('.'));  //取文件扩展名
+                sExtension = sFileName.Substring(Math.Max(0, sFileName.LastIndexOf('.')));  //取文件扩展名
                 if (extensionLim.IndexOf(sExtension.ToLower()) < 0)
                 {
                     message = "不能上传该类型文件，您只能上传以下文件：" + extensionLim;
@@ -180,8 +180,8 @@ namespace WebVote.MobileVote
 
                 //保存文件上传
 
-                string sBaseFolder = @"D:\物业管理\";
-                string sSavePath = sBaseFolder + sBuilding + @"\";
+                string sBaseFolder = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"];
+                string sSavePath = sBaseFolder + sBuilding + "/";
                 if (!IsUnderFolder(sBaseFolder, sSavePath + sFileName))
                 {
                     message = "文件名无效";
@@ -211,7 +211,7 @@ namespace WebVote.MobileVote
 
         private static bool IsUnderFolder(string baseFolder, string path)
         {
-            string root = Path.GetFullPath(baseFolder).TrimEnd('\\') + @"\";
+            string root = Path.GetFullPath(baseFolder).TrimEnd('/') + "/";
             return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 

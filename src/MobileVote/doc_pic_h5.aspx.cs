@@ -55,8 +55,8 @@ namespace WebVote.MobileVote
 			{
 				sFileName=sDocId;
 				sFileName = sFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss")+".jpg";
-				String dir_one = this.sDocPicPath + @"\" + sInputDateFormat + @"\" + sFileName;//使用本地临时文件建立图片并保存
-                String dir_small = this.sDocPicPath + @"\small\" + sInputDateFormat + @"\" + sFileName.Replace(".jpg",@"small.jpg");//使用本地临时文件建立图片并保存
+				String dir_one = this.sDocPicPath + "/" + sInputDateFormat + "/" + sFileName;//使用本地临时文件建立图片并保存
+                String dir_small = this.sDocPicPath + "/small/" + sInputDateFormat + "/" + sFileName.Replace(".jpg",@"small.jpg");//使用本地临时文件建立图片并保存
 
                 //服务器端相对根目录
 				String GetfilePath = InvoicePicPath + @"\" + sInputDateFormat + @"\" + sFileName;

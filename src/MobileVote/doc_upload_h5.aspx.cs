@@ -154,6 +154,7 @@ namespace WebVote.MobileVote
 			if (postedFile.ContentLength > 0)
 			{
 				strFile = Path.GetFileName(postedFile.FileName);
+				if (strFile.IndexOf('.') < 0) { ltlFile.Text = "文件名无效"; return; }
 				strType = strFile.Substring(strFile.LastIndexOf('.'));
 				//----检查是否符合条件,非法则记录提示
 				if (extensionLim.IndexOf(strType.ToLower()) < 0)
@@ -165,7 +166,7 @@ namespace WebVote.MobileVote
 					message = "上传的文件大于最大限制：" + fileLengthLim + "KB";
 				}
 				strBuilding = Session["Building"].ToString();
-				string realPath = @"D:\物业管理" + "\\" + strBuilding + @"\";    //服务器内部地址
+				string realPath = ConfigurationSettings.AppSettings["WebVote.docPath"] + strBuilding + "/";    //服务器内部地址
 				if (!Directory.Exists(realPath))
 				{
 					Directory.CreateDirectory(realPath);
@@ -203,12 +204,12 @@ namespace WebVote.MobileVote
         {
             string sFilePath = "";
             string sTodayPath = System.DateTime.Now.ToString("yyyy-MM-dd");
-            sFilePath = sDocPicPath + "\\" + sTodayPath;
+            sFilePath = sDocPicPath + "/" + sTodayPath;
             if (!Directory.Exists(sFilePath))
             {
                 Directory.CreateDirectory(sFilePath);
             }
-            sFilePath = sDocPicPath + "\\small\\" + sTodayPath;
+            sFilePath = sDocPicPath + "/small/" + sTodayPath;
             if (!Directory.Exists(sFilePath))
             {
                 Directory.CreateDirectory(sFilePath);

@@ -196,6 +196,7 @@ namespace WebVote.MobileVote
             if (postedFile.ContentLength > 0)
             {
                 string yarnName = System.IO.Path.GetFileName(postedFile.FileName);
+                if (yarnName.IndexOf('.') < 0) { ltlFile.Text = "文件名无效"; return; }
                 string doczName = yarnName;
                 string docyarnName = yarnName;
                 doczName = yarnName;
@@ -213,7 +214,7 @@ namespace WebVote.MobileVote
                     message = "上传的文件大于最大限制：" + fileLengthLim + "KB";
                 }
                 sBuilding = Session["Building"].ToString();
-                 string path = "D:\\物业管理\\" + sBuilding +"\\";     //发布
+                 string path = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + sBuilding +"/";     //发布
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);

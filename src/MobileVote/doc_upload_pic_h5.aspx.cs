@@ -179,7 +179,7 @@ namespace WebVote.MobileVote
 			string path = "";
 			string extension = ".jpg";
 			
-			path = @"D:\物业管理\" + sBuilding + @"\";
+			path = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + sBuilding + "/";
 			String FileName = "";
 
 			if (!Directory.Exists(path))
@@ -198,7 +198,7 @@ namespace WebVote.MobileVote
 					string result_path = path + FileName;
 					String sDate;
 					sDate = System.DateTime.Now.ToString("yyyy-MM-dd");
-					string resPath = sDocPicPath+"\\" + sDate+ "\\" +FileName;
+					string resPath = sDocPicPath+"/" + sDate+ "/" +FileName;
 					var base64 = inputStr.Substring(inputStr.IndexOf("base64,") + 7);
 					//将字符串转为二进制格式
 					byte[] bytes = Convert.FromBase64String(base64.Trim('\0'));

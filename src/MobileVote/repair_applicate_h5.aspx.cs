@@ -132,6 +132,7 @@ namespace WebVote.MobileVote
 			sBuilding=lblBuilding.Text.ToString(); 
 			sMobile=lblMobile.Text.ToString(); 
 			sUnitNo=txtUnitNo.Text.ToString();  		
+			sRelation=Convert.ToString(ViewState["Relation"]);
 			string sWorkDate="";  
 			string iContent=txtContent.Text.ToString(); 
 			string iStatus=""; 
@@ -205,6 +206,7 @@ namespace WebVote.MobileVote
 				txtUnitNo.Text=tmpds.Tables[0].Rows[0]["tUnitNo"].ToString();
 				lblManager.Text=tmpds.Tables[0].Rows[0]["bManager"].ToString(); 
 				lblMobile.Text=tmpds.Tables[0].Rows[0]["tMobile"].ToString(); 
+				ViewState["Relation"]=tmpds.Tables[0].Rows[0]["tRelation"].ToString();
 				rblOwner.Visible=false;
 				tabApplicate.Visible=true;
 				Show_Table();

@@ -54,8 +54,8 @@ namespace WebVote.MobileVote
                 bool isCreated = false;
                 fileName = strRecordId;
                 fileName = fileName + "_audio" + System.Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss")+".mp3";
-                string sFileName = sRepairPicPath + "\\" + sInputDateTime + "\\" + fileName;
-                string sPhotoName = strPath + "\\" + sInputDateTime + "\\" + fileName;
+                string sFileName = sRepairPicPath + "/" + sInputDateTime + "/" + fileName;
+                string sPhotoName = strPath + "/" + sInputDateTime + "/" + fileName;
 
                 System.IO.File.WriteAllBytes(sFileName, blobData);
                 for (int i = 0; i < 10000; i++)

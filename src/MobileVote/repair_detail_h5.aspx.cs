@@ -387,13 +387,13 @@ namespace WebVote.MobileVote
             string sFolderDate = DateTime.Now.ToString("yyyy-MM-dd");
             string sPath = "";
 
-            sPath = sRepairPicPath + "\\" + sFolderDate; //当天目录
+            sPath = sRepairPicPath + "/" + sFolderDate; //当天目录
             if (!Directory.Exists(sPath))
             {
                 Directory.CreateDirectory(sPath);
             }
 
-            sPath = sRepairPicPath + "\\small\\" + sFolderDate; //当天目录
+            sPath = sRepairPicPath + "/small/" + sFolderDate; //当天目录
             if (!Directory.Exists(sPath))
             {
                 Directory.CreateDirectory(sPath);
@@ -404,7 +404,7 @@ namespace WebVote.MobileVote
         protected void btnRecorder_Click(object sender, System.EventArgs e)
         {
             Save_Para();
-            Response.Redirect("https://vote.example/mobileVote/repair_audio_h5.aspx");
+            Response.Redirect("repair_audio_h5.aspx");
         }
 
         protected void btnInvite_Click(object sender, System.EventArgs e)

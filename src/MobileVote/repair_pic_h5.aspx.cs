@@ -60,9 +60,9 @@ namespace WebVote.MobileVote
                 tMapPath = sRequestId;
                 tMapPath += "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + ".jpg";
 
-                string repairPath = sRepairPicPath +"\\"+ sInputDate +"\\" + tMapPath;
-                string repairPath_small =sRepairPicPath+ "\\small\\"+ sInputDate + "\\" + tMapPath.Replace(".jpg", "small.jpg");
-                string showPath = mapPath + "\\"+ sInputDate +"\\" + tMapPath;
+                string repairPath = sRepairPicPath +"/"+ sInputDate +"/" + tMapPath;
+                string repairPath_small =sRepairPicPath+ "/small/"+ sInputDate + "/" + tMapPath.Replace(".jpg", "small.jpg");
+                string showPath = mapPath + "/"+ sInputDate +"/" + tMapPath;
 
                 string sTemp = inputStr.Substring(inputStr.IndexOf("base64,") + 7);
                

@@ -58,8 +58,8 @@ namespace WebVote.MobileVote
                 string sFileName = "";
                 sFileName = sRepairRequestId;
                 sFileName = sFileName + "_audio" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + ".mp3";
-                string strFileName = sRepairPicPath + "\\" + sDateFolder + "\\" + sFileName;
-                string strFileName_SQL = saveBlobPath + "\\" + sDateFolder + "\\" + sFileName;
+                string strFileName = sRepairPicPath + "/" + sDateFolder + "/" + sFileName;
+                string strFileName_SQL = saveBlobPath + "/" + sDateFolder + "/" + sFileName;
 
                 // create the file
                 File.WriteAllBytes(strFileName, blobData);

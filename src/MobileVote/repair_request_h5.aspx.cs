@@ -143,6 +143,7 @@ namespace WebVote.MobileVote
 			sBuilding=lblBuilding.Text.ToString();
 			sMobile=lblMobile.Text.ToString();
 			sUnitNo=txtUnitNo.Text.ToString();
+			sRelation=Session["Relation"].ToString();
 			string sCode="";
 			string sContent=txtContent.Text.ToString();
 			string sSolve="";

@@ -52,8 +52,8 @@ namespace WebVote.MobileVote
                     string endStr = Path.GetExtension(filename);
                     sTempUrl = sRequestId;
                     sTempUrl += "_" + sType + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + endStr;
-                    string repairPath = sRepairPicPath + "\\" + sInputDate + "\\" + sTempUrl;
-                    string showPath = sMapPath + "\\" + sInputDate + "\\" + sTempUrl;
+                    string repairPath = sRepairPicPath + "/" + sInputDate + "/" + sTempUrl;
+                    string showPath = sMapPath + "/" + sInputDate + "/" + sTempUrl;
                     FileUpload1.SaveAs(repairPath);
 
                     int i = 0;

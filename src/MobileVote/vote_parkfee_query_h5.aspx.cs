@@ -20,6 +20,7 @@ namespace WebVote.MobileVote
         protected void Page_Load(object sender, EventArgs e)
         {
             Session["vote_parkfee_detail_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
+            Session["vote_parkfee_list_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
             Form.DefaultButton = btnQuery.UniqueID;
 
             if (!IsPostBack)

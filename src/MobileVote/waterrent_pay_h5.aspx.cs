@@ -156,7 +156,8 @@ namespace WebVote.MobileVote
 
         protected void btnPay_Click(object sender, System.EventArgs e)
         {
-            string sRURL = "..\\WxApi\\waterrent.aspx?unitno=A1A";
+            string sRURL = "../PayApi/WxPayApi/wxpayapi.aspx?fee=" + Get_WaterRent() + "&uid=" + lblBuildingCode.Text + "&oid=" + lblOwnerId.Text;
+            Response.Redirect(sRURL);
         }
 
         protected void DataGrid_SelectedIndexChanged(object sender, System.EventArgs e)

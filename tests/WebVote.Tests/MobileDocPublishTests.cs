@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace WebVote.Tests
+{
+    // Managers publish and edit their building's documents from the phone (MobileVote/doc_*_h5).
+    public class MobileDocPublishTests
+    {
+        // A 4x4 picture, as the phone's camera script posts it.
+        const string Photo = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==";
+        static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
+
+        // A manager of a building of his own signs in on the phone; vote_main_h5 puts his name and building in the session.
+        static Browser SignIn(string code)
+        {
+            string building = "文档小区" + code;
+            Sql.Run("INSERT INTO tBuilding(tCode,tName,tClass) VALUES('" + code + "','" + building + "','最新信息')");
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager) VALUES('管理员"
+                + code + "','1370000" + code + "','pw','" + code + "','" + building + "','业主',1,-1)");
+            Browser b = new Browser();
+            b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
+            b.Post(new Dictionary<string, string> { { "txtMobile", "1370000" + code }, { "txtPassword", "pw" } }, "btnLogin");
+            Assert.EndsWith("/MobileVote/vote_main_h5.aspx", b.Url.AbsolutePath);
+            return b;
+        }
+
+        static string AddDoc(string code, string name, string path)
+        {
+            Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,dIssueDate,dDeadLine,tBuildingCode,tBuilding)"
+                + " VALUES(7,'" + name + "','" + path + "','通知公告','草稿','01',-1,0,0,0,'2020-05-06','2030-01-31','" + code + "','文档小区" + code + "')");
+            return Sql.Run("SELECT MAX(iId) FROM tDocList").ToString();
+        }
+
+        static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
+        static readonly MethodInfo Read = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
+        static readonly FieldInfo Client = typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        // Posts the page's form as multipart, with a chosen file in the input `field` and the clicked button.
+        static string PostFile(Browser b, string button, string field, string fileName, byte[] data)
+        {
+            string boundary = "----wv" + Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            Action<string> w = s => { byte[] x = Encoding.UTF8.GetBytes(s); body.Write(x, 0, x.Length); };
+            Dictionary<string, string> form = (Dictionary<string, string>)Fields.Invoke(null, new object[] { b.Html });
+            form[button] = "x";
+            foreach (KeyValuePair<string, string> f in form)
+                w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(data, 0, data.Length);
+            w("\r\n--" + boundary + "--\r\n");
+            ByteArrayContent content = new ByteArrayContent(body.ToArray());
+            content.Headers.TryAddWithoutValidation("Content-Type", "multipart/form-data; boundary=" + boundary);
+            string action = WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            HttpResponseMessage response = ((HttpClient)Client.GetValue(b)).PostAsync(new Uri(b.Url, action), content).Result;
+            return (string)Read.Invoke(b, new object[] { response });
+        }
+
+        // The bytes nginx serves at a site path; the width and height when it is a JPEG.
+        static byte[] Served(string path)
+        {
+            return new HttpClient().GetByteArrayAsync(new Uri(new Uri(Browser.Root), path)).Result;
+        }
+
+        static int[] JpegSize(byte[] jpg)
+        {
+            int i = 2;
+            while (jpg[i + 1] != 0xC0 && jpg[i + 1] != 0xC2) i += 2 + (jpg[i + 2] << 8 | jpg[i + 3]);
+            return new[] { jpg[i + 7] << 8 | jpg[i + 8], jpg[i + 5] << 8 | jpg[i + 6] };
+        }
+
+        static string Doc(string code, string column)
+        {
+            return Convert.ToString(Sql.Run("SELECT " + column + " FROM tDocList WHERE tBuildingCode='" + code + "' ORDER BY iId DESC LIMIT 1"));
+        }
+
+        [Fact]
+        public void PublishesAFileAndAPdfFromTheDocumentList()
+        {
+            Browser b = SignIn("61");
+            b.Get("/MobileVote/doc_upload_h5.aspx");
+            Assert.Contains("文档小区61", b.Html);
+            b.Post(new Dictionary<string, string>(), "btnSelect");
+            PostFile(b, "btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
+            Assert.Contains("会议纪要", b.Html);
+            Assert.Equal("doc/文档小区61/会议纪要.docx", Doc("61", "tFilePath"));
+            Assert.Equal("word file", Encoding.ASCII.GetString(Served("/doc/文档小区61/会议纪要.docx")));
+
+            b.Post(new Dictionary<string, string>(), "btnPdfUpload");
+            Assert.EndsWith("/MobileVote/doc_upload_pdf_h5.aspx", b.Url.AbsolutePath);
+            b.Post(new Dictionary<string, string>(), "btnSelect");
+            PostFile(b, "btnUpload", "f", "管理规约.pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
+            Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
+            Assert.Contains("管理规约", b.Html);
+            Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(Served("/doc/文档小区61/管理规约.pdf")));
+        }
+
+        [Fact]
+        public void AFileNameWithoutADotIsRefused()
+        {
+            Browser b = SignIn("62");
+            b.Get("/MobileVote/doc_upload_h5.aspx");
+            b.Post(new Dictionary<string, string>(), "btnSelect");
+            PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
+            Assert.Contains("文件名无效", b.Html);
+            b.Get("/MobileVote/doc_upload_pdf_h5.aspx");
+            b.Post(new Dictionary<string, string>(), "btnSelect");
+            PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
+            Assert.Contains("文件名无效", b.Html);
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='62'").ToString());
+        }
+
+        // Publishes a photo through the list's camera button; the new document's id.
+        static string PublishPhoto(Browser b, string code)
+        {
+            b.Get("/MobileVote/doc_upload_h5.aspx");
+            b.Post(new Dictionary<string, string>(), "btnOK");
+            Assert.EndsWith("/MobileVote/doc_upload_pic_h5.aspx", b.Url.AbsolutePath);
+            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
+            return Doc(code, "iId");
+        }
+
+        [Fact]
+        public void APhotoBecomesANewImageDocument()
+        {
+            Browser b = SignIn("63");
+            PublishPhoto(b, "63");
+            string path = Doc("63", "tFilePath");
+            Assert.Matches("^doc/文档小区63/Doc_img[0-9]{14}\\.jpg$", path);
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/" + path)));
+        }
+
+        [Fact]
+        public void RenamingAPhotoDocumentCopiesItsPicture()
+        {
+            Browser b = SignIn("64");
+            string id = PublishPhoto(b, "64");
+            b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
+            b.Post(new Dictionary<string, string> { { "txtFileName", "大门照片" } }, "btnSave");
+            Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
+            Assert.Equal("doc/文档小区64/大门照片.jpg", Doc("64", "tFilePath"));
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/doc/文档小区64/大门照片.jpg")));
+        }
+
+        [Fact]
+        public void EditsTheFieldsWithTheCalendarAndKeepsTheDeadline()
+        {
+            Browser b = SignIn("65");
+            string id = AddDoc("65", "年度报告", "doc/文档小区65/年度报告.pdf");
+            b.Get("/MobileVote/doc_upload_h5.aspx");
+            b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
+            Assert.Contains("年度报告", b.Html);
+            b.Post(new Dictionary<string, string>(), "btnIssueDateSelect");
+            DateTime first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            b.Post(new Dictionary<string, string> { { "__EVENTTARGET", "calIssueDate" }, { "__EVENTARGUMENT", (first - new DateTime(2000, 1, 1)).Days.ToString() } }, null);
+            b.Post(new Dictionary<string, string> { { "ddlClass", "业委会文件" }, { "ddlStatus", "02" }, { "ddlDisp", "2" }, { "ddlVote", "1" }, { "ddlManager", "1" }, { "ddlWuYe", "1" } }, "btnSave");
+            Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
+            Assert.Equal("业委会文件|发布|02|0|-1|-1|-1|" + first.ToString("yyyy-MM-dd") + "|2030-01-31",
+                Doc("65", "CONCAT_WS('|',tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,DATE(dIssueDate),DATE(dDeadLine))"));
+        }
+
+        [Fact]
+        public void DeletesAPhotoAndAPdfAttachmentAndOpensTheViewer()
+        {
+            Browser b = SignIn("66");
+            string id = AddDoc("66", "维修方案", "doc/文档小区66/维修方案.pdf");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'../DocPic\\\\2020-01-01\\\\x.jpg',NOW(),'管理员66')");
+            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/文档小区66/附件甲.pdf',NOW(),'管理员66')");
+            b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
+            Assert.Contains("http://files.example/doc/DocPic/2020-01-01/x.jpg", b.Html);
+            Assert.Contains("附件甲", b.Html);
+            b.Post(new Dictionary<string, string> { { "lstPic$0", "on" } }, "btnDelete");
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPicList WHERE iDocId=" + id).ToString());
+            b.Post(new Dictionary<string, string> { { "lstPdf$0", "on" } }, "btnDeletePdf");
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.DoesNotContain("附件甲", b.Html);
+            b.Post(new Dictionary<string, string>(), "btnDisp");
+            Assert.Equal("/MobileVote/vote_pdf_h5.aspx?id=" + id, b.Url.PathAndQuery.Trim().Replace("%20", ""));
+        }
+
+        [Fact]
+        public void APhotoAndItsHalfSizeCopyAreAttached()
+        {
+            Browser b = SignIn("67");
+            string id = AddDoc("67", "绿化照片", "doc/文档小区67/绿化照片.pdf");
+            b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
+            b.Post(new Dictionary<string, string>(), "btnOK");
+            Assert.EndsWith("/MobileVote/doc_pic_h5.aspx", b.Url.AbsolutePath);
+            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
+            string pic = Sql.Run("SELECT tPicPath FROM tDocPicList WHERE iDocId=" + id).ToString();
+            Assert.Matches("^\\.\\./DocPic\\\\" + Today + "\\\\" + id + "_img[0-9]{14}\\.jpg$", pic);
+            string file = pic.Substring(pic.LastIndexOf('\\') + 1);
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/DocPic/" + Today + "/" + file)));
+            Assert.Equal(new[] { 2, 2 }, JpegSize(Served("/DocPic/small/" + Today + "/" + file.Replace(".jpg", "small.jpg"))));
+        }
+
+        [Fact]
+        public void APdfAttachmentUpTo1MBIsAttachedAndOthersAreRefused()
+        {
+            Browser b = SignIn("68");
+            string id = AddDoc("68", "业主大会", "doc/文档小区68/业主大会.pdf");
+            b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
+            b.Post(new Dictionary<string, string>(), "btnPdfUpload");
+            Assert.EndsWith("/MobileVote/doc_pdf_upload_h5.aspx", b.Url.AbsolutePath);
+            b.Post(new Dictionary<string, string>(), "btnSelect");
+            PostFile(b, "btnUpload", "f", "大会.txt", Encoding.ASCII.GetBytes("text"));
+            Assert.Contains("不能上传该类型文件", b.Html);
+            PostFile(b, "btnUpload", "f", "大会.pdf", new byte[1100 * 1024]);
+            Assert.Contains("上传的文件大于最大限制：1024KB", b.Html);
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            PostFile(b, "btnUpload", "f", "大会签到.pdf", Encoding.ASCII.GetBytes("%PDF-1.5"));
+            Assert.EndsWith("/MobileVote/doc_edit_h5.aspx", b.Url.AbsolutePath);
+            Assert.Contains("大会签到", b.Html);
+            Assert.Equal("doc/文档小区68/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.Equal("%PDF-1.5", Encoding.ASCII.GetString(Served("/doc/文档小区68/大会签到.pdf")));
+        }
+    }
+}
