@@ -102,6 +102,12 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tDocPdfList WHERE iId=@id", "@id", id);
         }
 
+        // The name of a document class, by its code.
+        public string Get_Class_Name(string code)
+        {
+            return Db.Text("SELECT tName FROM tClass WHERE tCode=@c ORDER BY tBuildingCode DESC LIMIT 1", "@c", code);
+        }
+
         // All buildings, for the operator's building list.
         public DataSet Building_List(string tableName)
         {

@@ -191,7 +191,7 @@ CREATE TABLE tUserPower (
   tClass VARCHAR(10) NOT NULL,
   tCode VARCHAR(10) NOT NULL
 ) DEFAULT CHARSET=utf8mb4;
-INSERT INTO tUserPower (tClass, tCode) VALUES ('11','0101'), ('11','0102'), ('11','0103'), ('21','0320'),
+INSERT INTO tUserPower (tClass, tCode) VALUES ('11','0101'), ('11','0102'), ('11','0103'), ('11','0104'), ('21','0320'),
   ('22','0410'), ('22','0420'), ('22','0440'), ('22','0450'), ('22','0460');
 -- Questionnaires of a building (questionnaire_h5): the name and the address of the form.
 CREATE TABLE tQuestionnaire (
@@ -267,8 +267,8 @@ CREATE TABLE tDocList (
   tFileName VARCHAR(500) NOT NULL DEFAULT '',
   tFilePath VARCHAR(500) NOT NULL DEFAULT '',
   tClass VARCHAR(50) NOT NULL DEFAULT '',
-  tStatus VARCHAR(50) NOT NULL DEFAULT '',
-  tStatusCode VARCHAR(20) NOT NULL DEFAULT '',
+  tStatus VARCHAR(50) NOT NULL DEFAULT '草稿',
+  tStatusCode VARCHAR(20) NOT NULL DEFAULT '01',
   bDisp SMALLINT NOT NULL DEFAULT -1,
   bVote SMALLINT NOT NULL DEFAULT 0,
   bManager SMALLINT NOT NULL DEFAULT 0,

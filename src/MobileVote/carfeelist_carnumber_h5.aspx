@@ -7,7 +7,7 @@
 <table id="tabQuery" runat="server"><tr>
 <td><asp:Label ID="lblUnitNoQ" runat="server" Text="栋室号：" /><asp:TextBox ID="txtUnitNoQ" runat="server" /> <asp:Button ID="btnQuery" runat="server" Text="查询" OnClick="btnQuery_Click" /></td>
 </tr></table>
-<table id="tabDsp" runat="server"><tr><td>栋室号：<asp:Label ID="lblUnitNo" runat="server" /> <a href="carfeelist_query_h5.aspx">停车缴费记录</a></td></tr></table>
+<table id="tabDsp" runat="server"><tr><td>栋室号：<asp:Label ID="lblUnitNo" runat="server" /></td></tr></table>
 <asp:DataGrid ID="DataGrid" runat="server" AutoGenerateColumns="false">
 <Columns>
 <asp:HyperLinkColumn HeaderText="车牌" DataTextField="tCarNumber" DataNavigateUrlField="tCarNumber" DataNavigateUrlFormatString="vote_parkfee_detail_h5.aspx?carnumber={0}" />

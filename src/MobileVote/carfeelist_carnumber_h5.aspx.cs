@@ -40,7 +40,6 @@ namespace WebVote.MobileVote
         {
             Session["carfeelist_detail_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
             Session["vote_parkfee_detail_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
-            Session["carfeelist_query_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
             if (!IsPostBack) { 
                 sOwnerId = Session["OwnerId"].ToString();
                 if (Session["UnitNoQ"] == null) this.txtUnitNoQ.Text = vote.Get_Owner_UnitNo(sOwnerId);

@@ -106,7 +106,7 @@ namespace WebVote.MobileVote
 
         protected void btnReturn_Click(object sender, System.EventArgs e)
         {
-            string sURL = Session["carfeelist_query_h5_RetURL"].ToString();
+            string sURL = Session["carfeelist_carnumber_h5_RetURL"].ToString();
             Response.Redirect(sURL);
         }
 

@@ -50,7 +50,7 @@ namespace WebVote.MobileVote
 
             string sDownLoad = "<a id='downloadLink' href='http://docs.example/doc/" + sFilePath + "' target='_blank' type='application/octet-stream' download='yourpdf.pdf' style='font-size: x-large'>下载</a>";
 
-            string sRootPath = "D:\\物业管理\\" + sFilePath.Replace(".pdf", ".docx").Replace("/", "\\");
+            string sRootPath = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + sFilePath.Replace(".pdf", ".docx");
         }
 
         protected void btnReturn_Click(object sender, System.EventArgs e)

@@ -18,9 +18,10 @@
 <%-- The menu: each node's Value is the right's code that the page matches against the owner's rights (AboutVote.Get_UserPower and the page's own). --%>
 <asp:TreeView ID="ListTreeView" runat="server" Visible="false">
   <Nodes>
-    <asp:TreeNode Value="0101" Text="通知公告" NavigateUrl="vote_bulletin_h5.aspx?class=0101" />
-    <asp:TreeNode Value="0102" Text="文件查询" NavigateUrl="vote_bulletin_h5.aspx?class=0102" />
-    <asp:TreeNode Value="0103" Text="问卷调查" NavigateUrl="questionnaire_h5.aspx" />
+    <asp:TreeNode Value="0101" Text="最新信息" NavigateUrl="vote_bulletin_h5.aspx?class=0101" />
+    <asp:TreeNode Value="0102" Text="通知公告" NavigateUrl="vote_bulletin_h5.aspx?class=0102" />
+    <asp:TreeNode Value="0103" Text="业委会文件" NavigateUrl="vote_bulletin_h5.aspx?class=0103" />
+    <asp:TreeNode Value="0104" Text="问卷调查" NavigateUrl="questionnaire_h5.aspx" />
     <asp:TreeNode Value="0110" Text="发布文件" NavigateUrl="doc_upload_h5.aspx" />
     <asp:TreeNode Value="0199" Text="发布PDF文件" NavigateUrl="doc_upload_pdf_h5.aspx" />
     <asp:TreeNode Value="0205" Text="测评审核" NavigateUrl="cp_audit_h5.aspx" />

@@ -17,7 +17,7 @@
     <asp:BoundColumn DataField="tUnitNo" HeaderText="栋室号" />
     <asp:BoundColumn DataField="tName" HeaderText="姓名" />
     <asp:HyperLinkColumn DataTextField="tMobile" DataNavigateUrlField="tMobile" DataNavigateUrlFormatString="tel:{0}" HeaderText="电话" />
-    <asp:BoundColumn DataField="tRemark" HeaderText="备注" />
+    <asp:BoundColumn DataField="tRelation" HeaderText="工种" />
   </Columns>
 </asp:DataGrid>
 <asp:Literal ID="ltlFile" runat="server" />

@@ -73,7 +73,7 @@ namespace WebVote.MobileVote
 
 
             //判断指定的文件是否存在，存在Word打标记按钮，不存在，不显示
-                string sRootPath = "D:\\物业管理\\" + sFilePath.Replace(".pdf", ".docx").Replace("/", "\\");
+                string sRootPath = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + sFilePath.Replace(".pdf", ".docx");
 
             if (System.IO.File.Exists(sRootPath))
             {

@@ -41,7 +41,7 @@ namespace WebVote.MobileVote
             if (FileUpload1.HasFile)
             {
                 //将要使用的服务器上的路径。
-                String savePath = "D:\\RepiarPic\\";
+                String savePath = System.Configuration.ConfigurationSettings.AppSettings["WebVote.repairPicPath"];
 
                 //将要保存的图片的名称。
                 String filename = Server.HtmlEncode(FileUpload1.FileName);

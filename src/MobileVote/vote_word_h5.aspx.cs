@@ -45,12 +45,12 @@ namespace WebVote.MobileVote
 			this.MaintainScrollPositionOnPostBack = true;
 			if (Session["OwnerId"]==null)
 			{
-				Response.Redirect("Vote_login_h5.aspx");
+				Response.Redirect("vote_login_h5.aspx");
 			}
 			if (!IsPostBack)
 			{
 				FillControl();
-				int iPos=((string)sFileName).LastIndexOf("\\");
+				int iPos=((string)sFileName).LastIndexOf("/");
 				sFileName=((string)sFileName).Substring(iPos+1,((string)sFileName).Length-iPos-1);
 
 				string sUrl="http://www.pfile.com.cn/api/profile/onlinePreview?url=http://webvote.example/doc/"
@@ -98,7 +98,7 @@ namespace WebVote.MobileVote
 			string sPath = sFilePath;
 			sFileName = sPath;
 			//转为HTML文件
-			WordToHtml(sPath, @"D://物业管理//"+sBuilding);
+			WordToHtml(sPath, System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"]+sBuilding);
 		}
 
 		override protected void OnInit(EventArgs e)
@@ -160,7 +160,7 @@ namespace WebVote.MobileVote
 			//文档对应的Type
 			Type docType = doc.GetType();
 			//返回文件名（例如：3.doc或者4.doc）
-			object fileName = htmlWord + "\\" + Path.GetFileNameWithoutExtension(((string)wordFileName).ToString()) + ".html";//保存为html格式
+			object fileName = htmlWord + "/" + Path.GetFileNameWithoutExtension(((string)wordFileName).ToString()) + ".html";//保存为html格式
 
 			docType.InvokeMember( 
 				"SaveAs", 

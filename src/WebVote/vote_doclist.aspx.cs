@@ -83,7 +83,7 @@ namespace WebVote.WebVote
                     ddlClass.DataTextField = dsClass.Tables[0].Columns["tName"].ToString();
                     ddlClass.DataValueField = dsClass.Tables[0].Columns["tName"].ToString();
                     ddlClass.DataBind();
-                    ddlClass.SelectedItem.Value = "全部";
+                    ddlClass.SelectedValue = "全部";
                     dsClass.Dispose();
                     string sclass = ddlClass.SelectedValue.ToString();
                     

@@ -200,12 +200,12 @@ namespace WebVote.WebVote
             if (fileUpload.HasFile)
             {
                 string path = Server.MapPath("~/temp/");   //物理路径，这个地址不会在浏览器中显示的            
-                 path = "D:\\物业管理\\" + txtBuilding.Text.ToString();     //发布
+                 path = System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"] + txtBuilding.Text.ToString();     //发布
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);
                 }
-                path = path+"\\" + System.IO.Path.GetFileName(fileUpload.FileName);   //物理路径+客户端文件名字 
+                path = path+"/" + System.IO.Path.GetFileName(fileUpload.FileName);   //物理路径+客户端文件名字 
                 string filepath=fileUpload.FileName;
                 filepath = filepath.Replace(".pdf", "").Replace(".docx", "").Replace(".xlsx", "").Replace(".xls", "");
                 txtFileName.Text = filepath;                

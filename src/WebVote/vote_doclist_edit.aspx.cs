@@ -91,13 +91,13 @@ namespace WebVote.WebVote
 
                 if (!IsPostBack)
                 {
-                    sBuildingCode = txtBuildingCode.Text.ToString();
                     string id = Convert.ToString(Request.QueryString["id"]);
                     DataSet ds = new DataSet();
                     ds = vote.DocList_List_iId(id);
                     txtDocId.Text = id;
                     txtBuilding.Text = ds.Tables[0].Rows[0]["tBuilding"].ToString();
                     txtBuildingCode.Text = ds.Tables[0].Rows[0]["tBuildingCode"].ToString();
+                    sBuildingCode = txtBuildingCode.Text.ToString();
 
                     DataSet dsClass = new DataSet();
                     dsClass = vote.Class_List(sBuildingCode);
@@ -324,10 +324,10 @@ namespace WebVote.WebVote
             if (fileUpload.HasFile)
             {
                 string saveToPath = Server.MapPath("~/temp/");
-                string baseFolder = @"D:\物业管理\";
+                string baseFolder = System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"];
                 saveToPath = baseFolder + txtBuilding.Text.ToString();
                 string uploadName = Path.GetFileName(fileUpload.FileName);
-                if (!IsUnderFolder(baseFolder, saveToPath + @"\" + uploadName))
+                if (!IsUnderFolder(baseFolder, saveToPath + @"/" + uploadName))
                 {
                     return;
                 }
@@ -335,7 +335,7 @@ namespace WebVote.WebVote
                 {
                     System.IO.Directory.CreateDirectory(saveToPath);
                 }
-                saveToPath = saveToPath + @"\" + uploadName;
+                saveToPath = saveToPath + @"/" + uploadName;
                 fileUpload.SaveAs(saveToPath);
 
                 // Show link to file.
@@ -346,7 +346,7 @@ namespace WebVote.WebVote
         }
         private static bool IsUnderFolder(string baseFolder, string path)
         {
-            string root = Path.GetFullPath(baseFolder).TrimEnd('\\') + @"\";
+            string root = Path.GetFullPath(baseFolder).TrimEnd('/') + @"/";
             return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
         protected void ddlVote_SelectedIndexChanged(object sender, EventArgs e)
@@ -361,7 +361,7 @@ namespace WebVote.WebVote
 
             string strPath = txtFilePath.Text.ToString();
             string sUrl;
-            sUrl = strPath.Replace(".pdf", ".docx").Replace(@"D:\物业管理\", @"http://portal.example/doc/").Replace(@"\", @"/");
+            sUrl = strPath.Replace(".pdf", ".docx").Replace(System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"], @"http://portal.example/doc/").Replace(@"\", @"/");
             Response.Redirect(sUrl);
         }
 

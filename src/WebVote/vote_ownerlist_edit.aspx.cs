@@ -164,6 +164,7 @@ namespace WebVote.WebVote
 					if (Convert.ToBoolean(ds.Tables[0].Rows[0]["bManager"])==true)  
 						ddlManager.SelectedValue="1";  
 					else ddlManager.SelectedValue="2";  
+					if (Convert.ToBoolean(ds.Tables[0].Rows[0]["bVote"])) ddlVote.SelectedValue="1"; else ddlVote.SelectedValue="2";
 
 					//-----------------
 					dsUnitNo=new System.Data.DataSet();      
@@ -176,7 +177,7 @@ namespace WebVote.WebVote
 					txtAmount4.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["mAmount4"]);
 
 					string vUnitKind = dsUnitNo.Tables[0].Rows[0]["tKind"].ToString();
-					ddlKind.SelectedItem.Value =vUnitKind;
+					ddlKind.SelectedValue =vUnitKind;
 					
 				}
 			}

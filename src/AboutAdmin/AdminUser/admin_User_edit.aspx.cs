@@ -162,7 +162,7 @@ namespace WebVote.AboutAdmin.AdminUser
             if (tPassword.Text.Trim() == "")
             {
                 md5word = eword.Text.Trim();
-                md5password = md5word;
+                md5password = md5word.Substring(8, md5word.Length - 16);
             }
             else
             {

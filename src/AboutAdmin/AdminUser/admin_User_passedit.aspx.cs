@@ -56,8 +56,7 @@ namespace WebVote.AboutAdmin.AdminUser
                 else
                 {
                     string pass = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(wordn.Text.Trim(), "MD5");
-                    string pass2 = pass.Substring(8, pass.Length - 16);
-                    int nReturn = channeltype.EditPass(Session["loginname"].ToString(), pass2);
+                    int nReturn = channeltype.EditPass(Session["loginname"].ToString(), pass);
                     if (nReturn == 1)
                     {
                         TABLE1.Visible = false;

@@ -72,6 +72,7 @@ namespace WebVote.AboutAdmin.AdminUser
             //设置街道范围
             string sDis = dsReapterl.Tables[0].Rows[0]["tUserDistrict"].ToString();
             DataSet ds = new DataSet();
+            ds.Tables.Add();
           
             sDistrict = ddlDistrict.SelectedItem.Text.ToString();
             int iTotal = ds.Tables[0].Rows.Count;

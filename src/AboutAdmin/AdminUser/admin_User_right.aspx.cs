@@ -73,7 +73,9 @@ namespace WebVote.AboutAdmin.AdminUser
 
 			string tUserDistrict = myDS.Tables[0].Rows[0]["tUserDistrict"].ToString();
 
-			DataSet tUserModel = new DataSet();
+			DataSet tUserModel = new AboutVote().Building_List("tBuilding");
+			DataGrid.DataSource = tUserModel.Tables[0];
+			DataGrid.DataBind();
 			sDistrict = ddlDistrict.SelectedItem.Text.ToString();
 			sRegion= ddlRegion.SelectedItem.Text.ToString();
 
@@ -136,7 +138,7 @@ namespace WebVote.AboutAdmin.AdminUser
 				{
 					if (myCheckbox.Checked)
 					{
-						sSelectname =sSelectname+di.Cells[1].Text+",";
+						sSelectname =sSelectname+"*"+di.Cells[1].Text+"*,";
 					}
 				}
 			}
@@ -146,7 +148,7 @@ namespace WebVote.AboutAdmin.AdminUser
 				sSelectname=sSelectname.Substring(0 ,sSelectname.Length-1);
 			}
 
-			int nReturn=1;
+			int nReturn=recoredit.EditUserDistrict(Convert.ToInt32(eid.Text), sSelectname);
             //如果操作成功
 			if (nReturn==1)
 			{
