@@ -198,6 +198,7 @@ namespace WebVote.MobileVote
 					string result_path = path + FileName;
 					String sDate;
 					sDate = System.DateTime.Now.ToString("yyyy-MM-dd");
+					Directory.CreateDirectory(sDocPicPath + "/" + sDate);
 					string resPath = sDocPicPath+"/" + sDate+ "/" +FileName;
 					var base64 = inputStr.Substring(inputStr.IndexOf("base64,") + 7);
 					//将字符串转为二进制格式

@@ -146,7 +146,7 @@ namespace WebVote.Tests
             Assert.Equal("公共设施|路灯不亮|3", Sql.Run("SELECT CONCAT_WS('|',tItemName,tOptionName,nScore) FROM tEvaluationRecord WHERE iId=" + id));
 
             b.Get("/MobileVote/cp_edit_h5.aspx?id=" + id);
-            b.Post(new Dictionary<string, string> { { "lstPic$0", "on" } }, "btnOK");
+            b.Post(new Dictionary<string, string> { { "lstPic$0", pic } }, "btnOK");
             Assert.Equal("|0", Sql.Run("SELECT CONCAT_WS('|',r.tPicList,p.bSelected) FROM tEvaluationRecord r, tEvaluationPicList p WHERE r.iId=" + id + " AND p.iId=" + pic));
 
             b.Post(new Dictionary<string, string>(), "btnDelete");
@@ -170,7 +170,7 @@ namespace WebVote.Tests
             b.Get("/MobileVote/cp_list_new_h5.aspx");
             b.Post(new Dictionary<string, string>(), "btnPic");
             Assert.EndsWith("/MobileVote/cp_pic_edit_h5.aspx", b.Url.AbsolutePath);
-            b.Post(new Dictionary<string, string> { { "lstPic$0", "on" } }, "btnOK");
+            b.Post(new Dictionary<string, string> { { "lstPic$0", unused } }, "btnOK");
             Assert.Equal(used, Sql.Run("SELECT GROUP_CONCAT(iId) FROM tEvaluationPicList WHERE iEvaluationLogId=" + log).ToString());
         }
 

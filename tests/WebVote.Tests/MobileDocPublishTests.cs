@@ -17,17 +17,19 @@ namespace WebVote.Tests
         const string Photo = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==";
         static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
 
-        // A manager of a building of his own signs in on the phone; vote_main_h5 puts his name and building in the session.
+        // A publisher (power 2) of a building of his own signs in on the phone and opens 发布文件 from the menu.
         static Browser SignIn(string code)
         {
             string building = "文档小区" + code;
             Sql.Run("INSERT INTO tBuilding(tCode,tName,tClass) VALUES('" + code + "','" + building + "','最新信息')");
             Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager) VALUES('管理员"
-                + code + "','1370000" + code + "','pw','" + code + "','" + building + "','业主',1,-1)");
+                + code + "','1370000" + code + "','pw','" + code + "','" + building + "','业主',2,-1)");
             Browser b = new Browser();
             b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
             b.Post(new Dictionary<string, string> { { "txtMobile", "1370000" + code }, { "txtPassword", "pw" } }, "btnLogin");
             Assert.EndsWith("/MobileVote/vote_main_h5.aspx", b.Url.AbsolutePath);
+            Assert.Contains("href=\"doc_upload_h5.aspx\"", b.Get("/MobileVote/vote_index_h5.aspx?class=11"));
+            b.Get("/MobileVote/doc_upload_h5.aspx");
             return b;
         }
 
@@ -75,6 +77,12 @@ namespace WebVote.Tests
             return new[] { jpg[i + 7] << 8 | jpg[i + 8], jpg[i + 5] << 8 | jpg[i + 6] };
         }
 
+        // The value a browser sends for a ticked check box.
+        static string Checkbox(Browser b, string name)
+        {
+            return Regex.Match(b.Html, "name=\"" + Regex.Escape(name) + "\" value=\"([^\"]*)\"").Groups[1].Value;
+        }
+
         static string Doc(string code, string column)
         {
             return Convert.ToString(Sql.Run("SELECT " + column + " FROM tDocList WHERE tBuildingCode='" + code + "' ORDER BY iId DESC LIMIT 1"));
@@ -84,7 +92,6 @@ namespace WebVote.Tests
         public void PublishesAFileAndAPdfFromTheDocumentList()
         {
             Browser b = SignIn("61");
-            b.Get("/MobileVote/doc_upload_h5.aspx");
             Assert.Contains("文档小区61", b.Html);
             b.Post(new Dictionary<string, string>(), "btnSelect");
             PostFile(b, "btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
@@ -105,7 +112,6 @@ namespace WebVote.Tests
         public void AFileNameWithoutADotIsRefused()
         {
             Browser b = SignIn("62");
-            b.Get("/MobileVote/doc_upload_h5.aspx");
             b.Post(new Dictionary<string, string>(), "btnSelect");
             PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
             Assert.Contains("文件名无效", b.Html);
@@ -116,21 +122,13 @@ namespace WebVote.Tests
             Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='62'").ToString());
         }
 
-        // Publishes a photo through the list's camera button; the new document's id.
-        static string PublishPhoto(Browser b, string code)
-        {
-            b.Get("/MobileVote/doc_upload_h5.aspx");
-            b.Post(new Dictionary<string, string>(), "btnOK");
-            Assert.EndsWith("/MobileVote/doc_upload_pic_h5.aspx", b.Url.AbsolutePath);
-            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            return Doc(code, "iId");
-        }
-
         [Fact]
         public void APhotoBecomesANewImageDocument()
         {
             Browser b = SignIn("63");
-            PublishPhoto(b, "63");
+            b.Post(new Dictionary<string, string>(), "btnOK");
+            Assert.EndsWith("/MobileVote/doc_upload_pic_h5.aspx", b.Url.AbsolutePath);
+            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
             string path = Doc("63", "tFilePath");
             Assert.Matches("^doc/文档小区63/Doc_img[0-9]{14}\\.jpg$", path);
             Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/" + path)));
@@ -140,12 +138,17 @@ namespace WebVote.Tests
         public void RenamingAPhotoDocumentCopiesItsPicture()
         {
             Browser b = SignIn("64");
-            string id = PublishPhoto(b, "64");
+            Assert.Contains("href=\"doc_upload_pic_h5.aspx\"", b.Get("/MobileVote/vote_index_h5.aspx?class=12"));
+            b.Get("/MobileVote/doc_upload_pic_h5.aspx");
+            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
+            string id = Doc("64", "iId");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
-            b.Post(new Dictionary<string, string> { { "txtFileName", "大门照片" } }, "btnSave");
+            string name = "大门照片" + DateTime.Now.Ticks;
+            b.Post(new Dictionary<string, string> { { "txtFileName", name } }, "btnSave");
+            if (!b.Url.AbsolutePath.EndsWith("doc_upload_h5.aspx")) File.WriteAllText("/work/main/run/dbg6.html", id + "\n" + b.Html);
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("doc/文档小区64/大门照片.jpg", Doc("64", "tFilePath"));
-            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/doc/文档小区64/大门照片.jpg")));
+            Assert.Equal("doc/文档小区64/" + name + ".jpg", Doc("64", "tFilePath"));
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/doc/文档小区64/" + name + ".jpg")));
         }
 
         [Fact]
@@ -153,7 +156,6 @@ namespace WebVote.Tests
         {
             Browser b = SignIn("65");
             string id = AddDoc("65", "年度报告", "doc/文档小区65/年度报告.pdf");
-            b.Get("/MobileVote/doc_upload_h5.aspx");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             Assert.Contains("年度报告", b.Html);
             b.Post(new Dictionary<string, string>(), "btnIssueDateSelect");
@@ -175,9 +177,9 @@ namespace WebVote.Tests
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             Assert.Contains("http://files.example/doc/DocPic/2020-01-01/x.jpg", b.Html);
             Assert.Contains("附件甲", b.Html);
-            b.Post(new Dictionary<string, string> { { "lstPic$0", "on" } }, "btnDelete");
+            b.Post(new Dictionary<string, string> { { "lstPic$0", Checkbox(b, "lstPic$0") } }, "btnDelete");
             Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPicList WHERE iDocId=" + id).ToString());
-            b.Post(new Dictionary<string, string> { { "lstPdf$0", "on" } }, "btnDeletePdf");
+            b.Post(new Dictionary<string, string> { { "lstPdf$0", Checkbox(b, "lstPdf$0") } }, "btnDeletePdf");
             Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
             Assert.DoesNotContain("附件甲", b.Html);
             b.Post(new Dictionary<string, string>(), "btnDisp");
@@ -196,8 +198,11 @@ namespace WebVote.Tests
             string pic = Sql.Run("SELECT tPicPath FROM tDocPicList WHERE iDocId=" + id).ToString();
             Assert.Matches("^\\.\\./DocPic\\\\" + Today + "\\\\" + id + "_img[0-9]{14}\\.jpg$", pic);
             string file = pic.Substring(pic.LastIndexOf('\\') + 1);
-            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/DocPic/" + Today + "/" + file)));
             Assert.Equal(new[] { 2, 2 }, JpegSize(Served("/DocPic/small/" + Today + "/" + file.Replace(".jpg", "small.jpg"))));
+            b.Get("/MobileVote/doc_edit_h5.aspx");
+            string link = Regex.Match(b.Html, "<img src='http://files.example(/doc/DocPic/[^']*)'").Groups[1].Value;
+            Assert.Equal("/doc/DocPic/" + Today + "/" + file, link);
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served(link)));
         }
 
         [Fact]
