@@ -2,9 +2,9 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><meta name="viewport" content="width=device-width, initial-scale=1" /><title>PDF附件</title>
 <link rel="stylesheet" href="../lib/node_modules/pdfh5/css/pdfh5.css" />
-<script src="../lib/node_modules/jquery/dist/jquery.min.js"></script>
 <script src="../lib/node_modules/pdfh5/js/pdf.js"></script>
 <script src="../lib/node_modules/pdfh5/js/pdf.worker.js"></script>
+<script src="../lib/node_modules/jquery/dist/jquery.min.js"></script>
 <script src="../lib/node_modules/pdfh5/js/pdfh5.js"></script>
 </head>
 <body>

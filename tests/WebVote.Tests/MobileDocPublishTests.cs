@@ -37,7 +37,7 @@ namespace WebVote.Tests
         {
             Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,dIssueDate,dDeadLine,tBuildingCode,tBuilding)"
                 + " VALUES(7,'" + name + "','" + path + "','通知公告','草稿','01',-1,0,0,0,'2020-05-06','2030-01-31','" + code + "','文档小区" + code + "')");
-            return Sql.Run("SELECT MAX(iId) FROM tDocList").ToString();
+            return Doc(code, "iId");
         }
 
         static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
@@ -91,13 +91,13 @@ namespace WebVote.Tests
         [Fact]
         public void PublishesAFileAndAPdfFromTheDocumentList()
         {
-            Browser b = SignIn("61");
-            Assert.Contains("文档小区61", b.Html);
+            Browser b = SignIn("661");
+            Assert.Contains("文档小区661", b.Html);
             b.Post(new Dictionary<string, string>(), "btnSelect");
             PostFile(b, "btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
             Assert.Contains("会议纪要", b.Html);
-            Assert.Equal("doc/文档小区61/会议纪要.docx", Doc("61", "tFilePath"));
-            Assert.Equal("word file", Encoding.ASCII.GetString(Served("/doc/文档小区61/会议纪要.docx")));
+            Assert.Equal("doc/文档小区661/会议纪要.docx", Doc("661", "tFilePath"));
+            Assert.Equal("word file", Encoding.ASCII.GetString(Served("/doc/文档小区661/会议纪要.docx")));
 
             b.Post(new Dictionary<string, string>(), "btnPdfUpload");
             Assert.EndsWith("/MobileVote/doc_upload_pdf_h5.aspx", b.Url.AbsolutePath);
@@ -105,13 +105,13 @@ namespace WebVote.Tests
             PostFile(b, "btnUpload", "f", "管理规约.pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("管理规约", b.Html);
-            Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(Served("/doc/文档小区61/管理规约.pdf")));
+            Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(Served("/doc/文档小区661/管理规约.pdf")));
         }
 
         [Fact]
         public void AFileNameWithoutADotIsRefused()
         {
-            Browser b = SignIn("62");
+            Browser b = SignIn("662");
             b.Post(new Dictionary<string, string>(), "btnSelect");
             PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
             Assert.Contains("文件名无效", b.Html);
@@ -119,43 +119,42 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnSelect");
             PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
             Assert.Contains("文件名无效", b.Html);
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='62'").ToString());
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='662'").ToString());
         }
 
         [Fact]
         public void APhotoBecomesANewImageDocument()
         {
-            Browser b = SignIn("63");
+            Browser b = SignIn("663");
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.EndsWith("/MobileVote/doc_upload_pic_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string path = Doc("63", "tFilePath");
-            Assert.Matches("^doc/文档小区63/Doc_img[0-9]{14}\\.jpg$", path);
+            string path = Doc("663", "tFilePath");
+            Assert.Matches("^doc/文档小区663/Doc_img[0-9]{14}\\.jpg$", path);
             Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/" + path)));
         }
 
         [Fact]
         public void RenamingAPhotoDocumentCopiesItsPicture()
         {
-            Browser b = SignIn("64");
+            Browser b = SignIn("664");
             Assert.Contains("href=\"doc_upload_pic_h5.aspx\"", b.Get("/MobileVote/vote_index_h5.aspx?class=12"));
             b.Get("/MobileVote/doc_upload_pic_h5.aspx");
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string id = Doc("64", "iId");
+            string id = Doc("664", "iId");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             string name = "大门照片" + DateTime.Now.Ticks;
             b.Post(new Dictionary<string, string> { { "txtFileName", name } }, "btnSave");
-            if (!b.Url.AbsolutePath.EndsWith("doc_upload_h5.aspx")) File.WriteAllText("/work/main/run/dbg6.html", id + "\n" + b.Html);
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("doc/文档小区64/" + name + ".jpg", Doc("64", "tFilePath"));
-            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/doc/文档小区64/" + name + ".jpg")));
+            Assert.Equal("doc/文档小区664/" + name + ".jpg", Doc("664", "tFilePath"));
+            Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/doc/文档小区664/" + name + ".jpg")));
         }
 
         [Fact]
         public void EditsTheFieldsWithTheCalendarAndKeepsTheDeadline()
         {
-            Browser b = SignIn("65");
-            string id = AddDoc("65", "年度报告", "doc/文档小区65/年度报告.pdf");
+            Browser b = SignIn("665");
+            string id = AddDoc("665", "年度报告", "doc/文档小区665/年度报告.pdf");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             Assert.Contains("年度报告", b.Html);
             b.Post(new Dictionary<string, string>(), "btnIssueDateSelect");
@@ -164,16 +163,16 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string> { { "ddlClass", "业委会文件" }, { "ddlStatus", "02" }, { "ddlDisp", "2" }, { "ddlVote", "1" }, { "ddlManager", "1" }, { "ddlWuYe", "1" } }, "btnSave");
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
             Assert.Equal("业委会文件|发布|02|0|-1|-1|-1|" + first.ToString("yyyy-MM-dd") + "|2030-01-31",
-                Doc("65", "CONCAT_WS('|',tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,DATE(dIssueDate),DATE(dDeadLine))"));
+                Doc("665", "CONCAT_WS('|',tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,DATE(dIssueDate),DATE(dDeadLine))"));
         }
 
         [Fact]
         public void DeletesAPhotoAndAPdfAttachmentAndOpensTheViewer()
         {
-            Browser b = SignIn("66");
-            string id = AddDoc("66", "维修方案", "doc/文档小区66/维修方案.pdf");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'../DocPic\\\\2020-01-01\\\\x.jpg',NOW(),'管理员66')");
-            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/文档小区66/附件甲.pdf',NOW(),'管理员66')");
+            Browser b = SignIn("666");
+            string id = AddDoc("666", "维修方案", "doc/文档小区666/维修方案.pdf");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'../DocPic\\\\2020-01-01\\\\x.jpg',NOW(),'管理员666')");
+            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/文档小区666/附件甲.pdf',NOW(),'管理员666')");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             Assert.Contains("http://files.example/doc/DocPic/2020-01-01/x.jpg", b.Html);
             Assert.Contains("附件甲", b.Html);
@@ -189,8 +188,8 @@ namespace WebVote.Tests
         [Fact]
         public void APhotoAndItsHalfSizeCopyAreAttached()
         {
-            Browser b = SignIn("67");
-            string id = AddDoc("67", "绿化照片", "doc/文档小区67/绿化照片.pdf");
+            Browser b = SignIn("667");
+            string id = AddDoc("667", "绿化照片", "doc/文档小区667/绿化照片.pdf");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.EndsWith("/MobileVote/doc_pic_h5.aspx", b.Url.AbsolutePath);
@@ -208,8 +207,8 @@ namespace WebVote.Tests
         [Fact]
         public void APdfAttachmentUpTo1MBIsAttachedAndOthersAreRefused()
         {
-            Browser b = SignIn("68");
-            string id = AddDoc("68", "业主大会", "doc/文档小区68/业主大会.pdf");
+            Browser b = SignIn("668");
+            string id = AddDoc("668", "业主大会", "doc/文档小区668/业主大会.pdf");
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             b.Post(new Dictionary<string, string>(), "btnPdfUpload");
             Assert.EndsWith("/MobileVote/doc_pdf_upload_h5.aspx", b.Url.AbsolutePath);
@@ -222,8 +221,8 @@ namespace WebVote.Tests
             PostFile(b, "btnUpload", "f", "大会签到.pdf", Encoding.ASCII.GetBytes("%PDF-1.5"));
             Assert.EndsWith("/MobileVote/doc_edit_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("大会签到", b.Html);
-            Assert.Equal("doc/文档小区68/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=" + id).ToString());
-            Assert.Equal("%PDF-1.5", Encoding.ASCII.GetString(Served("/doc/文档小区68/大会签到.pdf")));
+            Assert.Equal("doc/文档小区668/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.Equal("%PDF-1.5", Encoding.ASCII.GetString(Served("/doc/文档小区668/大会签到.pdf")));
         }
     }
 }
