@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -38,8 +37,7 @@ namespace WebVote.Tests
         static string OpenLogin(Browser b)
         {
             b.Get("/AboutAdmin/login.aspx");
-            HttpClient client = (HttpClient)typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-            return ReadCode(client.GetByteArrayAsync(new Uri(new Uri(Browser.Root), "/AboutAdmin/imagecome.aspx")).Result);
+            return ReadCode(b.Client.GetByteArrayAsync(new Uri(new Uri(Browser.Root), "/AboutAdmin/imagecome.aspx")).Result);
         }
 
         static Browser SignIn(string name, string password)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -149,21 +148,17 @@ namespace WebVote.Tests
             Assert.DoesNotContain("钱七", b.Html);
         }
 
-        static readonly MethodInfo PostFile = typeof(MobileDocPublishTests).GetMethod("PostFile", BindingFlags.NonPublic | BindingFlags.Static);
-
         static void Upload(Browser b, string fileName, string text)
         {
-            PostFile.Invoke(null, new object[] { b, "btnUpload", "fileUpload", fileName, System.Text.Encoding.UTF8.GetBytes(text) });
+            b.PostFile("btnUpload", "fileUpload", fileName, System.Text.Encoding.UTF8.GetBytes(text));
         }
 
         // Where the button's postback redirects to, without following it (the link's host is not this machine).
         static string Redirect(Browser b, string button)
         {
-            HttpClient client = (HttpClient)typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-            HttpClientHandler handler = (HttpClientHandler)typeof(HttpMessageInvoker).GetField("_handler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
-            Dictionary<string, string> form = (Dictionary<string, string>)typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { b.Html });
+            Dictionary<string, string> form = Browser.Fields(b.Html);
             form[button] = "x";
-            HttpClient once = new HttpClient(new HttpClientHandler { CookieContainer = handler.CookieContainer, AllowAutoRedirect = false });
+            HttpClient once = new HttpClient(new HttpClientHandler { CookieContainer = b.Handler.CookieContainer, AllowAutoRedirect = false });
             return once.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result.Headers.Location.ToString();
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,9 +12,6 @@ namespace WebVote.Tests
         // A 4x4 picture, as the phone's camera script posts it.
         const string Photo = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==";
         static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
-        static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
-        static readonly MethodInfo Read = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
-        static readonly FieldInfo Client = typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance);
 
         // An inspector of a building of his own, with its standard, signs in on the phone and opens 巡查登记.
         static Browser SignIn(string code)
@@ -185,14 +181,14 @@ namespace WebVote.Tests
             Assert.Contains("发布标题不能为空", b.Html);
 
             // only this test's first record stays ticked
-            Dictionary<string, string> form = (Dictionary<string, string>)Fields.Invoke(null, new object[] { b.Html });
+            Dictionary<string, string> form = Browser.Fields(b.Html);
             string box = Regex.Match(b.Html, "name=\"([^\"]*SelectCheckBox)\"[^<]*</td><td>" + mine + "</td>").Groups[1].Value;
             foreach (string k in new List<string>(form.Keys))
                 if (k.EndsWith("SelectCheckBox") && k != box) form.Remove(k);
             form["txtAuditTitle"] = "七六测评";
             form["btnOK"] = "x";
-            HttpResponseMessage r = ((HttpClient)Client.GetValue(b)).PostAsync(b.Url, new FormUrlEncodedContent(form)).Result;
-            string html = (string)Read.Invoke(b, new object[] { r });
+            HttpResponseMessage r = b.Client.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result;
+            string html = b.Read(r);
             Assert.Contains("成功发布1个问题", html);
             Assert.Equal("七六测评|", Sql.Run("SELECT CONCAT_WS('|',a.tAuditTitle,o.tAuditTitle) FROM tEvaluationRecord a, tEvaluationRecord o WHERE a.iId=" + mine + " AND o.iId=" + other));
             Assert.Equal("初审通过", Sql.Run("SELECT tStatus FROM tEvaluationLog WHERE iId=" + log));

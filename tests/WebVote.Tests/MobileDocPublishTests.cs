@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -40,30 +39,6 @@ namespace WebVote.Tests
             return Doc(code, "iId");
         }
 
-        static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
-        static readonly MethodInfo Read = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
-        static readonly FieldInfo Client = typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance);
-
-        // Posts the page's form as multipart, with a chosen file in the input `field` and the clicked button.
-        static string PostFile(Browser b, string button, string field, string fileName, byte[] data)
-        {
-            string boundary = "----wv" + Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            Action<string> w = s => { byte[] x = Encoding.UTF8.GetBytes(s); body.Write(x, 0, x.Length); };
-            Dictionary<string, string> form = (Dictionary<string, string>)Fields.Invoke(null, new object[] { b.Html });
-            form[button] = "x";
-            foreach (KeyValuePair<string, string> f in form)
-                w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-            body.Write(data, 0, data.Length);
-            w("\r\n--" + boundary + "--\r\n");
-            ByteArrayContent content = new ByteArrayContent(body.ToArray());
-            content.Headers.TryAddWithoutValidation("Content-Type", "multipart/form-data; boundary=" + boundary);
-            string action = WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            HttpResponseMessage response = ((HttpClient)Client.GetValue(b)).PostAsync(new Uri(b.Url, action), content).Result;
-            return (string)Read.Invoke(b, new object[] { response });
-        }
-
         // The bytes nginx serves at a site path; the width and height when it is a JPEG.
         static byte[] Served(string path)
         {
@@ -94,7 +69,7 @@ namespace WebVote.Tests
             Browser b = SignIn("661");
             Assert.Contains("文档小区661", b.Html);
             b.Post(new Dictionary<string, string>(), "btnSelect");
-            PostFile(b, "btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
+            b.PostFile("btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
             Assert.Contains("会议纪要", b.Html);
             Assert.Equal("doc/文档小区661/会议纪要.docx", Doc("661", "tFilePath"));
             Assert.Equal("word file", Encoding.ASCII.GetString(Served("/doc/文档小区661/会议纪要.docx")));
@@ -102,7 +77,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPdfUpload");
             Assert.EndsWith("/MobileVote/doc_upload_pdf_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string>(), "btnSelect");
-            PostFile(b, "btnUpload", "f", "管理规约.pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
+            b.PostFile("btnUpload", "f", "管理规约.pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("管理规约", b.Html);
             Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(Served("/doc/文档小区661/管理规约.pdf")));
@@ -113,11 +88,11 @@ namespace WebVote.Tests
         {
             Browser b = SignIn("662");
             b.Post(new Dictionary<string, string>(), "btnSelect");
-            PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
+            b.PostFile("btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
             Assert.Contains("文件名无效", b.Html);
             b.Get("/MobileVote/doc_upload_pdf_h5.aspx");
             b.Post(new Dictionary<string, string>(), "btnSelect");
-            PostFile(b, "btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
+            b.PostFile("btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
             Assert.Contains("文件名无效", b.Html);
             Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='662'").ToString());
         }
@@ -213,12 +188,12 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPdfUpload");
             Assert.EndsWith("/MobileVote/doc_pdf_upload_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string>(), "btnSelect");
-            PostFile(b, "btnUpload", "f", "大会.txt", Encoding.ASCII.GetBytes("text"));
+            b.PostFile("btnUpload", "f", "大会.txt", Encoding.ASCII.GetBytes("text"));
             Assert.Contains("不能上传该类型文件", b.Html);
-            PostFile(b, "btnUpload", "f", "大会.pdf", new byte[1100 * 1024]);
+            b.PostFile("btnUpload", "f", "大会.pdf", new byte[1100 * 1024]);
             Assert.Contains("上传的文件大于最大限制：1024KB", b.Html);
             Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
-            PostFile(b, "btnUpload", "f", "大会签到.pdf", Encoding.ASCII.GetBytes("%PDF-1.5"));
+            b.PostFile("btnUpload", "f", "大会签到.pdf", Encoding.ASCII.GetBytes("%PDF-1.5"));
             Assert.EndsWith("/MobileVote/doc_edit_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("大会签到", b.Html);
             Assert.Equal("doc/文档小区668/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=" + id).ToString());

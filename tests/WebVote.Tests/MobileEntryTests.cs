@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -286,10 +285,6 @@ namespace WebVote.Tests
             Assert.Contains("http://docs.example/doc/DocPic/20260302/m9.jpg", b.Html);
         }
 
-        static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
-        static readonly MethodInfo Read = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
-        static readonly FieldInfo Client = typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance);
-
         [Fact]
         public void VideoPlaysAndAFileIsUploaded()
         {
@@ -297,11 +292,11 @@ namespace WebVote.Tests
             b.Get("/MobileVote/vote_video_h5.aspx?src=../RepairPic/m10.mp4");
             Assert.Contains("<source src=\"../RepairPic/m10.mp4\" type=\"video/mp4\">", b.Html);
             MultipartFormDataContent form = new MultipartFormDataContent();
-            foreach (KeyValuePair<string, string> f in (Dictionary<string, string>)Fields.Invoke(null, new object[] { b.Html }))
+            foreach (KeyValuePair<string, string> f in Browser.Fields(b.Html))
                 form.Add(new StringContent(f.Value), f.Key);
             form.Add(new StringContent("上传"), "UploadButton");
             form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("m10 video")), "FileUpload1", "m10.mp4");
-            Read.Invoke(b, new object[] { ((HttpClient)Client.GetValue(b)).PostAsync(b.Url, form).Result });
+            b.Read(b.Client.PostAsync(b.Url, form).Result);
             Assert.Contains("uploaded successfully", b.Html);
             Assert.Equal("m10 video", File.ReadAllText(Src + "RepairPic/m10.mp4"));
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -15,9 +14,6 @@ namespace WebVote.Tests
     {
         const string Photo = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGM4IScHRwzEcQCxYxBBO0tjggAAAABJRU5ErkJggg==";
         static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
-        static readonly MethodInfo Fields = typeof(Browser).GetMethod("Fields", BindingFlags.NonPublic | BindingFlags.Static);
-        static readonly MethodInfo Read = typeof(Browser).GetMethod("Read", BindingFlags.NonPublic | BindingFlags.Instance);
-        static readonly FieldInfo Client = typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance);
 
         // An owner of building `code` (修缮小区<code>); his mobile is 1390<code><n>.
         static string Owner(string code, string n, string name, string unit, string relation, string kind, int manager)
@@ -46,26 +42,8 @@ namespace WebVote.Tests
 
         static string Send(Browser b, string path, HttpContent content)
         {
-            HttpResponseMessage r = ((HttpClient)Client.GetValue(b)).PostAsync(new Uri(b.Url, path), content).Result;
-            return (string)Read.Invoke(b, new object[] { r });
-        }
-
-        // Posts the page's form as multipart with a file in FileUpload1 and the clicked button.
-        static string PostFile(Browser b, string button, byte[] data)
-        {
-            string boundary = "----wv" + Guid.NewGuid().ToString("N");
-            MemoryStream body = new MemoryStream();
-            Action<string> w = s => { byte[] x = Encoding.UTF8.GetBytes(s); body.Write(x, 0, x.Length); };
-            Dictionary<string, string> form = (Dictionary<string, string>)Fields.Invoke(null, new object[] { b.Html });
-            form[button] = "x";
-            foreach (KeyValuePair<string, string> f in form)
-                w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"FileUpload1\"; filename=\"v.mp4\"\r\nContent-Type: video/mp4\r\n\r\n");
-            body.Write(data, 0, data.Length);
-            w("\r\n--" + boundary + "--\r\n");
-            ByteArrayContent content = new ByteArrayContent(body.ToArray());
-            content.Headers.TryAddWithoutValidation("Content-Type", "multipart/form-data; boundary=" + boundary);
-            return Send(b, WebUtility.HtmlDecode(Regex.Match(b.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value), content);
+            HttpResponseMessage r = b.Client.PostAsync(new Uri(b.Url, path), content).Result;
+            return b.Read(r);
         }
 
         static byte[] Served(string link)
@@ -156,9 +134,9 @@ namespace WebVote.Tests
             b.Get(detail);
             Assert.Contains("repair_pic_disp_h5.aspx?picfile=" + pic, b.Html);
             b.Post(new Dictionary<string, string>(), "btnVedio");
-            PostFile(b, "btnUpload", new byte[10500000]);
+            b.PostFile("btnUpload", "FileUpload1", "v.mp4", new byte[10500000]);
             Assert.EndsWith("/MobileVote/repair_video_h5.aspx", b.Url.AbsolutePath);
-            PostFile(b, "btnUpload", Encoding.ASCII.GetBytes("mp4 video"));
+            b.PostFile("btnUpload", "FileUpload1", "v.mp4", Encoding.ASCII.GetBytes("mp4 video"));
             string video = Regex.Match(b.Html, "<source src='([^']+)' type='video/mp4'>").Groups[1].Value;
             Assert.Equal("mp4 video", Encoding.ASCII.GetString(Served(video)));
 

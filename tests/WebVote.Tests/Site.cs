@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using MySqlConnector;
 
@@ -11,21 +13,22 @@ namespace WebVote.Tests
     public class Browser
     {
         public static readonly string Root = Environment.GetEnvironmentVariable("WEBVOTE_URL") ?? "http://127.0.0.1:8080";
-        readonly HttpClient client;
+        public readonly HttpClientHandler Handler = new HttpClientHandler { CookieContainer = new CookieContainer() };
+        public readonly HttpClient Client;
         public string Html = "";
         public Uri Url;
 
         public Browser()
         {
-            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+            Client = new HttpClient(Handler);
         }
 
         public string Get(string path)
         {
-            return Read(client.GetAsync(new Uri(new Uri(Root), path)).Result);
+            return Read(Client.GetAsync(new Uri(new Uri(Root), path)).Result);
         }
 
-        string Read(HttpResponseMessage response)
+        public string Read(HttpResponseMessage response)
         {
             Url = response.RequestMessage.RequestUri;
             Html = response.Content.ReadAsStringAsync().Result;
@@ -40,7 +43,27 @@ namespace WebVote.Tests
                 form[Name(f.Key)] = f.Value;
             if (button != null) form[Name(button)] = "x";
             string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return Read(client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
+            return Read(Client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
+        }
+
+        // Posts the page's form as multipart, with a chosen file in the input `field` and the clicked button.
+        public string PostFile(string button, string field, string fileName, byte[] data)
+        {
+            string boundary = "----wv" + Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            Action<string> w = s => { byte[] x = Encoding.UTF8.GetBytes(s); body.Write(x, 0, x.Length); };
+            Dictionary<string, string> form = Fields(Html);
+            form[Name(button)] = "x";
+            foreach (KeyValuePair<string, string> f in form)
+                w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            w("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + field + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(data, 0, data.Length);
+            w("\r\n--" + boundary + "--\r\n");
+            ByteArrayContent content = new ByteArrayContent(body.ToArray());
+            content.Headers.TryAddWithoutValidation("Content-Type", "multipart/form-data; boundary=" + boundary);
+            string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            HttpResponseMessage response = Client.PostAsync(new Uri(Url, action), content).Result;
+            return Read(response);
         }
 
         // A control's posted name: the name that equals the ID or ends with $ID.
@@ -61,7 +84,7 @@ namespace WebVote.Tests
         }
 
         // The fields a browser sends: inputs with values, checked boxes, selected options, text areas.
-        static Dictionary<string, string> Fields(string html)
+        public static Dictionary<string, string> Fields(string html)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(html, "<input[^>]*>"))
