@@ -60,7 +60,7 @@ CREATE TABLE tOwner (
   dInputDate DATETIME NULL
 ) DEFAULT CHARSET=utf8mb4;
 
--- Mobile site (issue 5): tBuilding, tQuestionnaire, tVoteList, tDocPdfList.
+-- Mobile site: tBuilding, tQuestionnaire, tVoteList, tDocPdfList.
 -- Buildings: the mobile pages' name, title, address, telephones and the class code of documents uploaded from the phone.
 CREATE TABLE tBuilding (
   iId INT AUTO_INCREMENT PRIMARY KEY,
@@ -219,7 +219,7 @@ CREATE TABLE tDocPdfList (
   dUpdtDate DATETIME NULL,
   tUpdtOper VARCHAR(50) NOT NULL DEFAULT ''
 ) DEFAULT CHARSET=utf8mb4;
--- Committee (issue 3): tUnitNo, tBuildingNo, tRoomNo, tKind, tClass, tStatus, tDocList, tDocPicList.
+-- Committee: tUnitNo, tBuildingNo, tRoomNo, tKind, tClass, tStatus, tDocList, tDocPicList.
 -- Units: unit number = building number + floor + room; area and amounts used by the owners' ledgers.
 CREATE TABLE tUnitNo (
   iId INT AUTO_INCREMENT PRIMARY KEY,
@@ -292,7 +292,7 @@ CREATE TABLE tDocPicList (
   tUpdtOper VARCHAR(50) NOT NULL DEFAULT ''
 ) DEFAULT CHARSET=utf8mb4;
 
--- Repair requests (issue 8): tRepairRequest, tRepairLog, tRepairPicList.
+-- Repair requests: tRepairRequest, tRepairLog, tRepairPicList.
 CREATE TABLE tRepairRequest (
   iId INT AUTO_INCREMENT PRIMARY KEY,
   tBuildingCode VARCHAR(20) NOT NULL DEFAULT '',
@@ -327,7 +327,7 @@ CREATE TABLE tRepairPicList (
   tPicPath VARCHAR(500) NOT NULL DEFAULT ''
 ) DEFAULT CHARSET=utf8mb4;
 
--- Back office (issue 4): Admin_Infor, Admin_channel, tWebModel.
+-- Back office: Admin_Infor, Admin_channel, tWebModel.
 -- Administrators; read by position (1 name, 4 power: 2 sees every menu entry, 5 the menu entries' codes, comma-separated).
 CREATE TABLE Admin_Infor (
   AdminId INT AUTO_INCREMENT PRIMARY KEY,

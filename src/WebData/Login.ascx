@@ -10,6 +10,6 @@
   </asp:RadioButtonList></td></tr>
   <tr><td colspan="2"><asp:Button ID="LoginHavier" runat="server" Text="登录" OnClick="LoginHavier_Click" />
     <asp:Label ID="lblBlock" runat="server" />
-    <asp:HyperLink ID="HyperLink2" runat="server" NavigateUrl="~/MobileVote/vote_home_h5.aspx">业主手机版</asp:HyperLink></td></tr>
+    <asp:HyperLink ID="HyperLink2" runat="server" NavigateUrl="~/AboutAdmin/login.aspx">后台管理</asp:HyperLink></td></tr>
 </table>
 </form>

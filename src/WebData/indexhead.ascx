@@ -9,6 +9,6 @@
 <table id="TABLE2" runat="server"><tr>
   <td>欢迎：<asp:Label ID="lusername" runat="server" /> <asp:Label ID="lblBankName" runat="server" /></td>
   <td><asp:HyperLink ID="HyperLink3" runat="server" NavigateUrl="~/WebVote/index.aspx">首页</asp:HyperLink>
-    <asp:HyperLink ID="Hyperlink5" runat="server" NavigateUrl="~/MobileVote/vote_home_h5.aspx">手机版</asp:HyperLink>
+    <asp:HyperLink ID="Hyperlink5" runat="server" NavigateUrl="~/WebVote/vote_doclist.aspx">文件管理</asp:HyperLink>
     <asp:HyperLink ID="Hyperlink1" runat="server" NavigateUrl="~/WebVote/logout.aspx">退出</asp:HyperLink></td>
 </tr></table>
