@@ -13,9 +13,7 @@ namespace WebVote.Tests
         {
             Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tUnitNo,tBuildingCode,tBuilding,tKind,bManager,nUserPower) VALUES('业主"
                 + unit + "','f" + unit + "','pw','" + unit + "','01','" + building + "','" + kind + "'," + manager + ",1)");
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_login_h5.aspx?code=01");
-            b.Post(new Dictionary<string, string> { { "txtMobile", "f" + unit }, { "txtPassword", "pw" } }, "btnLogin");
+            Browser b = Browser.MobileSignIn("01", "f" + unit);
             b.Get("/MobileVote/vote_index_h5.aspx?code=01");
             return b;
         }

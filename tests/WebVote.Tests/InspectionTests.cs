@@ -23,9 +23,7 @@ namespace WebVote.Tests
             Sql.Run("INSERT INTO tCpItem(tBuildingCode,tCode,tName) VALUES('" + code + "','01','环境卫生'),('" + code + "','02','公共设施')");
             Sql.Run("INSERT INTO tCpOption(tBuildingCode,tItemName,tCode,tName,nScore,bNeedPic,tStandardCode) VALUES('" + code + "','环境卫生','0000','请选择',0,0,''),('"
                 + code + "','环境卫生','0101','楼道有垃圾',2,-1,'HJ-01'),('" + code + "','公共设施','0000','请选择',0,0,''),('" + code + "','公共设施','0201','路灯不亮',3,0,'SS-01')");
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
-            b.Post(new Dictionary<string, string> { { "txtMobile", "1597700" + code }, { "txtPassword", "pw" } }, "btnLogin");
+            Browser b = Browser.MobileSignIn(code, "1597700" + code);
             b.Get("/MobileVote/cp_list_new_h5.aspx");
             return b;
         }

@@ -23,9 +23,7 @@ namespace WebVote.Tests
             Sql.Run("INSERT INTO tBuilding(tCode,tName,tClass) VALUES('" + code + "','" + building + "','最新信息')");
             Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager) VALUES('管理员"
                 + code + "','1370000" + code + "','pw','" + code + "','" + building + "','业主',2,-1)");
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
-            b.Post(new Dictionary<string, string> { { "txtMobile", "1370000" + code }, { "txtPassword", "pw" } }, "btnLogin");
+            Browser b = Browser.MobileSignIn(code, "1370000" + code);
             Assert.EndsWith("/MobileVote/vote_main_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("href=\"doc_upload_h5.aspx\"", b.Get("/MobileVote/vote_index_h5.aspx?class=11"));
             b.Get("/MobileVote/doc_upload_h5.aspx");

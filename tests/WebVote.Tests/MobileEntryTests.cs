@@ -31,14 +31,6 @@ namespace WebVote.Tests
             return Sql.Run("SELECT iId FROM tOwner WHERE tMobile='" + mobile + "'").ToString();
         }
 
-        static Browser SignIn(string code, string mobile, string password = "pw")
-        {
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
-            b.Post(new Dictionary<string, string> { { "txtMobile", mobile }, { "txtPassword", password } }, "btnLogin");
-            return b;
-        }
-
         static void Click(Browser b, string imageButton)
         {
             b.Post(new Dictionary<string, string> { { imageButton + ".x", "3" }, { imageButton + ".y", "4" } }, null);
@@ -76,7 +68,7 @@ namespace WebVote.Tests
         {
             AddBuilding("M2");
             string id = AddOwner("M2", "13500000002", "业主", 1, 0);
-            Assert.Contains("登录失败", SignIn("M2", "13500000002", "bad").Html);
+            Assert.Contains("登录失败", Browser.MobileSignIn("M2", "13500000002", "bad").Html);
 
             HttpClientHandler handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false };
             HttpClient c = new HttpClient(handler);
@@ -113,7 +105,7 @@ namespace WebVote.Tests
             AddOwner("M3", "13500000031", "业主", 2, -1);
             AddOwner("M3", "13500000032", "业主", 1, 0);
             AddOwner("M3", "13500000033", "物业", 0, 0);
-            Browser manager = SignIn("M3", "13500000031");
+            Browser manager = Browser.MobileSignIn("M3", "13500000031");
             Assert.Contains("href=\"tel:021-M31\"", manager.Html);
             Assert.Contains("href=\"tel:021-M32\"", manager.Html);
             Assert.Contains("ImageButton22", manager.Html);
@@ -122,11 +114,11 @@ namespace WebVote.Tests
             Assert.Equal("0310,0320", Menu(manager, "ImageButton21"));
             Assert.Equal("0410,0420,0430,0440,0450,0460", Menu(manager, "ImageButton22"));
 
-            Browser owner = SignIn("M3", "13500000032");
+            Browser owner = Browser.MobileSignIn("M3", "13500000032");
             Assert.Equal("0101,0102,0103,0104", Menu(owner, "ImageButton11"));
             Assert.Equal("0225,0230,0320", Menu(owner, "ImageButton12"));
 
-            Browser staff = SignIn("M3", "13500000033");
+            Browser staff = Browser.MobileSignIn("M3", "13500000033");
             Assert.DoesNotContain("ImageButton22", staff.Html);
             Assert.Equal("0210,0220,0225,0230,0990", Menu(staff, "ImageButton12"));
             Assert.Equal("0320", Menu(staff, "ImageButton21"));
@@ -146,7 +138,7 @@ namespace WebVote.Tests
             string pic = AddDoc("M4", 3, "海报M4", "doc/手机M4/海报.jpg", "通知公告");
             string photos = AddDoc("M4", 4, "照片M4", "", "通知公告");
             AddDoc("M4", 5, "章程M4", "doc/手机M4/章程.pdf", "业委会文件");
-            Browser b = SignIn("M4", "13500000004");
+            Browser b = Browser.MobileSignIn("M4", "13500000004");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
 
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0101");
@@ -176,7 +168,7 @@ namespace WebVote.Tests
             AddOwner("M5", "13500000052", "物业", 0, 0, "", "水电工");
             Sql.Run("INSERT INTO tQuestionnaire(tBuilding,tFileName,tUrl,dIssueDate) VALUES('手机M5','绿化问卷M5','https://forms.example/m5a','2026-02-01'),"
                 + "('手机M5','停车问卷M5','https://forms.example/m5b','2026-02-02'),('手机M6','别处问卷M5','https://forms.example/m6','2026-02-03')");
-            Browser b = SignIn("M5", "13500000051");
+            Browser b = Browser.MobileSignIn("M5", "13500000051");
             b.Get("/MobileVote/vote_index_h5.aspx?class=12");
             b.Get("/MobileVote/vote_owner_h5.aspx");
             b.Post(new Dictionary<string, string> { { "txtName", "户1350000005" } }, "btnQuery");
@@ -204,7 +196,7 @@ namespace WebVote.Tests
             string id = AddDoc("M7", 1, "公约M7", "doc/手机M7/公约M7.pdf", "最新信息");
             Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/手机M7/附件M7.pdf','2026-03-01','户M7')");
             Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(" + id + ",'../DocPic\\\\20260301\\\\m7.jpg')");
-            Browser b = SignIn("M7", "13500000007");
+            Browser b = Browser.MobileSignIn("M7", "13500000007");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0101");
             b.Get("/MobileVote/vote_pdf_h5.aspx?id=" + id);
@@ -245,7 +237,7 @@ namespace WebVote.Tests
                 w.Write("<w:document xmlns:w=\"x\"><w:body><w:p><w:r><w:t>同意加装电梯</w:t></w:r></w:p></w:body></w:document>");
             string id = AddDoc("M8", 1, "表决M8", "doc/手机M8/表决M8.docx", "0101");
             string missing = AddDoc("M8", 2, "缺失M8", "doc/手机M8/缺失M8.docx", "0101");
-            Browser b = SignIn("M8", "13500000008");
+            Browser b = Browser.MobileSignIn("M8", "13500000008");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0101");
             b.Get("/MobileVote/vote_word_h5.aspx?id=" + id);
@@ -271,7 +263,7 @@ namespace WebVote.Tests
             string pic = AddDoc("M9", 1, "海报M9", "doc/手机M9/海报M9.jpg", "通知公告");
             string photos = AddDoc("M9", 2, "照片M9", "", "通知公告");
             Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(" + photos + ",'../DocPic\\\\20260302\\\\m9.jpg')");
-            Browser b = SignIn("M9", "13500000009");
+            Browser b = Browser.MobileSignIn("M9", "13500000009");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0102");
             b.Get("/MobileVote/doc_picdoc_h5.aspx?id=" + pic);

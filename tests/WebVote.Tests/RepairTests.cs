@@ -33,9 +33,7 @@ namespace WebVote.Tests
         // Signs in on the phone and opens the repair page, which keeps the owner's name and relation in the session.
         static Browser SignIn(string mobile, string page)
         {
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_login_h5.aspx");
-            b.Post(new Dictionary<string, string> { { "txtMobile", mobile }, { "txtPassword", "pw" } }, "btnLogin");
+            Browser b = Browser.MobileSignIn("", mobile);
             b.Get("/MobileVote/" + page);
             return b;
         }

@@ -46,6 +46,15 @@ namespace WebVote.Tests
             return Read(Client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
         }
 
+        // An owner signed in on the phone (MobileVote/vote_login_h5) with mobile and password.
+        public static Browser MobileSignIn(string code, string mobile, string password = "pw")
+        {
+            Browser b = new Browser();
+            b.Get("/MobileVote/vote_login_h5.aspx?code=" + code);
+            b.Post(new Dictionary<string, string> { { "txtMobile", mobile }, { "txtPassword", password } }, "btnLogin");
+            return b;
+        }
+
         // Posts the page's form as multipart, with a chosen file in the input `field` and the clicked button.
         public string PostFile(string button, string field, string fileName, byte[] data)
         {
