@@ -83,7 +83,7 @@ namespace WebVote.MobileVote
         {
             sBuildingCode = Session["BuildingCode"].ToString();
             sBuilding = Session["Building"].ToString();
-            sUserName = Session["CheckOper"].ToString();
+            sUserName = Session["Name"].ToString();
 
 			sCheckDate1 = txtCheckDateS.Text.ToString();
 			sCheckDate2 = txtCheckDateE.Text.ToString();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -11,8 +12,8 @@ namespace WebVote.Tests
         // sets the building, the manager flag and the kind (业主 or 物业) that the fee pages read.
         static Browser Owner(string unit, string building, string kind, int manager)
         {
-            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tUnitNo,tBuildingCode,tBuilding,tKind,bManager,nUserPower) VALUES('业主"
-                + unit + "','f" + unit + "','pw','" + unit + "','01','" + building + "','" + kind + "'," + manager + ",1)");
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tUnitNo,tBuildingCode,tBuilding,tKind,bManager,nUserPower) VALUES(CONCAT('业主',@unit),CONCAT('f',@unit),'pw',@unit,'01',@building,@kind,@manager,1)",
+                "@unit", unit, "@building", building, "@kind", kind, "@manager", manager);
             Browser b = Browser.MobileSignIn("01", "f" + unit);
             b.Get("/MobileVote/vote_index_h5.aspx?code=01");
             return b;
@@ -20,33 +21,33 @@ namespace WebVote.Tests
 
         static void Unit(string unit, string area, string price, string fee)
         {
-            Sql.Run("INSERT INTO tUnitNo(tUnitNo,tBuilding,tBuildingCode,nArea,mPrice,mPropertyFee,tOwnerList) VALUES('"
-                + unit + "','阳光小区','01'," + area + "," + price + "," + fee + ",'业主" + unit + "')");
+            Sql.Run("INSERT INTO tUnitNo(tUnitNo,tBuilding,tBuildingCode,nArea,mPrice,mPropertyFee,tOwnerList) VALUES(@unit,'阳光小区','01',@area,@price,@fee,CONCAT('业主',@unit))",
+                "@unit", unit, "@area", area, "@price", price, "@fee", fee);
         }
 
         static void Water(string unit, string month, int qty, string fee, string status)
         {
-            Sql.Run("INSERT INTO tWaterRent(tBuilding,tUnitNo,tMonth,tWaterNumberLast,tWaterNumber,nWaterQty,mWaterFee,tStatus) VALUES('阳光小区','"
-                + unit + "','" + month + "','100','" + (100 + qty) + "'," + qty + "," + fee + ",'" + status + "')");
+            Sql.Run("INSERT INTO tWaterRent(tBuilding,tUnitNo,tMonth,tWaterNumberLast,tWaterNumber,nWaterQty,mWaterFee,tStatus) VALUES('阳光小区',@unit,@month,'100',@last,@qty,@fee,@status)",
+                "@unit", unit, "@month", month, "@last", (100 + qty).ToString(), "@qty", qty, "@fee", fee, "@status", status);
         }
 
         static void Car(string building, string car, string unit, string park)
         {
-            Sql.Run("INSERT INTO tCar(tBuilding,tCarNumber,tUnitNo,tParkNo,tDriverName,tRelation,tDriverMobile,mParkFee) VALUES('"
-                + building + "','" + car + "','" + unit + "','" + park + "','车主" + unit + "','本人','13812345678',150)");
+            Sql.Run("INSERT INTO tCar(tBuilding,tCarNumber,tUnitNo,tParkNo,tDriverName,tRelation,tDriverMobile,mParkFee) VALUES(@building,@car,@unit,@park,CONCAT('车主',@unit),'本人','13812345678',150)",
+                "@building", building, "@car", car, "@unit", unit, "@park", park);
         }
 
-        // A payment made `ago` before now (a MariaDB interval) for the months from start to end.
-        static void CarFee(string building, string car, string amount, string ago, string start, string end)
+        // A payment made on `paid` for the months from start to end.
+        static void CarFee(string building, string car, string amount, DateTime paid, string start, string end)
         {
-            Sql.Run("INSERT INTO tCarFeeList(tBuilding,tCarNumber,mAmount,dPayDate,dStartDate,dEndDate) VALUES('"
-                + building + "','" + car + "'," + amount + ",DATE_SUB(NOW(),INTERVAL " + ago + "),'" + start + "','" + end + "')");
+            Sql.Run("INSERT INTO tCarFeeList(tBuilding,tCarNumber,mAmount,dPayDate,dStartDate,dEndDate) VALUES(@building,@car,@amount,@paid,@start,@end)",
+                "@building", building, "@car", car, "@amount", amount, "@paid", paid, "@start", start, "@end", end);
         }
 
-        static void PropertyFee(string unit, string amount, string ago, string remark)
+        static void PropertyFee(string unit, string amount, DateTime paid, string remark)
         {
-            Sql.Run("INSERT INTO tPropertyFeeList(tBuilding,tUnitNo,mAmount,dPayDate,dStartDate,dEndDate,tRemark) VALUES('阳光小区','"
-                + unit + "'," + amount + ",DATE_SUB(NOW(),INTERVAL " + ago + "),'2026-01-01','2026-12-31','" + remark + "')");
+            Sql.Run("INSERT INTO tPropertyFeeList(tBuilding,tUnitNo,mAmount,dPayDate,dStartDate,dEndDate,tRemark) VALUES('阳光小区',@unit,@amount,@paid,'2026-01-01','2026-12-31',@remark)",
+                "@unit", unit, "@amount", amount, "@paid", paid, "@remark", remark);
         }
 
         [Fact]
@@ -133,8 +134,8 @@ namespace WebVote.Tests
         public void ParkDetailShowsTheCarItsFeePaidUntilAndPayments()
         {
             Car("阳光小区", "粤B52001", "P2-101", "A-521");
-            CarFee("阳光小区", "粤B52001", "450", "100 DAY", "2026-01-01", "2026-03-31");
-            CarFee("阳光小区", "粤B52001", "460", "10 DAY", "2026-04-01", "2026-06-30");
+            CarFee("阳光小区", "粤B52001", "450", DateTime.Now.AddDays(-100), "2026-01-01", "2026-03-31");
+            CarFee("阳光小区", "粤B52001", "460", DateTime.Now.AddDays(-10), "2026-04-01", "2026-06-30");
             Browser b = Owner("P2-101", "阳光小区", "业主", 0);
             b.Get("/MobileVote/vote_parkfee_detail_h5.aspx?carnumber=粤B52001");
             Assert.Contains("A-521", b.Html);
@@ -148,9 +149,9 @@ namespace WebVote.Tests
         public void ParkListShowsTheBuildingsFeesOfTheMonthsAndReturns()
         {
             Car("停车苑", "粤B53001", "P3-101", "A-531"); Car("阳光小区", "粤B53002", "P3-102", "A-532");
-            CarFee("停车苑", "粤B53001", "531", "0 DAY", "2026-01-01", "2026-12-31");
-            CarFee("停车苑", "粤B53001", "532", "3 YEAR", "2023-01-01", "2023-12-31");
-            CarFee("阳光小区", "粤B53002", "533", "0 DAY", "2026-01-01", "2026-12-31");
+            CarFee("停车苑", "粤B53001", "531", DateTime.Now, "2026-01-01", "2026-12-31");
+            CarFee("停车苑", "粤B53001", "532", DateTime.Now.AddYears(-3), "2023-01-01", "2023-12-31");
+            CarFee("阳光小区", "粤B53002", "533", DateTime.Now, "2026-01-01", "2026-12-31");
             Browser b = Owner("P3-101", "停车苑", "业主", 0);
             b.Get("/MobileVote/vote_parkfee_query_h5.aspx");
             b.Get("/MobileVote/" + System.Net.WebUtility.HtmlDecode(Regex.Match(b.Html, "vote_parkfee_list_h5.aspx\\?[^\"]*").Value));
@@ -177,9 +178,9 @@ namespace WebVote.Tests
         {
             Unit("C2-101", "80", "2", "160");
             Car("阳光小区", "粤B55001", "C2-101", "A-551"); Car("阳光小区", "粤B55002", "C2-102", "A-552");
-            CarFee("阳光小区", "粤B55001", "551", "6 MONTH", "2026-01-01", "2026-12-31");
-            CarFee("阳光小区", "粤B55001", "552", "18 MONTH", "2025-01-01", "2025-12-31");
-            CarFee("阳光小区", "粤B55002", "553", "6 MONTH", "2026-01-01", "2026-12-31");
+            CarFee("阳光小区", "粤B55001", "551", DateTime.Now.AddMonths(-6), "2026-01-01", "2026-12-31");
+            CarFee("阳光小区", "粤B55001", "552", DateTime.Now.AddMonths(-18), "2025-01-01", "2025-12-31");
+            CarFee("阳光小区", "粤B55002", "553", DateTime.Now.AddMonths(-6), "2026-01-01", "2026-12-31");
             Browser b = Owner("C2-101", "阳光小区", "业主", 0);
             b.Get("/MobileVote/carfeelist_query_h5.aspx");
             Assert.Contains("551.00", b.Html);
@@ -194,7 +195,7 @@ namespace WebVote.Tests
         public void PropertyFeeQueryShowsTheUnitsFeeAndPaymentsOfThePeriod()
         {
             Unit("R1-101", "88.5", "2", "177");
-            PropertyFee("R1-101", "561", "3 MONTH", ""); PropertyFee("R1-101", "562", "30 MONTH", "");
+            PropertyFee("R1-101", "561", DateTime.Now.AddMonths(-3), ""); PropertyFee("R1-101", "562", DateTime.Now.AddMonths(-30), "");
             Browser b = Owner("R1-101", "阳光小区", "业主", 0);
             b.Get("/MobileVote/propertyfeelist_query_h5.aspx");
             Assert.Contains(">88.50<", b.Html); Assert.Contains(">2.00<", b.Html); Assert.Contains(">177.00<", b.Html);
@@ -207,7 +208,7 @@ namespace WebVote.Tests
         public void PropertyFeeDetailShowsOnePayment()
         {
             Unit("R2-101", "90", "2", "180");
-            PropertyFee("R2-101", "571", "1 MONTH", "全年物业费");
+            PropertyFee("R2-101", "571", DateTime.Now.AddMonths(-1), "全年物业费");
             Browser b = Owner("R2-101", "阳光小区", "业主", 0);
             b.Get("/MobileVote/propertyfeelist_query_h5.aspx");
             b.Get("/MobileVote/" + Regex.Match(b.Html, "propertyfeelist_detail_h5.aspx\\?propertyfeelistid=\\d+").Value);
@@ -227,6 +228,17 @@ namespace WebVote.Tests
             Assert.Contains("$('#submit').click();", b.Html);
             b.Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=12.50&uid=01&oid=1");
             Assert.DoesNotContain("$('#submit').click();", b.Html);
+        }
+
+        // After another owner's order, a page without sign-in or with a refused order (fee 0.00) offers no order.
+        [Fact]
+        public void APayPageWithoutItsOwnOrderCarriesNone()
+        {
+            new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=9.90&uid=01&oid=2&code=openid591");
+            Assert.DoesNotContain("prepay_id", new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=9.90&uid=01&oid=3"));
+            string html = new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=0.00&uid=01&oid=3&code=openid592");
+            Assert.Contains("下单失败", html);
+            Assert.DoesNotContain("prepay_id", html);
         }
     }
 }

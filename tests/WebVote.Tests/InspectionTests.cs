@@ -17,12 +17,12 @@ namespace WebVote.Tests
         static Browser SignIn(string code)
         {
             string building = "测评小区" + code;
-            Sql.Run("INSERT INTO tBuilding(tCode,tName) VALUES('" + code + "','" + building + "')");
-            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tUnitNo,tKind,nUserPower,bManager) VALUES('巡查员"
-                + code + "','1597700" + code + "','pw','" + code + "','" + building + "','1-101','业主',1,-1)");
-            Sql.Run("INSERT INTO tCpItem(tBuildingCode,tCode,tName) VALUES('" + code + "','01','环境卫生'),('" + code + "','02','公共设施')");
-            Sql.Run("INSERT INTO tCpOption(tBuildingCode,tItemName,tCode,tName,nScore,bNeedPic,tStandardCode) VALUES('" + code + "','环境卫生','0000','请选择',0,0,''),('"
-                + code + "','环境卫生','0101','楼道有垃圾',2,-1,'HJ-01'),('" + code + "','公共设施','0000','请选择',0,0,''),('" + code + "','公共设施','0201','路灯不亮',3,0,'SS-01')");
+            Sql.Run("INSERT INTO tBuilding(tCode,tName) VALUES(@c,@b)", "@c", code, "@b", building);
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tUnitNo,tKind,nUserPower,bManager) VALUES(CONCAT('巡查员',@c),"
+                + "CONCAT('1597700',@c),'pw',@c,@b,'1-101','业主',1,-1)", "@c", code, "@b", building);
+            Sql.Run("INSERT INTO tCpItem(tBuildingCode,tCode,tName) VALUES(@c,'01','环境卫生'),(@c,'02','公共设施')", "@c", code);
+            Sql.Run("INSERT INTO tCpOption(tBuildingCode,tItemName,tCode,tName,nScore,bNeedPic,tStandardCode) VALUES(@c,'环境卫生','0000','请选择',0,0,''),"
+                + "(@c,'环境卫生','0101','楼道有垃圾',2,-1,'HJ-01'),(@c,'公共设施','0000','请选择',0,0,''),(@c,'公共设施','0201','路灯不亮',3,0,'SS-01')", "@c", code);
             Browser b = Browser.MobileSignIn(code, "1597700" + code);
             b.Get("/MobileVote/cp_list_new_h5.aspx");
             return b;
@@ -33,19 +33,21 @@ namespace WebVote.Tests
         {
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.EndsWith("/MobileVote/cp_pic_h5.aspx", b.Url.AbsolutePath);
-            return Sql.Run("SELECT MAX(iId) FROM tEvaluationLog WHERE tBuildingCode='" + code + "'").ToString();
+            return Sql.Run("SELECT MAX(iId) FROM tEvaluationLog WHERE tBuildingCode=@c", "@c", code).ToString();
         }
 
         static string Record(string log, string code, string option, int score, string pics, string title)
         {
-            Sql.Run("INSERT INTO tEvaluationRecord(iEvaluationLogId,tBuildingCode,tItemName,tOptionCode,tOptionName,nScore,tCheckOper,dCheckDate,tPicList,tAuditTitle,dAuditDate) VALUES("
-                + log + ",'" + code + "','环境卫生','0101      ','" + option + "'," + score + ",'巡查员" + code + "','" + Today + "','" + pics + "','" + title + "',NOW())");
+            Sql.Run("INSERT INTO tEvaluationRecord(iEvaluationLogId,tBuildingCode,tItemName,tOptionCode,tOptionName,nScore,tCheckOper,dCheckDate,tPicList,tAuditTitle,dAuditDate) VALUES(@log,"
+                + "@c,'环境卫生','0101      ',@option,@score,CONCAT('巡查员',@c),@today,@pics,@title,NOW())",
+                "@log", log, "@c", code, "@option", option, "@score", score, "@today", Today, "@pics", pics, "@title", title);
             return Sql.Run("SELECT MAX(iId) FROM tEvaluationRecord").ToString();
         }
 
         static string Pic(string log, string record, int selected)
         {
-            Sql.Run("INSERT INTO tEvaluationPicList(iEvaluationLogId,iEvaluationRecordId,bSelected,tPicPath) VALUES(" + log + "," + record + "," + selected + ",'../EvaluationPic/x.jpg')");
+            Sql.Run("INSERT INTO tEvaluationPicList(iEvaluationLogId,iEvaluationRecordId,bSelected,tPicPath) VALUES(@log,@record,@selected,'../EvaluationPic/x.jpg')",
+                "@log", log, "@record", record, "@selected", selected);
             return Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList").ToString();
         }
 
@@ -70,7 +72,7 @@ namespace WebVote.Tests
             string log = Start(b, "71");
             b.Get("/MobileVote/cp_list_new_h5.aspx");
             Assert.Equal(log, Start(b, "71"));
-            Assert.Equal("1", Sql.Run("SELECT COUNT(*) FROM tEvaluationLog WHERE tBuildingCode='71' AND dCheckDate='" + Today + "'").ToString());
+            Assert.Equal("1", Sql.Run("SELECT COUNT(*) FROM tEvaluationLog WHERE tBuildingCode='71' AND dCheckDate=@today", "@today", Today).ToString());
             Record(log, "71", "楼道有垃圾", 2, "", "");
             Record(log, "71", "路灯不亮", 3, "", "");
             b.Get("/MobileVote/cp_list_new_h5.aspx");
@@ -84,7 +86,7 @@ namespace WebVote.Tests
             Browser b = SignIn("72");
             string log = Start(b, "72");
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string path = Sql.Run("SELECT tPicPath FROM tEvaluationPicList WHERE iEvaluationLogId=" + log).ToString();
+            string path = Sql.Run("SELECT tPicPath FROM tEvaluationPicList WHERE iEvaluationLogId=@log", "@log", log).ToString();
             Assert.StartsWith("../EvaluationPic/" + Today + "/72_img", path);
             Assert.Equal(new[] { 4, 4 }, JpegSize(path));
             Assert.Equal(new[] { 2, 2 }, JpegSize(path.Replace("EvaluationPic/", "EvaluationPic/small/").Replace(".jpg", "small.jpg")));
@@ -112,13 +114,13 @@ namespace WebVote.Tests
 
             b.Get("/MobileVote/cp_pic_h5.aspx");
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string pic = Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList WHERE iEvaluationLogId=" + log).ToString();
+            string pic = Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList WHERE iEvaluationLogId=@log", "@log", log).ToString();
             b.Get("/MobileVote/cp_add_h5.aspx");
             Choose(b, "ddlOption", "0101      ");
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.EndsWith("/MobileVote/cp_list_new_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("楼道有垃圾", b.Html);
-            Assert.Equal("环境卫生|2|HJ-01|" + pic, Sql.Run("SELECT CONCAT_WS('|',tItemName,nScore,tStandardCode,tPicList) FROM tEvaluationRecord WHERE iEvaluationLogId=" + log));
+            Assert.Equal("环境卫生|2|HJ-01|" + pic, Sql.Run("SELECT CONCAT_WS('|',tItemName,nScore,tStandardCode,tPicList) FROM tEvaluationRecord WHERE iEvaluationLogId=@log", "@log", log));
             b.Get("/MobileVote/cp_add_h5.aspx");
             Assert.DoesNotContain("EvaluationPic/" + Today + "/73_img", b.Html);
         }
@@ -137,22 +139,22 @@ namespace WebVote.Tests
             Assert.Contains(">-3<", b.Html);
             b.Post(new Dictionary<string, string> { { "txtOption", "" } }, "btnSave");
             Assert.EndsWith("/MobileVote/cp_list_new_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("公共设施|路灯不亮|3", Sql.Run("SELECT CONCAT_WS('|',tItemName,tOptionName,nScore) FROM tEvaluationRecord WHERE iId=" + id));
+            Assert.Equal("公共设施|路灯不亮|3", Sql.Run("SELECT CONCAT_WS('|',tItemName,tOptionName,nScore) FROM tEvaluationRecord WHERE iId=@id", "@id", id));
 
             b.Get("/MobileVote/cp_edit_h5.aspx?id=" + id);
             b.Post(new Dictionary<string, string> { { "lstPic$0", pic } }, "btnOK");
-            Assert.Equal("|0", Sql.Run("SELECT CONCAT_WS('|',r.tPicList,p.bSelected) FROM tEvaluationRecord r, tEvaluationPicList p WHERE r.iId=" + id + " AND p.iId=" + pic));
+            Assert.Equal("|0", Sql.Run("SELECT CONCAT_WS('|',r.tPicList,p.bSelected) FROM tEvaluationRecord r, tEvaluationPicList p WHERE r.iId=@id AND p.iId=@pic", "@id", id, "@pic", pic));
 
             b.Post(new Dictionary<string, string>(), "btnDelete");
             Assert.EndsWith("/MobileVote/cp_list_new_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tEvaluationRecord WHERE iId=" + id).ToString());
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tEvaluationRecord WHERE iId=@id", "@id", id).ToString());
 
             string kept = Record(log, "74", "楼道有垃圾", 2, "", "");
-            Sql.Run("UPDATE tEvaluationLog SET tStatus='初审通过' WHERE iId=" + log);
+            Sql.Run("UPDATE tEvaluationLog SET tStatus='初审通过' WHERE iId=@log", "@log", log);
             b.Get("/MobileVote/cp_edit_h5.aspx?id=" + kept);
             b.Post(new Dictionary<string, string>(), "btnDelete");
             Assert.Contains("已审核，不能删除", b.Html);
-            Assert.Equal("1", Sql.Run("SELECT COUNT(*) FROM tEvaluationRecord WHERE iId=" + kept).ToString());
+            Assert.Equal("1", Sql.Run("SELECT COUNT(*) FROM tEvaluationRecord WHERE iId=@kept", "@kept", kept).ToString());
         }
 
         [Fact]
@@ -165,7 +167,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPic");
             Assert.EndsWith("/MobileVote/cp_pic_edit_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string> { { "lstPic$0", unused } }, "btnOK");
-            Assert.Equal(used, Sql.Run("SELECT GROUP_CONCAT(iId) FROM tEvaluationPicList WHERE iEvaluationLogId=" + log).ToString());
+            Assert.Equal(used, Sql.Run("SELECT GROUP_CONCAT(iId) FROM tEvaluationPicList WHERE iEvaluationLogId=@log", "@log", log).ToString());
         }
 
         [Fact]
@@ -188,8 +190,8 @@ namespace WebVote.Tests
             HttpResponseMessage r = b.Client.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result;
             string html = b.Read(r);
             Assert.Contains("成功发布1个问题", html);
-            Assert.Equal("七六测评|", Sql.Run("SELECT CONCAT_WS('|',a.tAuditTitle,o.tAuditTitle) FROM tEvaluationRecord a, tEvaluationRecord o WHERE a.iId=" + mine + " AND o.iId=" + other));
-            Assert.Equal("初审通过", Sql.Run("SELECT tStatus FROM tEvaluationLog WHERE iId=" + log));
+            Assert.Equal("七六测评|", Sql.Run("SELECT CONCAT_WS('|',a.tAuditTitle,o.tAuditTitle) FROM tEvaluationRecord a, tEvaluationRecord o WHERE a.iId=@mine AND o.iId=@other", "@mine", mine, "@other", other));
+            Assert.Equal("初审通过", Sql.Run("SELECT tStatus FROM tEvaluationLog WHERE iId=@log", "@log", log));
         }
 
         [Fact]
@@ -207,6 +209,17 @@ namespace WebVote.Tests
             Assert.Contains("路灯不亮", b.Html);
             Assert.DoesNotContain("电梯故障", b.Html);
             Assert.Contains("得分：<b>95</b>", b.Html);
+        }
+
+        // 整改查询 from the menu straight after signing in, before any other inspection page.
+        [Fact]
+        public void TheFixQueryOpensFromTheMenu()
+        {
+            string id = Record(Start(SignIn("79"), "79"), "79", "楼道有垃圾", 2, "", "七九测评");
+            Browser b = Browser.MobileSignIn("79", "159770079");
+            b.Get("/MobileVote/vote_index_h5.aspx?class=12");
+            b.Get("/MobileVote/" + Regex.Match(b.Html, "cp_result_query_h5.aspx[^\"']*").Value);
+            Assert.Contains("cp_result_add_h5.aspx?id=" + id + "\"", b.Html);
         }
 
         [Fact]
@@ -227,15 +240,15 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
             b.Get("/MobileVote/cp_result_add_h5.aspx");
-            string first = Sql.Run("SELECT MIN(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=" + id).ToString();
-            string last = Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=" + id).ToString();
+            string first = Sql.Run("SELECT MIN(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=@id", "@id", id).ToString();
+            string last = Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=@id", "@id", id).ToString();
             b.Post(new Dictionary<string, string>(), Regex.Match(b.Html, "name=\"([^\"]*btnDel)\"").Groups[1].Value);
-            Assert.Equal(last, Sql.Run("SELECT GROUP_CONCAT(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=" + id).ToString());
+            Assert.Equal(last, Sql.Run("SELECT GROUP_CONCAT(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=@id", "@id", id).ToString());
             Assert.NotEqual(first, last);
 
             b.Post(new Dictionary<string, string> { { "txtResult", "已清扫" } }, "btnAddResult");
             Assert.EndsWith("/MobileVote/cp_result_query_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("已清扫|" + last + "|1|1", Sql.Run("SELECT CONCAT_WS('|',tResult,tResultPicList,nResultPicNum,nResultState1) FROM tEvaluationRecord WHERE iId=" + id));
+            Assert.Equal("已清扫|" + last + "|1|1", Sql.Run("SELECT CONCAT_WS('|',tResult,tResultPicList,nResultPicNum,nResultState1) FROM tEvaluationRecord WHERE iId=@id", "@id", id));
             Assert.DoesNotContain("cp_result_add_h5.aspx?id=" + id + "\"", b.Html);
             b.Post(new Dictionary<string, string> { { "rblProcessed", "待审核" } }, "btnQuery");
             Assert.Contains("cp_result_add_h5.aspx?id=" + id + "\"", b.Html);

@@ -17,13 +17,13 @@ namespace WebVote.PayApi.WxPayApi
         protected Button submit;
         protected Button btn;
 
-        private static string wxJsApiParam_i = null;
+        private string wxJsApiParam_i = null;
         private string uid_i = null; //物业公司id
         private string oid_i = null;  //业主id
         private string amount_i = null; //收费金额
         private string openid_i = null;
 
-        public static string wxJsApiParam { get => wxJsApiParam_i; set => wxJsApiParam_i = value; }
+        public string wxJsApiParam { get => wxJsApiParam_i; set => wxJsApiParam_i = value; }
         public string uid { get => uid_i; set => uid_i = value; }
         public string oid { get => oid_i; set => oid_i = value; }
         public string amount { get => amount_i; set => amount_i = value; }
