@@ -1,6 +1,6 @@
 namespace WebClassOne
 {
-    // The signed-in administrator's own password (Admin_Infor, whole MD5).
+    //管理员修改自己的密码(Admin_Infor,完整MD5)
     public class AboutAdminD
     {
         public int SelectUsernameA(string username, string password)

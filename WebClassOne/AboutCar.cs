@@ -2,10 +2,10 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Cars with their parking space and monthly fee (tCar), and their parking fee payments (tCarFeeList).
+    //车辆及其车位、月费(tCar),停车费缴费记录(tCarFeeList)
     public class AboutCar
     {
-        // Cars found by number (part of it), unit or space; each with the date its fees are paid until.
+        //按车牌(可只输部分)、房号或车位查车辆,带各车缴费到期日
         public DataSet CarFeeList_Query(string tableName, string building, string carNumber, string unitNo, string parkNo)
         {
             return Db.Fill(tableName, "SELECT c.*, (SELECT MAX(f.dEndDate) FROM tCarFeeList f WHERE f.tBuilding=c.tBuilding AND f.tCarNumber=c.tCarNumber) AS dEndDate"
@@ -20,7 +20,7 @@ namespace WebClassOne
                 "@building", building, "@car", carNumber);
         }
 
-        // The last day the car's fees cover, or "" when it has none.
+        //缴费到期的最后一天,没有缴费则为""
         public string Get_CarFeeList_EndDate(string carNumber)
         {
             return Db.Text("SELECT DATE_FORMAT(MAX(dEndDate),'%Y-%m-%d') FROM tCarFeeList WHERE tCarNumber=@car", "@car", carNumber);
@@ -31,7 +31,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT * FROM tCarFeeList WHERE tCarNumber=@car ORDER BY dPayDate DESC", "@car", carNumber);
         }
 
-        // The building's payments made in the months (yyyyMM, an empty one leaves that end open), with each car's unit and space.
+        //楼盘在月份段内的缴费(yyyyMM,为空则该端不限),带车辆的房号和车位
         public DataSet CarFeeList_List(string tableName, string building, string month1, string month2)
         {
             return Db.Fill(tableName, "SELECT f.*, c.tUnitNo, c.tParkNo FROM tCarFeeList f"

@@ -2,10 +2,10 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Inspections (测评): the items and options of each building's standard, the check logs, their records and photos.
+    //测评:各楼盘标准的项目和选项、检查日志、检查记录及照片
     public class AboutEvaluation
     {
-        // Records with the log's building and check date; nScore is the option's deduction.
+        //记录带日志的楼盘和检查日期;nScore为选项的扣分
         const string RecordSelect = "SELECT r.*, l.tBuilding FROM tEvaluationRecord r JOIN tEvaluationLog l ON l.iId=r.iEvaluationLogId ";
 
         public DataSet CpItemList(string tableName, string buildingCode)
@@ -13,7 +13,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT tCode, tName FROM tCpItem WHERE tBuildingCode=@b ORDER BY tCode", "@b", buildingCode);
         }
 
-        // Option codes come padded to ten characters, as the pages compare them ("0000      ": none chosen).
+        //选项代码补齐到10位,页面按此比较("0000      "为未选)
         public DataSet CpOptionList(string tableName, string itemName, string buildingCode)
         {
             return Db.Fill(tableName, "SELECT RPAD(tCode,10,' ') AS tCode, tName, nScore, bNeedPic, tStandardCode FROM tCpOption WHERE tItemName=@item AND tBuildingCode=@b ORDER BY tCode",
@@ -35,7 +35,7 @@ namespace WebClassOne
             return Db.Text("SELECT tStandardCode FROM tCpOption WHERE tName=@name LIMIT 1", "@name", optionName);
         }
 
-        // The day's log of an inspector in a building: made once, 1 when it is there.
+        //检查员当天在该楼盘的日志:只建一次,已有也返回1
         public int EvaluationLog_Insert(string checkOper, string building, string buildingCode, string checkDate)
         {
             if (Get_EvaluationLogId(checkOper, checkDate, buildingCode) == "0")
@@ -44,7 +44,7 @@ namespace WebClassOne
             return 1;
         }
 
-        // The log's id, "0" when none.
+        //没有日志时返回"0"
         public string Get_EvaluationLogId(string checkOper, string checkDate, string buildingCode)
         {
             string id = Db.Text("SELECT MAX(iId) FROM tEvaluationLog WHERE tCheckOper=@oper AND dCheckDate=@date AND tBuildingCode=@b",
@@ -57,7 +57,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT * FROM tEvaluationLog WHERE iId=@id", "@id", evaluationLogId);
         }
 
-        // '' until a record of the log is published: then 初审通过.
+        //日志的记录发布前为'',发布后为初审通过
         public string Get_EvaluationLogStatus(string evaluationLogId)
         {
             return Db.Text("SELECT tStatus FROM tEvaluationLog WHERE iId=@id", "@id", evaluationLogId);
@@ -68,7 +68,7 @@ namespace WebClassOne
             return Db.Execute("UPDATE tEvaluationLog SET dUpdtDate=@date WHERE iId=@id", "@date", updtDate, "@id", evaluationLogId) > 0 ? 1 : 0;
         }
 
-        // A problem of the log: the item, deduction and standard code come from the building's option; its photos become used.
+        //新增问题记录:项目、扣分和标准代码取自楼盘的选项;所用照片标为已选
         public int EvaluationRecord_Insert(string evaluationLogId, string optionCode, string optionName, string checkOper, string checkDate, string picList)
         {
             int n = Db.Execute("INSERT INTO tEvaluationRecord (iEvaluationLogId, tBuildingCode, tItemName, tOptionCode, tOptionName, nScore, tStandardCode, tCheckOper, dCheckDate, tPicList) "
@@ -96,7 +96,7 @@ namespace WebClassOne
                 "@item", itemName, "@code", optionCode, "@name", optionName, "@oper", updateOper, "@date", updateDate, "@id", evaluationRecordId) > 0 ? 1 : 0;
         }
 
-        // The record keeps the photos listed; the dropped ones are unused again.
+        //记录只保留所列照片,去掉的照片恢复为未选
         public int EvaluationRecord_tPicList_Update(string evaluationRecordId, string picList)
         {
             Db.Execute("UPDATE tEvaluationPicList p JOIN tEvaluationRecord r ON FIND_IN_SET(p.iId, r.tPicList) SET p.bSelected=IF(FIND_IN_SET(p.iId, @pics), -1, 0) WHERE r.iId=@id",
@@ -115,13 +115,13 @@ namespace WebClassOne
             return Db.Count("SELECT IFNULL(SUM(nScore),0) FROM tEvaluationRecord WHERE iEvaluationLogId=@log", "@log", evaluationLogId);
         }
 
-        // Records not yet published.
+        //未发布的记录
         public DataSet EvaluationRecord_List_UnAudit(string tableName)
         {
             return Db.Fill(tableName, RecordSelect + "WHERE r.tAuditTitle='' ORDER BY r.iId");
         }
 
-        // Publishes a record under the title; its log has passed first review.
+        //按标题发布记录,其日志置为初审通过
         public int EvaluationRecord_Update_AuditTitle(string evaluationRecordId, string auditOper, string auditDate, string auditTitle)
         {
             int n = Db.Execute("UPDATE tEvaluationRecord SET tAuditOper=@oper, dAuditDate=@date, tAuditTitle=@title WHERE iId=@id",
@@ -130,7 +130,7 @@ namespace WebClassOne
             return n > 0 ? 1 : 0;
         }
 
-        // One row per published title of the building: its records, deductions and score.
+        //楼盘每个发布标题一行:记录数、扣分和得分
         public DataSet EvaluationRecord_Sum_AuditTitle(string tableName, string buildingCode)
         {
             return Db.Fill(tableName, "SELECT tAuditTitle, MAX(dAuditDate) AS dAuditDate, COUNT(*) AS nCount, SUM(nScore) AS nScore, 100-SUM(nScore) AS nTotal "
@@ -157,7 +157,7 @@ namespace WebClassOne
             return Db.Text("SELECT tOptionName FROM tEvaluationRecord WHERE iId=@id", "@id", evaluationRecordId);
         }
 
-        // The fix, kept with its photos; Update_Result submits it (nResultState1 1: to review).
+        //保存整改内容及照片;Update_Result为提交(nResultState1为1:待审核)
         public int EvaluationRecord_Update_PicResultList(string evaluationRecordId, string result, string picList, string picNum, string resultDate, string resultOper)
         {
             return Db.Execute("UPDATE tEvaluationRecord SET tResult=@result, tResultPicList=@pics, nResultPicNum=@num, dResultDate=@date, tResultOper=@oper WHERE iId=@id",
@@ -171,7 +171,7 @@ namespace WebClassOne
             return n;
         }
 
-        // Published records of the building by 发布日期 or 整改日期 and state: 待整改, 待审核 (fix submitted) or 整改完成 (fix accepted).
+        //楼盘已发布的记录,按发布日期或整改日期及状态查:待整改、待审核(已提交整改)或整改完成(整改已通过)
         public DataSet EvaluationRecord_Result(string tableName, string dateType, string date1, string date2, string processed, string userName, string buildingCode)
         {
             string date = dateType == "整改日期" ? "r.dResultDate" : "r.dAuditDate";
@@ -180,7 +180,7 @@ namespace WebClassOne
                 "@b", buildingCode, "@d1", date1, "@d2", date2);
         }
 
-        // The log's photos that no record holds, as cp_add_h5 lists them (picList: the ids its records hold).
+        //日志中未被记录占用的照片,供cp_add_h5列出(picList:其记录已占用的照片id)
         public DataSet CpPicList(string tableName, string evaluationLogId, string picList)
         {
             return Db.Fill(tableName, "SELECT iId, tPicPath, bSelected FROM tEvaluationPicList WHERE iEvaluationLogId=@log AND iEvaluationRecordId=0 AND NOT FIND_IN_SET(iId, @pics) ORDER BY iId",
@@ -192,7 +192,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT iId, tPicPath FROM tEvaluationPicList WHERE FIND_IN_SET(iId, @pics) ORDER BY iId", "@pics", picList);
         }
 
-        // The fix photos of a record.
+        //记录的整改照片
         public DataSet CpPicList_EvaluationRecordId(string tableName, string evaluationRecordId, string selected)
         {
             return Db.Fill(tableName, "SELECT iId, tPicPath FROM tEvaluationPicList WHERE iEvaluationRecordId=@id ORDER BY iId", "@id", evaluationRecordId);
@@ -204,14 +204,14 @@ namespace WebClassOne
                 "@log", evaluationLogId, "@record", evaluationRecordId, "@selected", selected, "@path", picPath) > 0 ? 1 : 0;
         }
 
-        // The log's photos that no record holds.
+        //日志中未被记录占用的照片
         public DataSet EvaluationPicListUnUsed(string tableName, string evaluationLogId)
         {
             return Db.Fill(tableName, "SELECT iId, tPicPath FROM tEvaluationPicList WHERE iEvaluationLogId=@log AND iEvaluationRecordId=0 AND bSelected=0 ORDER BY iId",
                 "@log", evaluationLogId);
         }
 
-        // Deletes a photo by its id; a log id other than "" must match too.
+        //按id删除照片;日志id不为""时也须相符
         public int EvaluationPicList_Delete(string evaluationLogId, string id)
         {
             return Db.Execute("DELETE FROM tEvaluationPicList WHERE iId=@id AND (@log='' OR iEvaluationLogId=@log)",

@@ -2,10 +2,10 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // The committee site's system users (tUser).
+    //业委会网站的系统用户(tUser)
     public class AboutLogin
     {
-        // Users whose name and middle MD5 match; a match records the login time.
+        //用户名和中间16位MD5相符的用户数;相符则记录登录时间
         public int UsernameCount(string username, string password, string loginDate)
         {
             int count = Db.Count("SELECT COUNT(*) FROM tUser WHERE tUserName=@name AND tUserPassword=@pass",
@@ -20,7 +20,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT * FROM tUser WHERE tUserName=@name", "@name", username);
         }
 
-        // Messages waiting for the user.
+        //用户待读的消息数
         public int MessageExits(string username)
         {
             return Db.Count("SELECT COUNT(*) FROM tMessage WHERE tUserName=@name", "@name", username);

@@ -2,10 +2,10 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Property fee payments (tPropertyFeeList); the unit's area, price and fee are in tUnitNo.
+    //物业费缴费记录(tPropertyFeeList);房号的面积、单价和费用在tUnitNo
     public class AboutProperty
     {
-        // The unit's payments made in the months (yyyyMM, an empty one leaves that end open), latest first.
+        //房号在月份段内的缴费(yyyyMM,为空则该端不限),最近的在前
         public DataSet PropertyFeeList_List(string tableName, string unitNo, string month1, string month2)
         {
             return Db.Fill(tableName, "SELECT * FROM tPropertyFeeList WHERE tUnitNo=@unit"

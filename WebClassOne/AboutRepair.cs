@@ -2,7 +2,7 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Repair requests (新建 until the owner closes them, then 完成), their log and the log's media files.
+    //报修单(新建,业主关闭后为完成)、处理记录及其媒体文件
     public class AboutRepair
     {
         public int RepairRequest_Insert(string buildingCode, string building, string unitNo, string code, string content,
@@ -14,7 +14,7 @@ namespace WebClassOne
                 "@d", createDate, "@s", solve, "@m", mobile, "@r", relation);
         }
 
-        // A building's requests in a status: a manager (-1) sees all, others those made under the name; empty conditions are left out.
+        //楼盘某状态的报修单:管理员(-1)看全部,其他人只看自己名下的;条件为空则不限
         public DataSet RepairRequest_List(string tableName, string buildingCode, string name, string manager, string status, string unitNo)
         {
             return Db.Fill(tableName, "SELECT * FROM tRepairRequest WHERE tBuildingCode=@bc AND tStatus=@st"
@@ -27,13 +27,13 @@ namespace WebClassOne
             return Db.Fill("tRepairRequest", "SELECT * FROM tRepairRequest WHERE iId=@id", "@id", id);
         }
 
-        // The owner closes the request with a rating.
+        //业主关闭报修单并评分
         public int RepairRequest_Update(string id, string score)
         {
             return Db.Execute("UPDATE tRepairRequest SET tStatus='完成', tScore=@s WHERE iId=@id", "@s", score, "@id", id);
         }
 
-        // type: 0 text, 1 photo, 2 video, 3 audio.
+        //type:0文字,1照片,2视频,3音频
         public int RepairLog_Insert(string requestId, string inputOper, string inputDate, string relation, string content, string type)
         {
             return Db.Execute("INSERT INTO tRepairLog (iRepairRequestId, tInputOper, dInputDate, tRelation, tContent, nType) VALUES (@r, @o, @d, @rel, @c, @t)",
@@ -57,7 +57,7 @@ namespace WebClassOne
                 "@r", requestId, "@l", logId, "@p", picPath);
         }
 
-        // The link of a log entry's file ("" when it has none).
+        //处理记录所带文件的链接,没有则为""
         public string Get_RepairPic_PicPath(string logId)
         {
             return Db.Text("SELECT tPicPath FROM tRepairPicList WHERE iRepairLogId=@l ORDER BY iId LIMIT 1", "@l", logId);

@@ -2,11 +2,11 @@ using System.Text;
 
 namespace WebClassOne
 {
-    // Index codes of names: the pinyin initial of each Chinese character, found by its GB2312 code
-    // (the first-level characters are ordered by pinyin); other characters stay as they are.
+    //名称的索引码:每个汉字取拼音首字母,按其GB2312编码查找
+    //(一级汉字按拼音排序);其他字符原样保留
     public class AboutSpell
     {
-        // The first GB2312 code of each initial's range, and the initials (no I, U, V).
+        //各首字母区间的起始GB2312编码,及对应首字母(无I、U、V)
         static readonly int[] Starts = { 0xB0A1, 0xB0C5, 0xB2C1, 0xB4EE, 0xB6EA, 0xB7A2, 0xB8C1, 0xB9FE, 0xBBF7, 0xBFA6, 0xC0AC,
             0xC2E8, 0xC4C3, 0xC5B6, 0xC5BE, 0xC6DA, 0xC8BB, 0xC8F6, 0xCBFA, 0xCDDA, 0xCEF4, 0xD1B9, 0xD4D1, 0xD7FA };
         const string Letters = "ABCDEFGHJKLMNOPQRSTWXYZ";

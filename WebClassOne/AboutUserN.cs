@@ -6,10 +6,10 @@ using MiniExcelLibs;
 
 namespace WebClassOne
 {
-    // The committee site's operators (tUser) as the back office keeps them.
+    //后台维护的业委会网站操作员(tUser)
     public class AboutUserN
     {
-        // Valid ("-1", or "1") or not ("0"), and whose district rights hold the district ("" for all).
+        //有效("-1"或"1")或无效("0"),且区域权限含该区域(""为全部)
         const string Where = " FROM tUser WHERE bIsValid=@valid AND tUserDistrict LIKE @district ORDER BY iId";
 
         static object[] Args(string valid, string district)
@@ -22,12 +22,12 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT *" + Where, Args(valid, district));
         }
 
-        // Writes the list as the workbook <fileName>.xlsx into the folder WebVote.UserList_Output.
+        //把列表写成<fileName>.xlsx,存到WebVote.UserList_Output所指目录
         public int UserList_Output(string tableName, string valid, string district, string sheetName, string fileName)
         {
             DataTable table = Db.Fill(tableName, "SELECT tUserName AS 用户名, tNote AS 备注, tUserEmail AS 邮箱, tMobile AS 手机, "
                 + "nUserPower AS 权限, tBuilding AS 楼盘" + Where, Args(valid, district)).Tables[0];
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["WebVote.UserList_Output"]);
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationSettings.AppSettings["WebVote.UserList_Output"]);
             Directory.CreateDirectory(folder);
             MiniExcel.SaveAs(Path.Combine(folder, fileName + ".xlsx"), table, sheetName: sheetName, overwriteFile: true);
             return 1;
@@ -57,7 +57,7 @@ namespace WebClassOne
                 "@house", houseModel, "@web", webModel, "@code", buildingCode, "@building", building, "@id", id);
         }
 
-        // The rights kept as "*name*" entries.
+        //区域权限按"*名称*"逐项保存
         public int EditUserDistrict(int id, string district)
         {
             return Db.Execute("UPDATE tUser SET tUserDistrict=@district WHERE iId=@id", "@district", district, "@id", id);

@@ -2,48 +2,47 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Buildings, owners, units, code tables and documents.
+    //楼盘、业主、房号、代码表及文件
     public class AboutVote
     {
-        // The owner whose login (mobile) and password match.
+        //登录名(手机号)和密码相符的业主
         public DataSet Owner_Detail(string tableName, string login, string password)
         {
             return Db.Fill(tableName, "SELECT * FROM tOwner WHERE tMobile=@login AND tPassword=@pass",
                 "@login", login, "@pass", password);
         }
 
-        // The building with this code (vote_home_h5, vote_main_h5).
+        //供vote_home_h5、vote_main_h5使用
         public DataSet Building_Detail(string tableName, string code)
         {
             return Db.Fill(tableName, "SELECT * FROM tBuilding WHERE tCode=@code", "@code", code);
         }
 
-        // The class that documents uploaded from the phone go under.
+        //手机上传的文件归入的分类
         public string Get_Building_Class(string code)
         {
             return Db.Text("SELECT tClass FROM tBuilding WHERE tCode=@code", "@code", code);
         }
 
-        // The unit number of an owner.
         public string Get_Owner_UnitNo(string ownerId)
         {
             return Db.Text("SELECT tUnitNo FROM tOwner WHERE iId=@id", "@id", ownerId);
         }
 
-        // The names of the owners of a unit.
+        //房号下各业主姓名,逗号分隔
         public string Get_UnitNo_OwnerList(string unitNo)
         {
             return Db.Text("SELECT GROUP_CONCAT(tName SEPARATOR ',') FROM tOwner WHERE tUnitNo=@u", "@u", unitNo);
         }
 
-        // The menu entries of a main-page class open to this owner: "|code|code|".
+        //该业主可用的主页某类菜单项:"|代码|代码|"
         public string Get_UserPower(string ownerId, string menuClass)
         {
             return "|" + Db.Text("SELECT GROUP_CONCAT(tCode ORDER BY tCode SEPARATOR '|') FROM tUserPower WHERE tClass=@c AND (iOwnerId=0 OR iOwnerId=@id)",
                 "@c", menuClass, "@id", ownerId) + "|";
         }
 
-        // The title of a building, by its name.
+        //参数为楼盘名称
         public string Get_Building_Title(string building)
         {
             return Db.Text("SELECT tTitle FROM tBuilding WHERE tName=@b", "@b", building);
@@ -54,13 +53,13 @@ namespace WebClassOne
             return Db.Text("SELECT bManager FROM tOwner WHERE iId=@id", "@id", ownerId) == "-1";
         }
 
-        // 业主 or 物业.
+        //业主或物业
         public string Get_Owner_Property(string ownerId)
         {
             return Db.Text("SELECT tKind FROM tOwner WHERE iId=@id", "@id", ownerId);
         }
 
-        // A building's questionnaires by name and issue dates.
+        //楼盘的问卷,按文件名和发布日期查
         public DataSet Questionnaire_List(string tableName, string building, string fileName, string date1, string date2, string ownerId)
         {
             return Db.Fill(tableName, "SELECT * FROM tQuestionnaire WHERE tBuilding=@b AND tFileName LIKE CONCAT('%',@f,'%')"
@@ -79,7 +78,7 @@ namespace WebClassOne
             return Db.Text("SELECT tFileName FROM tDocList WHERE iId=@id", "@id", docId);
         }
 
-        // A document's PDF attachments; htmlFileName is the file's name without its folder.
+        //文件的PDF附件;htmlFileName为不带目录的文件名
         public DataSet DocPdfList_List(string tableName, string docId)
         {
             return Db.Fill(tableName, "SELECT *, SUBSTRING_INDEX(REPLACE(tFilePath,'\\\\','/'),'/',-1) AS htmlFileName FROM tDocPdfList WHERE iDocId=@d ORDER BY iId",
@@ -102,30 +101,29 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tDocPdfList WHERE iId=@id", "@id", id);
         }
 
-        // The name of a document class, by its code.
         public string Get_Class_Name(string code)
         {
             return Db.Text("SELECT tName FROM tClass WHERE tCode=@c ORDER BY tBuildingCode DESC LIMIT 1", "@c", code);
         }
 
-        // All buildings, for the operator's building list.
+        //全部楼盘,供操作员的楼盘列表
         public DataSet Building_List(string tableName)
         {
             return Db.Fill(tableName, "SELECT * FROM tBuilding ORDER BY tCode");
         }
 
-        // A building's code, by its name.
+        //参数为楼盘名称
         public string Get_Building_Code(string building)
         {
             return Db.Text("SELECT tCode FROM tBuilding WHERE tName=@b", "@b", building);
         }
 
-        // Owner_List sets these from the owner it finds: 业主 or 物业, the manager flag and the user power.
+        //Owner_List查到业主后设置:业主或物业、管理员标志、用户权限
         public string sProperty = "";
         public string sManager = "";
         public string sUserPower = "";
 
-        // An owner by id; tProperty is the kind (业主 or 物业).
+        //tProperty为类别(业主或物业)
         public DataSet Owner_List(string tableName, string id)
         {
             DataSet ds = Db.Fill(tableName, "SELECT *, tKind AS tProperty FROM tOwner WHERE iId=@id", "@id", id);
@@ -139,7 +137,7 @@ namespace WebClassOne
             return ds;
         }
 
-        // Owners of a building (its name or code); empty conditions are left out.
+        //楼盘(名称或代码)的业主;条件为空则不限
         public DataSet Owner_List_Query(string tableName, string building, string name, string unitNo, string mobile,
             string ownerList, string manager, string vote, string property, string relation)
         {
@@ -200,14 +198,14 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tOwner WHERE iId=@id", "@id", id);
         }
 
-        // Another owner (not id) with the same building, unit, name and mobile.
+        //是否有同楼盘、房号、姓名和手机的其他业主(id除外)
         public bool Get_Mobile_Double(string id, string building, string unitNo, string name, string mobile)
         {
             return Db.Count("SELECT COUNT(*) FROM tOwner WHERE iId<>@id AND tBuilding=@b AND tUnitNo=@unit AND tName=@name AND tMobile=@mobile",
                 "@id", id, "@b", building, "@unit", unitNo, "@name", name, "@mobile", mobile) > 0;
         }
 
-        // Another owner (not id) of the unit who has this vote right.
+        //该房号下是否有此投票权的其他业主(id除外)
         public bool Get_Vote_Double(string id, string building, string unitNo, string vote)
         {
             return Db.Count("SELECT COUNT(*) FROM tOwner WHERE iId<>@id AND tBuilding=@b AND tUnitNo=@unit AND bVote=@vote",
@@ -247,7 +245,7 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tUnitNo WHERE iId=@id", "@id", id);
         }
 
-        // The code tables the pages name; any other name is refused.
+        //只认页面所用的代码表,其他表名一律拒绝
         static string CodeTable(string table)
         {
             if (table != "tBuildingNo" && table != "tRoomNo" && table != "tKind")
@@ -283,7 +281,7 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM " + CodeTable(table) + " WHERE iId=@id", "@id", id);
         }
 
-        // Document classes and statuses of a building, with those of every building.
+        //楼盘的文件分类及状态,含各楼盘通用的
         public DataSet Class_List(string buildingCode)
         {
             return Db.Fill("tClass", "SELECT tCode, tName FROM tClass WHERE tBuildingCode IN (@b, '') ORDER BY tCode", "@b", buildingCode);
@@ -294,14 +292,14 @@ namespace WebClassOne
             return Db.Fill("tStatus", "SELECT tCode, tName FROM tStatus WHERE tBuildingCode IN (@b, '') ORDER BY tCode", "@b", buildingCode);
         }
 
-        // -1 when a .docx lies beside the document.
+        //文件旁有同名.docx时为-1
         static int HasWord(string filePath)
         {
             string word = System.IO.Path.ChangeExtension(filePath, ".docx");
             return word != filePath && System.IO.File.Exists(word) ? -1 : 0;
         }
 
-        // A new document, numbered after the building's last.
+        //新文件编号接楼盘的最后一个
         public int DocList_Insert(string fileName, string filePath, string docClass, string disp, string vote, string issueDate,
             string deadLine, string currentDate, string buildingCode, string building, string manager, string oper, string operDate)
         {
@@ -313,7 +311,7 @@ namespace WebClassOne
                 "@bcode", buildingCode, "@b", building, "@oper", oper, "@date", Date(operDate));
         }
 
-        // A date left empty keeps the stored one.
+        //日期为空则保留原值
         public int DocList_Update(string id, string fileName, string filePath, string docClass, string status, string statusCode,
             string disp, string vote, string issueDate, string deadLine, string currentDate, string buildingCode, string building,
             string manager, string wuYe, string oper, string operDate)
@@ -333,7 +331,7 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tDocList WHERE iId=@id", "@id", id);
         }
 
-        // Hides a document.
+        //隐藏文件
         public int DocList_bDisp_Update(string id)
         {
             return Db.Execute("UPDATE tDocList SET bDisp=0 WHERE iId=@id", "@id", id);
@@ -344,8 +342,8 @@ namespace WebClassOne
             return Db.Text("SELECT tFilePath FROM tDocList WHERE iId=@id", "@id", id);
         }
 
-        // Documents of a building. docClass is a class name or code (全部 or empty: all); manager "0" leaves out the
-        // managers' documents; property 物业 keeps the documents shown to the property company; dates bound the issue date.
+        //楼盘的文件:docClass为分类名称或代码(全部或空为不限);manager为"0"则不含管理员的文件;
+        //property为物业则只取对物业公司公开的;日期限定发布日期
         public DataSet DocList_List(string tableName, string docClass, string building, string fileName, string manager, string disp,
             string vote, string issueDate1, string issueDate2, string property, string no)
         {
@@ -364,7 +362,7 @@ namespace WebClassOne
             return Db.Fill("tDocList", "SELECT * FROM tDocList WHERE iId=@id", "@id", id);
         }
 
-        // The pictures of a document, oldest first or, with order "Desc", newest first.
+        //文件的图片,默认从旧到新,order为"Desc"则从新到旧
         public DataSet DocPicList_DocId(string tableName, string docId, string order)
         {
             return Db.Fill(tableName, "SELECT * FROM tDocPicList WHERE iDocId=@id ORDER BY iId"
@@ -382,7 +380,7 @@ namespace WebClassOne
             return Db.Execute("DELETE FROM tDocPicList WHERE iId=@id", "@id", id);
         }
 
-        // The file name of a stored path (after its last \ or /).
+        //路径中的文件名(最后一个\或/之后)
         public string Get_DocName(string filePath)
         {
             return filePath.Substring(filePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);

@@ -2,7 +2,7 @@ using System.Data;
 
 namespace WebClassOne
 {
-    // Water bills (tWaterRent): one a unit and month, 未缴 (unpaid) or 已缴 (paid).
+    //水费账单(tWaterRent):每房号每月一条,未缴或已缴
     public class AboutWater
     {
         public DataSet WaterRent_Detail(string tableName, string waterRentId)
@@ -10,7 +10,7 @@ namespace WebClassOne
             return Db.Fill(tableName, "SELECT * FROM tWaterRent WHERE iId=@id", "@id", waterRentId);
         }
 
-        // The unit's bills, oldest first; an empty status or month leaves that condition out.
+        //房号的账单,按月份从旧到新;状态或月份为空则不限
         public DataSet WaterRent_List(string tableName, string unitNo, string status, string month1, string month2)
         {
             return Db.Fill(tableName, "SELECT *, mWaterFee AS mWaterRent FROM tWaterRent WHERE tUnitNo=@unit"

@@ -4,12 +4,12 @@ using MySqlConnector;
 
 namespace WebClassOne
 {
-    // The statements of the data layer: each opens its own connection and takes its values as parameters.
+    //数据层语句:每次各开连接,取值都用参数
     internal static class Db
     {
         static string ConnectionString
         {
-            get { return ConfigurationManager.AppSettings["WebVote.ConnectionString"]; }
+            get { return ConfigurationSettings.AppSettings["WebVote.ConnectionString"]; }
         }
 
         static MySqlCommand Command(MySqlConnection conn, string sql, object[] args)
@@ -20,7 +20,7 @@ namespace WebClassOne
             return cmd;
         }
 
-        // args: name, value, name, value, ...
+        //args:名称,值,名称,值,...
         public static DataSet Fill(string tableName, string sql, params object[] args)
         {
             DataSet ds = new DataSet();

@@ -15,7 +15,7 @@
 <asp:Label ID="lblTipCode" runat="server" /><asp:Label ID="lblSubBranchCode" runat="server" />
 <asp:Button ID="btnReturn" runat="server" Text="返回" OnClick="btnReturn_Click" /></td></tr></table>
 <asp:Literal ID="ltlHome2" runat="server" />
-<%-- The menu: each node's Value is the right's code that the page matches against the owner's rights (AboutVote.Get_UserPower and the page's own). --%>
+<%-- 菜单:各节点Value为权限代码,页面按业主权限(AboutVote.Get_UserPower及本页)比对 --%>
 <asp:TreeView ID="ListTreeView" runat="server" Visible="false">
   <Nodes>
     <asp:TreeNode Value="0101" Text="最新信息" NavigateUrl="vote_bulletin_h5.aspx?class=0101" />

@@ -1,6 +1,6 @@
-// Stand-in for Microsoft Word driven through Microsoft.Office.Interop.Word (a host program that can't run here):
-// only the members vote_word_h5 calls. Open reads a .docx as Word would and fails as Word does when the file is missing;
-// SaveAs writes the document's paragraphs as a plain HTML file at the given path.
+//Microsoft Word(宿主程序,此处无法运行)的替代品,原经Microsoft.Office.Interop.Word调用
+//只含vote_word_h5调用的成员。Open像Word一样读.docx,文件不存在时像Word一样报错;
+//SaveAs把文档各段落写成简单的HTML文件,存到指定路径
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.InteropServices;

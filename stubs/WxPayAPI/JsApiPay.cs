@@ -1,6 +1,6 @@
-// Stand-in for the WeChat pay SDK (namespace WxPayAPI) and for WeChat's sign-in and pay service, which can't be had here:
-// only the members that PayApi/WxPayApi/wxpayapi.aspx calls. Sign-in hands back the request's `code` as the openid;
-// an order is made from the fee and the openid and is never paid: nothing here marks an order paid.
+//微信支付SDK(命名空间WxPayAPI)及微信登录、支付服务的替代品(此处无法获得)
+//只含PayApi/WxPayApi/wxpayapi.aspx调用的成员。登录把请求中的code当作openid返回;
+//按金额和openid生成订单,但永不支付:这里没有任何地方会把订单标为已付
 using System;
 using System.Web.UI;
 
@@ -18,13 +18,13 @@ namespace WxPayAPI
             this.page = page;
         }
 
-        // WeChat's sign-in comes back to the page with ?code=...; here that code is the openid. Without one it stays empty.
+        //微信登录后带?code=...回到页面,此处即以code为openid;没有则为空
         public void GetOpenidAndAccessToken()
         {
             openid = page.Request.QueryString["code"];
         }
 
-        // The unified order for the fee (in fen) and the openid; it stays unpaid.
+        //按金额(单位:分)和openid统一下单,订单一直未支付
         public WxPayData GetUnifiedOrderResult()
         {
             if (total_fee <= 0 || string.IsNullOrEmpty(openid))
@@ -38,7 +38,7 @@ namespace WxPayAPI
             return order;
         }
 
-        // The order as the page's script hands it to WeChat's payment (getBrandWCPayRequest), in JSON.
+        //页面脚本交给微信支付(getBrandWCPayRequest)的订单参数,JSON格式
         public string GetJsApiParameters()
         {
             WxPayData p = new WxPayData();

@@ -1,4 +1,4 @@
-// Stand-in for the WeChat pay SDK's WxPayData (see JsApiPay.cs): the named values of an order.
+//微信支付SDK中WxPayData的替代品(见JsApiPay.cs),存订单的各项取值
 using System.Collections.Generic;
 
 namespace WxPayAPI
