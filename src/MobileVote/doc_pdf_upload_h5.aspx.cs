@@ -162,7 +162,7 @@ namespace WebVote.MobileVote
             if (postedFile.ContentLength > 0)
             {
                 sFileName = Path.GetFileName(postedFile.FileName);
-                sExtension = sFileName.Substring(Math.Max(0, sFileName.LastIndexOf('.')));  //取文件扩展名
+                sExtension = sFileName.Substring(sFileName.LastIndexOf('.'));  //取文件扩展名
                 if (extensionLim.IndexOf(sExtension.ToLower()) < 0)
                 {
                     message = "不能上传该类型文件，您只能上传以下文件：" + extensionLim;

@@ -154,7 +154,6 @@ namespace WebVote.MobileVote
 			if (postedFile.ContentLength > 0)
 			{
 				strFile = Path.GetFileName(postedFile.FileName);
-				if (strFile.IndexOf('.') < 0) { ltlFile.Text = "文件名无效"; return; }
 				strType = strFile.Substring(strFile.LastIndexOf('.'));
 				//----检查是否符合条件,非法则记录提示
 				if (extensionLim.IndexOf(strType.ToLower()) < 0)

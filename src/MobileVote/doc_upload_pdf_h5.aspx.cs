@@ -196,7 +196,6 @@ namespace WebVote.MobileVote
             if (postedFile.ContentLength > 0)
             {
                 string yarnName = System.IO.Path.GetFileName(postedFile.FileName);
-                if (yarnName.IndexOf('.') < 0) { ltlFile.Text = "文件名无效"; return; }
                 string doczName = yarnName;
                 string docyarnName = yarnName;
                 doczName = yarnName;

@@ -1,15 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="WebVote.MobileVote.vote_bulletin_h5" %>
-<script runat="server">
-    // The viewer of a document, by the type of its file.
-    protected string Viewer(object path)
-    {
-        string s = path.ToString().ToLower();
-        if (s.EndsWith(".pdf")) return "vote_pdf_h5.aspx";
-        if (s.EndsWith(".doc") || s.EndsWith(".docx")) return "vote_word_h5.aspx";
-        if (s.EndsWith(".jpg") || s.EndsWith(".jpeg") || s.EndsWith(".png") || s.EndsWith(".gif")) return "doc_picdoc_h5.aspx";
-        return "doc_picfile_h5.aspx";
-    }
-</script>
 <html>
 <head><meta charset="utf-8" /><meta name="viewport" content="width=device-width, initial-scale=1" /><title>信息公告</title></head>
 <body>

@@ -97,6 +97,16 @@ namespace WebVote.MobileVote
             sNo = txtNo.Text.ToString();
         }
 
+        //按文件类型取查看页面
+        protected string Viewer(object path)
+        {
+            string s = path.ToString().ToLower();
+            if (s.EndsWith(".pdf")) return "vote_pdf_h5.aspx";
+            if (s.EndsWith(".doc") || s.EndsWith(".docx")) return "vote_word_h5.aspx";
+            if (s.EndsWith(".jpg") || s.EndsWith(".jpeg") || s.EndsWith(".png") || s.EndsWith(".gif")) return "doc_picdoc_h5.aspx";
+            return "doc_picfile_h5.aspx";
+        }
+
         protected void btnReturn_Click(object sender, System.EventArgs e)
 		{
 			string returnPath=Session["vote_bulletin_h5_retURL"].ToString(); 

@@ -26,7 +26,7 @@ namespace WebVote.WebVote
              string sHtmlbody="";
              DataSet tvote = vote.DocList_List_iId(sDocId);
              string tFilePath = tvote.Tables[0].Rows[0]["tFilePath"].ToString();
-             tFilePath = tFilePath.Replace(System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"], "http://webvote.example/doc/");
+             tFilePath = tFilePath.Replace(System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"], "http://webvote.example/doc/");
             sHtmlbody += "<iframe src='" + tFilePath + "' width=\"100%\" height=\"600px\">";
             sHtmlbody += "   <p>Your browser doesn't support iframes.</p>";
             sHtmlbody += "</iframe>";

@@ -200,7 +200,7 @@ namespace WebVote.WebVote
             if (fileUpload.HasFile)
             {
                 string path = Server.MapPath("~/temp/");   //物理路径，这个地址不会在浏览器中显示的            
-                 path = System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"] + txtBuilding.Text.ToString();     //发布
+                 path = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + txtBuilding.Text.ToString();     //发布
                 if (!System.IO.Directory.Exists(path))
                 {
                     System.IO.Directory.CreateDirectory(path);

@@ -324,7 +324,7 @@ namespace WebVote.WebVote
             if (fileUpload.HasFile)
             {
                 string saveToPath = Server.MapPath("~/temp/");
-                string baseFolder = System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"];
+                string baseFolder = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"];
                 saveToPath = baseFolder + txtBuilding.Text.ToString();
                 string uploadName = Path.GetFileName(fileUpload.FileName);
                 if (!IsUnderFolder(baseFolder, saveToPath + @"/" + uploadName))
@@ -361,7 +361,7 @@ namespace WebVote.WebVote
 
             string strPath = txtFilePath.Text.ToString();
             string sUrl;
-            sUrl = strPath.Replace(".pdf", ".docx").Replace(System.Configuration.ConfigurationManager.AppSettings["WebVote.docPath"], @"http://portal.example/doc/").Replace(@"\", @"/");
+            sUrl = strPath.Replace(".pdf", ".docx").Replace(System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"], @"http://portal.example/doc/").Replace(@"\", @"/");
             Response.Redirect(sUrl);
         }
 

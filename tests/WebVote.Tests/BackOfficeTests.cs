@@ -50,8 +50,8 @@ namespace WebVote.Tests
 
         static void AddAdmin(string name, string password, int power, string channel)
         {
-            Sql.Run("INSERT INTO Admin_Infor(AdminName,AdminPassword,AdminPower,AdminChannel) SELECT '" + name + "','" + Sql.Md5(password)
-                + "'," + power + ",'" + channel + "' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Admin_Infor WHERE AdminName='" + name + "')");
+            Sql.Run("INSERT INTO Admin_Infor(AdminName,AdminPassword,AdminPower,AdminChannel) SELECT @name,@pw,@power,@channel"
+                + " FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Admin_Infor WHERE AdminName=@name)", "@name", name, "@pw", Sql.Md5(password), "@power", power, "@channel", channel);
         }
 
         // The administrator who sees every operator.
@@ -64,9 +64,9 @@ namespace WebVote.Tests
         static string AddOperator(string name, string password, int valid, string district)
         {
             string md5 = Sql.Md5(password);
-            Sql.Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,bIsValid,tUserDistrict,tNote) VALUES('" + name + "','" + md5 + "','"
-                + md5.Substring(8, 16) + "'," + valid + ",'" + district + "','操作员')");
-            return Sql.Run("SELECT iId FROM tUser WHERE tUserName='" + name + "'").ToString();
+            Sql.Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,bIsValid,tUserDistrict,tNote) VALUES(@name,@md5,@md5s,@valid,@district,'操作员')",
+                "@name", name, "@md5", md5, "@md5s", md5.Substring(8, 16), "@valid", valid, "@district", district);
+            return Sql.Run("SELECT iId FROM tUser WHERE tUserName=@name", "@name", name).ToString();
         }
 
         static bool CommitteeSignIn(string name, string password)
@@ -204,7 +204,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string> { { "tMobile", "13700000005" }, { "ddlBuilding", "后台楼盘一" }, { "WebModelList$0", "业委会信息管理" },
                 { "rblIsValid", "0" } }, "Button1");
             Assert.EndsWith("/AboutAdmin/AdminUser/admin_User.aspx", b.Url.AbsolutePath);
-            Assert.Equal("13700000005 bo1 业委会信息管理 0", Sql.Run("SELECT CONCAT_WS(' ',tMobile,tBuildingCode,tUserWebModel,bIsValid) FROM tUser WHERE iId=" + id));
+            Assert.Equal("13700000005 bo1 业委会信息管理 0", Sql.Run("SELECT CONCAT_WS(' ',tMobile,tBuildingCode,tUserWebModel,bIsValid) FROM tUser WHERE iId=@id", "@id", id));
             Assert.True(CommitteeSignIn("bo-op5", "op5pw"));
             b.Get("/AboutAdmin/AdminUser/admin_User_edit.aspx?id=" + id);
             Assert.Contains("13700000005", b.Html);
@@ -225,7 +225,7 @@ namespace WebVote.Tests
             string box = Regex.Match(b.Html, "name=\"([^\"]*SelectCheckBox)\"[^\\n]*?后台楼盘二", RegexOptions.Singleline).Groups[1].Value;
             b.Post(new Dictionary<string, string> { { box, "on" } }, "Button1");
             Assert.EndsWith("/AboutAdmin/AdminUser/admin_User_edit.aspx", b.Url.AbsolutePath);
-            Assert.Equal("*后台楼盘二*", Sql.Run("SELECT tUserDistrict FROM tUser WHERE iId=" + id));
+            Assert.Equal("*后台楼盘二*", Sql.Run("SELECT tUserDistrict FROM tUser WHERE iId=@id", "@id", id));
             b.Get("/AboutAdmin/AdminUser/admin_User_right.aspx?model=cp&id=" + id);
             Assert.Contains("被选定记录：1", b.Html);
             b.Get("/AboutAdmin/AdminUser/admin_User_region.aspx?id=" + id);
@@ -239,7 +239,7 @@ namespace WebVote.Tests
             Browser b = SignInSystem();
             b.Get("/AboutAdmin/AdminUser/admin_user_del.aspx?id=" + id);
             Assert.Contains("删除成功", b.Html);
-            Assert.Equal(0L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE iId=" + id)));
+            Assert.Equal(0L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE iId=@id", "@id", id)));
         }
     }
 }

@@ -13,8 +13,8 @@ namespace WebVote.Tests
         static Browser SignIn(string code, string models = "业委会信息管理")
         {
             string md5 = Sql.Md5("pw");
-            Sql.Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,nUserPower,tUserWebModel,tBuildingCode,tBuilding) VALUES('wy" + code + "','"
-                + md5 + "','" + md5.Substring(8, 16) + "',2,'" + models + "','" + code + "','委员会小区" + code + "')");
+            Sql.Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,nUserPower,tUserWebModel,tBuildingCode,tBuilding) VALUES(CONCAT('wy',@c),@md5,@md5s,2,@models,@c,CONCAT('委员会小区',@c))",
+                "@c", code, "@md5", md5, "@md5s", md5.Substring(8, 16), "@models", models);
             Browser b = new Browser();
             b.Get("/WebVote/login.aspx");
             b.Post(new Dictionary<string, string> { { "username", "wy" + code }, { "password", "pw" } }, "LoginHavier");
@@ -40,9 +40,9 @@ namespace WebVote.Tests
             return Regex.Match(b.Html, link + "\\?id=(\\d+)").Groups[1].Value;
         }
 
-        static string Db(string sql)
+        static string Db(string sql, params object[] args)
         {
-            return Convert.ToString(Sql.Run(sql));
+            return Convert.ToString(Sql.Run(sql, args));
         }
 
         [Fact]
@@ -142,7 +142,7 @@ namespace WebVote.Tests
             string id = Db("SELECT iId FROM tOwner WHERE tMobile='13600000301'");
             Go(b, "vote_ownerlist_edit.aspx?id=" + id, "btnOK", "txtNickName", "小钱");
             Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
-            Assert.Equal("小钱 -1", Db("SELECT CONCAT(tNickName,' ',bVote) FROM tOwner WHERE iId=" + id));
+            Assert.Equal("小钱 -1", Db("SELECT CONCAT(tNickName,' ',bVote) FROM tOwner WHERE iId=@id", "@id", id));
             b.Get("/WebVote/vote_ownerlist_delete.aspx?id=" + id);
             Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
             Assert.DoesNotContain("钱七", b.Html);
@@ -187,12 +187,12 @@ namespace WebVote.Tests
             Assert.DoesNotContain("业主大会决议", b.Html);
 
             string id = Db("SELECT iId FROM tDocList WHERE tBuildingCode='C4'");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate) VALUES(" + id + ",'../DocPic\\\\20260301\\\\p1.jpg',NOW())");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate) VALUES(@id,'../DocPic\\\\20260301\\\\p1.jpg',NOW())", "@id", id);
             b.Get("/WebVote/doc_view.aspx?id=" + id);
             Assert.Contains("<iframe src='http://webvote.example/doc/委员会小区C4/业主大会决议.pdf'", b.Html);
             Assert.Contains("src='http://webvote.example/doc/DocPic\\20260301\\p1.jpg'", b.Html);
             b.Get("/WebVote/vote_doclist_delete.aspx?id=" + id);
-            Assert.Equal("0", Db("SELECT bDisp FROM tDocList WHERE iId=" + id));
+            Assert.Equal("0", Db("SELECT bDisp FROM tDocList WHERE iId=@id", "@id", id));
         }
 
         [Fact]
@@ -201,7 +201,7 @@ namespace WebVote.Tests
             Browser b = SignIn("C5");
             Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,dIssueDate,dDeadLine,tBuildingCode,tBuilding) VALUES(4,'旧文件','doc/委员会小区C5/旧文件.pdf','通知公告','2026-03-01','2026-04-01','C5','委员会小区C5')");
             string id = Db("SELECT iId FROM tDocList WHERE tBuildingCode='C5'");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate) VALUES(" + id + ",'../DocPic\\\\x\\\\p1.jpg',NOW()),(" + id + ",'../DocPic\\\\x\\\\p2.jpg',NOW())");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate) VALUES(@id,'../DocPic\\\\x\\\\p1.jpg',NOW()),(@id,'../DocPic\\\\x\\\\p2.jpg',NOW())", "@id", id);
             b.Get("/WebVote/vote_doclist_edit.aspx?id=" + id);
             Assert.Equal("2026-04-01", Value(b, "txtDeadLine"));
             Assert.DoesNotContain("btnDownload", b.Html);
@@ -210,7 +210,7 @@ namespace WebVote.Tests
             Assert.Equal("doc/委员会小区C5/新文件.pdf", Value(b, "txtFilePath"));
             Go(b, null, "btnOK", "txtFileName", "新文件", "ddlClass", "业委会文件", "ddlStatus", "02", "ddlWuYe", "1");
             Assert.EndsWith("/WebVote/vote_doclist.aspx", b.Url.AbsolutePath);
-            Assert.Equal("新文件 业委会文件 发布 -1 -1", Db("SELECT CONCAT_WS(' ',tFileName,tClass,tStatus,bWuYe,bHasWord) FROM tDocList WHERE iId=" + id));
+            Assert.Equal("新文件 业委会文件 发布 -1 -1", Db("SELECT CONCAT_WS(' ',tFileName,tClass,tStatus,bWuYe,bHasWord) FROM tDocList WHERE iId=@id", "@id", id));
 
             b.Get("/WebVote/vote_doclist_edit.aspx?id=" + id);
             string pic = Regex.Match(b.Html, "name=\"lstPic\\$0\" value=\"(\\d+)\"").Groups[1].Value;
@@ -224,7 +224,7 @@ namespace WebVote.Tests
             b.Get("/WebVote/vote_doclist_edit.aspx?id=" + id);
             Go(b, null, "btnDelete");
             Assert.Contains("删除成功!", b.Html);
-            Assert.Equal("0", Db("SELECT COUNT(*) FROM tDocList WHERE iId=" + id));
+            Assert.Equal("0", Db("SELECT COUNT(*) FROM tDocList WHERE iId=@id", "@id", id));
         }
     }
 }

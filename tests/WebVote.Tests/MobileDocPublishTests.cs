@@ -20,9 +20,9 @@ namespace WebVote.Tests
         static Browser SignIn(string code)
         {
             string building = "文档小区" + code;
-            Sql.Run("INSERT INTO tBuilding(tCode,tName,tClass) VALUES('" + code + "','" + building + "','最新信息')");
-            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager) VALUES('管理员"
-                + code + "','1370000" + code + "','pw','" + code + "','" + building + "','业主',2,-1)");
+            Sql.Run("INSERT INTO tBuilding(tCode,tName,tClass) VALUES(@c,@b,'最新信息')", "@c", code, "@b", building);
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager) VALUES(CONCAT('管理员',@c),"
+                + "CONCAT('1370000',@c),'pw',@c,@b,'业主',2,-1)", "@c", code, "@b", building);
             Browser b = Browser.MobileSignIn(code, "1370000" + code);
             Assert.EndsWith("/MobileVote/vote_main_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("href=\"doc_upload_h5.aspx\"", b.Get("/MobileVote/vote_index_h5.aspx?class=11"));
@@ -33,7 +33,7 @@ namespace WebVote.Tests
         static string AddDoc(string code, string name, string path)
         {
             Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,tStatus,tStatusCode,bDisp,bVote,bManager,bWuYe,dIssueDate,dDeadLine,tBuildingCode,tBuilding)"
-                + " VALUES(7,'" + name + "','" + path + "','通知公告','草稿','01',-1,0,0,0,'2020-05-06','2030-01-31','" + code + "','文档小区" + code + "')");
+                + " VALUES(7,@name,@path,'通知公告','草稿','01',-1,0,0,0,'2020-05-06','2030-01-31',@c,CONCAT('文档小区',@c))", "@name", name, "@path", path, "@c", code);
             return Doc(code, "iId");
         }
 
@@ -58,7 +58,7 @@ namespace WebVote.Tests
 
         static string Doc(string code, string column)
         {
-            return Convert.ToString(Sql.Run("SELECT " + column + " FROM tDocList WHERE tBuildingCode='" + code + "' ORDER BY iId DESC LIMIT 1"));
+            return Convert.ToString(Sql.Run("SELECT " + column + " FROM tDocList WHERE tBuildingCode=@c ORDER BY iId DESC LIMIT 1", "@c", code));
         }
 
         [Fact]
@@ -79,20 +79,6 @@ namespace WebVote.Tests
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("管理规约", b.Html);
             Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(Served("/doc/文档小区661/管理规约.pdf")));
-        }
-
-        [Fact]
-        public void AFileNameWithoutADotIsRefused()
-        {
-            Browser b = SignIn("662");
-            b.Post(new Dictionary<string, string>(), "btnSelect");
-            b.PostFile("btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
-            Assert.Contains("文件名无效", b.Html);
-            b.Get("/MobileVote/doc_upload_pdf_h5.aspx");
-            b.Post(new Dictionary<string, string>(), "btnSelect");
-            b.PostFile("btnUpload", "f", "README", Encoding.ASCII.GetBytes("x"));
-            Assert.Contains("文件名无效", b.Html);
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tBuildingCode='662'").ToString());
         }
 
         [Fact]
@@ -144,15 +130,15 @@ namespace WebVote.Tests
         {
             Browser b = SignIn("666");
             string id = AddDoc("666", "维修方案", "doc/文档小区666/维修方案.pdf");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'../DocPic\\\\2020-01-01\\\\x.jpg',NOW(),'管理员666')");
-            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/文档小区666/附件甲.pdf',NOW(),'管理员666')");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath,dUpdtDate,tUpdtOper) VALUES(@id,'../DocPic\\\\2020-01-01\\\\x.jpg',NOW(),'管理员666')", "@id", id);
+            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(@id,'doc/文档小区666/附件甲.pdf',NOW(),'管理员666')", "@id", id);
             b.Get("/MobileVote/doc_edit_h5.aspx?id=" + id);
             Assert.Contains("http://files.example/doc/DocPic/2020-01-01/x.jpg", b.Html);
             Assert.Contains("附件甲", b.Html);
             b.Post(new Dictionary<string, string> { { "lstPic$0", Checkbox(b, "lstPic$0") } }, "btnDelete");
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPicList WHERE iDocId=" + id).ToString());
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPicList WHERE iDocId=@id", "@id", id).ToString());
             b.Post(new Dictionary<string, string> { { "lstPdf$0", Checkbox(b, "lstPdf$0") } }, "btnDeletePdf");
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=@id", "@id", id).ToString());
             Assert.DoesNotContain("附件甲", b.Html);
             b.Post(new Dictionary<string, string>(), "btnDisp");
             Assert.Equal("/MobileVote/vote_pdf_h5.aspx?id=" + id, b.Url.PathAndQuery.Trim().Replace("%20", ""));
@@ -167,7 +153,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.EndsWith("/MobileVote/doc_pic_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string pic = Sql.Run("SELECT tPicPath FROM tDocPicList WHERE iDocId=" + id).ToString();
+            string pic = Sql.Run("SELECT tPicPath FROM tDocPicList WHERE iDocId=@id", "@id", id).ToString();
             Assert.Matches("^\\.\\./DocPic\\\\" + Today + "\\\\" + id + "_img[0-9]{14}\\.jpg$", pic);
             string file = pic.Substring(pic.LastIndexOf('\\') + 1);
             Assert.Equal(new[] { 2, 2 }, JpegSize(Served("/DocPic/small/" + Today + "/" + file.Replace(".jpg", "small.jpg"))));
@@ -190,11 +176,11 @@ namespace WebVote.Tests
             Assert.Contains("不能上传该类型文件", b.Html);
             b.PostFile("btnUpload", "f", "大会.pdf", new byte[1100 * 1024]);
             Assert.Contains("上传的文件大于最大限制：1024KB", b.Html);
-            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocPdfList WHERE iDocId=@id", "@id", id).ToString());
             b.PostFile("btnUpload", "f", "大会签到.pdf", Encoding.ASCII.GetBytes("%PDF-1.5"));
             Assert.EndsWith("/MobileVote/doc_edit_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("大会签到", b.Html);
-            Assert.Equal("doc/文档小区668/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=" + id).ToString());
+            Assert.Equal("doc/文档小区668/大会签到.pdf", Sql.Run("SELECT tFilePath FROM tDocPdfList WHERE iDocId=@id", "@id", id).ToString());
             Assert.Equal("%PDF-1.5", Encoding.ASCII.GetString(Served("/doc/文档小区668/大会签到.pdf")));
         }
     }

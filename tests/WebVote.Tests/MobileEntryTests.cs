@@ -17,18 +17,19 @@ namespace WebVote.Tests
         // A building of the test's own (code c) with its name 手机<c>.
         static void AddBuilding(string code)
         {
-            Sql.Run("DELETE FROM tBuilding WHERE tCode='" + code + "'");
-            Sql.Run("INSERT INTO tBuilding(tCode,tName,tTitle,tAddress,tTelephone,tYWHPhone) VALUES('" + code + "','手机" + code
-                + "','手机" + code + "业主之家','和平路" + code + "号','021-" + code + "1','021-" + code + "2')");
+            Sql.Run("DELETE FROM tBuilding WHERE tCode=@c", "@c", code);
+            Sql.Run("INSERT INTO tBuilding(tCode,tName,tTitle,tAddress,tTelephone,tYWHPhone) VALUES(@c,CONCAT('手机',@c),"
+                + "CONCAT('手机',@c,'业主之家'),CONCAT('和平路',@c,'号'),CONCAT('021-',@c,'1'),CONCAT('021-',@c,'2'))", "@c", code);
         }
 
         // An owner of the building; returns his id.
         static string AddOwner(string code, string mobile, string kind, int power, int manager, string unit = "1-101", string relation = "")
         {
-            Sql.Run("DELETE FROM tOwner WHERE tMobile='" + mobile + "'");
-            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager,tUnitNo,tRelation) VALUES('户"
-                + mobile + "','" + mobile + "','pw','" + code + "','手机" + code + "','" + kind + "'," + power + "," + manager + ",'" + unit + "','" + relation + "')");
-            return Sql.Run("SELECT iId FROM tOwner WHERE tMobile='" + mobile + "'").ToString();
+            Sql.Run("DELETE FROM tOwner WHERE tMobile=@mobile", "@mobile", mobile);
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower,bManager,tUnitNo,tRelation) VALUES(CONCAT('户',@mobile),"
+                + "@mobile,'pw',@c,CONCAT('手机',@c),@kind,@power,@manager,@unit,@relation)",
+                "@mobile", mobile, "@c", code, "@kind", kind, "@power", power, "@manager", manager, "@unit", unit, "@relation", relation);
+            return Sql.Run("SELECT iId FROM tOwner WHERE tMobile=@mobile", "@mobile", mobile).ToString();
         }
 
         static void Click(Browser b, string imageButton)
@@ -38,9 +39,9 @@ namespace WebVote.Tests
 
         static string AddDoc(string code, int no, string name, string path, string docClass)
         {
-            Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,bDisp,dIssueDate,tBuildingCode,tBuilding) VALUES(" + no + ",'"
-                + name + "','" + path + "','" + docClass + "',-1,'2026-01-0" + no + "','" + code + "','手机" + code + "')");
-            return Sql.Run("SELECT MAX(iId) FROM tDocList WHERE tFileName='" + name + "'").ToString();
+            Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,bDisp,dIssueDate,tBuildingCode,tBuilding) VALUES(@no,"
+                + "@name,@path,@class,-1,CONCAT('2026-01-0',@no),@c,CONCAT('手机',@c))", "@no", no, "@name", name, "@path", path, "@class", docClass, "@c", code);
+            return Sql.Run("SELECT MAX(iId) FROM tDocList WHERE tFileName=@name", "@name", name).ToString();
         }
 
         [Fact]
@@ -194,8 +195,8 @@ namespace WebVote.Tests
             AddBuilding("M7");
             AddOwner("M7", "13500000007", "业主", 1, -1);
             string id = AddDoc("M7", 1, "公约M7", "doc/手机M7/公约M7.pdf", "最新信息");
-            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(" + id + ",'doc/手机M7/附件M7.pdf','2026-03-01','户M7')");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(" + id + ",'../DocPic\\\\20260301\\\\m7.jpg')");
+            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(@id,'doc/手机M7/附件M7.pdf','2026-03-01','户M7')", "@id", id);
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(@id,'../DocPic\\\\20260301\\\\m7.jpg')", "@id", id);
             Browser b = Browser.MobileSignIn("M7", "13500000007");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0101");
@@ -245,7 +246,7 @@ namespace WebVote.Tests
             Assert.Contains("<p>同意加装电梯</p>", File.ReadAllText(Docs + "手机M8/表决M8.html"));
             b.Post(new Dictionary<string, string>(), "btnOK");
             Assert.Contains("表决提交成功", b.Html);
-            Assert.Equal(1, Convert.ToInt32(Sql.Run("SELECT COUNT(*) FROM tVoteList WHERE iOwnerId=" + owner + " AND iDocListId=" + id + " AND tOwner='户13500000008'")));
+            Assert.Equal(1, Convert.ToInt32(Sql.Run("SELECT COUNT(*) FROM tVoteList WHERE iOwnerId=@owner AND iDocListId=@id AND tOwner='户13500000008'", "@owner", owner, "@id", id)));
             b.Post(new Dictionary<string, string>(), "btnReturn2");
             Assert.EndsWith("/MobileVote/vote_bulletin_h5.aspx", b.Url.AbsolutePath);
 
@@ -262,7 +263,7 @@ namespace WebVote.Tests
             AddOwner("M9", "13500000009", "业主", 2, 0);
             string pic = AddDoc("M9", 1, "海报M9", "doc/手机M9/海报M9.jpg", "通知公告");
             string photos = AddDoc("M9", 2, "照片M9", "", "通知公告");
-            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(" + photos + ",'../DocPic\\\\20260302\\\\m9.jpg')");
+            Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(@photos,'../DocPic\\\\20260302\\\\m9.jpg')", "@photos", photos);
             Browser b = Browser.MobileSignIn("M9", "13500000009");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0102");

@@ -18,15 +18,16 @@ namespace WebVote.Tests
         // An owner of building `code` (修缮小区<code>); his mobile is 1390<code><n>.
         static string Owner(string code, string n, string name, string unit, string relation, string kind, int manager)
         {
-            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tUnitNo,tRelation,tKind,bManager,nUserPower) VALUES('"
-                + name + "','1390" + code + n + "','pw','" + code + "','修缮小区" + code + "','" + unit + "','" + relation + "','" + kind + "'," + manager + ",1)");
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tUnitNo,tRelation,tKind,bManager,nUserPower) VALUES(@name,"
+                + "CONCAT('1390',@c,@n),'pw',@c,CONCAT('修缮小区',@c),@unit,@relation,@kind,@manager,1)",
+                "@name", name, "@c", code, "@n", n, "@unit", unit, "@relation", relation, "@kind", kind, "@manager", manager);
             return "1390" + code + n;
         }
 
         static string Request(string code, string name, string content)
         {
-            Sql.Run("INSERT INTO tRepairRequest(tBuildingCode,tBuilding,tUnitNo,tContent,tCreateOper,dCreateDate,tMobile) VALUES('"
-                + code + "','修缮小区" + code + "','9-909','" + content + "','" + name + "',NOW(),'13912345678')");
+            Sql.Run("INSERT INTO tRepairRequest(tBuildingCode,tBuilding,tUnitNo,tContent,tCreateOper,dCreateDate,tMobile) VALUES(@c,"
+                + "CONCAT('修缮小区',@c),'9-909',@content,@name,NOW(),'13912345678')", "@c", code, "@content", content, "@name", name);
             return Sql.Run("SELECT MAX(iId) FROM tRepairRequest").ToString();
         }
 
@@ -106,7 +107,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnClose");
             b.Post(new Dictionary<string, string> { { "rblScore", "满意" } }, "btnConfirm");
             Assert.EndsWith("/MobileVote/repair_request_h5.aspx", b.Url.AbsolutePath);
-            Assert.Equal("完成|满意", Sql.Run("SELECT CONCAT_WS('|',tStatus,tScore) FROM tRepairRequest WHERE iId=" + id));
+            Assert.Equal("完成|满意", Sql.Run("SELECT CONCAT_WS('|',tStatus,tScore) FROM tRepairRequest WHERE iId=@id", "@id", id));
             b.Get("/MobileVote/repair_detail_h5.aspx?repairrequestid=" + id);
             Assert.Contains("报修单已完成，得分：满意", b.Html);
             Assert.DoesNotContain("txtReply", b.Html);
@@ -123,7 +124,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPic");
             Assert.EndsWith("/MobileVote/repair_pic_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
-            string pic = Sql.Run("SELECT tPicPath FROM tRepairPicList WHERE iRepairRequestId=" + id).ToString();
+            string pic = Sql.Run("SELECT tPicPath FROM tRepairPicList WHERE iRepairRequestId=@id", "@id", id).ToString();
             Assert.Matches("^\\.\\./RepairPic/" + Today + "/" + id + "_img[0-9]{14}\\.jpg$", pic);
             Assert.Equal(0xD8, Served(pic)[1]);
             b.Get("/MobileVote/repair_pic_disp_h5.aspx?picfile=" + pic);
@@ -143,7 +144,7 @@ namespace WebVote.Tests
             Send(b, "repair_audio_h5.aspx", new ByteArrayContent(Encoding.ASCII.GetBytes("recorded audio")));
             string audio = Regex.Match(b.Html, "<source src='([^']+)' type='audio/mp3'>").Groups[1].Value;
             Assert.Equal("recorded audio", Encoding.ASCII.GetString(Served(audio)));
-            Assert.Equal("3", Sql.Run("SELECT COUNT(*) FROM tRepairPicList WHERE iRepairRequestId=" + id).ToString());
+            Assert.Equal("3", Sql.Run("SELECT COUNT(*) FROM tRepairPicList WHERE iRepairRequestId=@id", "@id", id).ToString());
         }
     }
 }

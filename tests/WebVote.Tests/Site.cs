@@ -124,12 +124,16 @@ namespace WebVote.Tests
     {
         const string Connection = "Server=127.0.0.1;Database=webvote;User ID=webvote;Password=webvote;CharacterSet=utf8mb4;TreatTinyAsBoolean=false";
 
-        public static object Run(string sql)
+        // args: name, value, name, value, ... as in the site's Db.
+        public static object Run(string sql, params object[] args)
         {
             using (MySqlConnection conn = new MySqlConnection(Connection))
             {
                 conn.Open();
-                return new MySqlCommand(sql, conn).ExecuteScalar();
+                MySqlCommand cmd = new MySqlCommand(sql, conn);
+                for (int i = 0; i + 1 < args.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
+                return cmd.ExecuteScalar();
             }
         }
 
@@ -142,14 +146,14 @@ namespace WebVote.Tests
         public static void AddUser(string name, string password, int power, string note)
         {
             string md5 = Md5(password);
-            Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,nUserPower,tNote,tUserWebModel,tBuildingCode,tBuilding) VALUES('"
-                + name + "','" + md5 + "','" + md5.Substring(8, 16) + "'," + power + ",'" + note + "','业委会信息管理','01','阳光小区')");
+            Run("INSERT INTO tUser(tUserName,tPassword,tUserPassword,nUserPower,tNote,tUserWebModel,tBuildingCode,tBuilding) VALUES(@name,@md5,@md5s,@power,@note,'业委会信息管理','01','阳光小区')",
+                "@name", name, "@md5", md5, "@md5s", md5.Substring(8, 16), "@power", power, "@note", note);
         }
 
         public static void AddOwner(string name, string mobile, string password, string kind)
         {
-            Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower) VALUES('"
-                + name + "','" + mobile + "','" + password + "','01','阳光小区','" + kind + "',1)");
+            Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding,tKind,nUserPower) VALUES(@name,@mobile,@pw,'01','阳光小区',@kind,1)",
+                "@name", name, "@mobile", mobile, "@pw", password, "@kind", kind);
         }
     }
 }
