@@ -53,7 +53,10 @@ namespace WebVote.AboutAdminData
         protected void Button1_Click(object sender, EventArgs e)
         {
 
-            if (check.Text != Session["CheckNum"].ToString())
+            //验证码只用一次,未取图时为空
+            string sCheckNum = (string)Session["CheckNum"];
+            Session.Remove("CheckNum");
+            if (check.Text != sCheckNum)
             {
                 
                 Label4.Text = "验证码输入错误。请重新输入";

@@ -96,9 +96,18 @@ namespace WebVote.Tests
             string wrong = ((int.Parse(code) + 1) % 10000).ToString("D4");
             b.Post(new Dictionary<string, string> { { "username", "bo-admin2" }, { "password", "pw2" }, { "check", wrong } }, "Button1");
             Assert.Contains("验证码输入错误", b.Html);
-            b = SignIn("bo-admin2", "nope");
+            b = new Browser();
+            code = OpenLogin(b);
+            b.Post(new Dictionary<string, string> { { "username", "bo-admin2" }, { "password", "nope" }, { "check", code } }, "Button1");
             Assert.EndsWith("/AboutAdmin/login.aspx", b.Url.AbsolutePath);
             Assert.DoesNotContain("验证码输入错误", b.Html);
+            // a code serves one try, and without the picture there is none
+            b.Post(new Dictionary<string, string> { { "username", "bo-admin2" }, { "password", "pw2" }, { "check", code } }, "Button1");
+            Assert.Contains("验证码输入错误", b.Html);
+            b = new Browser();
+            b.Get("/AboutAdmin/login.aspx");
+            b.Post(new Dictionary<string, string> { { "username", "bo-admin2" }, { "password", "pw2" }, { "check", "" } }, "Button1");
+            Assert.Contains("验证码输入错误", b.Html);
         }
 
         [Fact]
@@ -122,6 +131,8 @@ namespace WebVote.Tests
         {
             Browser b = new Browser();
             b.Get("/AboutAdmin/AdminUser/admin_User.aspx");
+            Assert.EndsWith("/AboutAdmin/login.aspx", b.Url.AbsolutePath);
+            b.Get("/AboutAdmin/Admin/admin_passedit.aspx");
             Assert.EndsWith("/AboutAdmin/login.aspx", b.Url.AbsolutePath);
             AddAdmin("bo-admin5", "pw5", 2, "");
             b = SignIn("bo-admin5", "pw5");
@@ -191,7 +202,7 @@ namespace WebVote.Tests
             b.Html = form;
             b.Post(fields, "Button1");
             Assert.Contains("此操作员登录名已经存在", b.Html);
-            Assert.Equal(1L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE tUserName='bo-op4'")));
+            Assert.Equal(1L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE tUserName='bo-op4' AND tPasswordTip<>'op4pw'")));
         }
 
         [Fact]
@@ -211,6 +222,7 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string> { { "tPassword", "op5new" } }, "Button1");
             Assert.True(CommitteeSignIn("bo-op5", "op5new"));
             Assert.False(CommitteeSignIn("bo-op5", "op5pw"));
+            Assert.Equal("", Sql.Run("SELECT tPasswordTip FROM tUser WHERE iId=@id", "@id", id));
         }
 
         [Fact]
@@ -240,6 +252,25 @@ namespace WebVote.Tests
             b.Get("/AboutAdmin/AdminUser/admin_user_del.aspx?id=" + id);
             Assert.Contains("删除成功", b.Html);
             Assert.Equal(0L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE iId=@id", "@id", id)));
+        }
+
+        [Fact]
+        public void AnotherAdminReachesOnlyTheOperatorsOfHisList()
+        {
+            string mine = AddOperator("bo-op8", "p", -1, "*bo-区3*");
+            string other = AddOperator("bo-op9", "p", -1, "");
+            AddAdmin("bo-区3", "pw", 1, "");
+            Browser b = SignIn("bo-区3", "pw");
+            foreach (string page in new[] { "admin_User_edit.aspx?id=", "admin_User_right.aspx?model=cp&id=", "admin_User_region.aspx?id=", "admin_user_del.aspx?id=" })
+            {
+                b.Get("/AboutAdmin/AdminUser/" + page + other);
+                Assert.EndsWith("/AboutAdmin/login.aspx", b.Url.AbsolutePath);
+            }
+            Assert.Equal(1L, Convert.ToInt64(Sql.Run("SELECT COUNT(*) FROM tUser WHERE iId=@id", "@id", other)));
+            b.Get("/AboutAdmin/AdminUser/admin_User_edit.aspx?id=" + mine);
+            Assert.Contains("bo-op8", b.Html);
+            b.Get("/AboutAdmin/AdminUser/admin_user_del.aspx?id=" + mine);
+            Assert.Contains("删除成功", b.Html);
         }
     }
 }

@@ -34,7 +34,10 @@ namespace WebVote.AboutAdmin.Admin
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
             // 在此处放置用户代码以初始化页面
-
+            if (Session["loginname"] == null)
+            {
+                Response.Redirect("../logine.aspx");
+            }
         }
 
 		#region Web Form Designer generated code

@@ -108,7 +108,6 @@ namespace WebVote.AboutAdmin.AdminUser
 			else
 			{
 			}
-			tPasswordTip.Text=tPassword.Text.Trim();
 			CheckBox ua;
 			// SDK VERSON 1.0 ENCRYPT PASSWORD MD5-32
 			string opPassword=FormsAuthentication.HashPasswordForStoringInConfigFile(tPassword.Text.Trim(),"MD5");

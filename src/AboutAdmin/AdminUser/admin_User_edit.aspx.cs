@@ -79,6 +79,11 @@ namespace WebVote.AboutAdmin.AdminUser
                 DataSet ds = new DataSet();
 
                 ds = recoredit.UserEdit(Convert.ToInt32(Request.QueryString["id"]), "tUser");
+                //同列表:系统管理员可改全部,其他管理员只改区域权限含其名的操作员
+                if (Session["loginname"].ToString() != "系统管理员" && ds.Tables[0].Rows[0]["tUserDistrict"].ToString().IndexOf(Session["loginname"].ToString()) < 0)
+                {
+                    Response.Redirect("../logine.aspx");
+                }
                 eid.Text = ds.Tables[0].Rows[0][0].ToString();
                 eword.Text = ds.Tables[0].Rows[0][2].ToString();
                 tUserName.Text = ds.Tables[0].Rows[0][1].ToString();
@@ -167,7 +172,6 @@ namespace WebVote.AboutAdmin.AdminUser
             else
             {
                 string plainword = tPassword.Text.Trim();//重新输入密码
-                tPasswordTip.Text = tPassword.Text.Trim();
                 md5word = FormsAuthentication.HashPasswordForStoringInConfigFile(plainword, "MD5");
                 md5password = md5word.Substring(8, md5word.Length - 16);
             }

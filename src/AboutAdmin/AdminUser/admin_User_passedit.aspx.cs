@@ -15,6 +15,10 @@ namespace WebVote.AboutAdmin.AdminUser
 		public AboutAdminD channeltype = new AboutAdminD();
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			if (Session["loginname"] == null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 		}
 
 		#region Web 窗体设计器生成的代码

@@ -65,6 +65,11 @@ namespace WebVote.AboutAdmin.AdminUser
         {
             DataSet dsReapterl = new DataSet();
             dsReapterl = recoredit.UserEdit(System.Convert.ToInt32(Request.QueryString["id"]), "tUser");
+            //同列表:系统管理员可改全部,其他管理员只改区域权限含其名的操作员
+            if (Session["loginname"].ToString() != "系统管理员" && dsReapterl.Tables[0].Rows[0]["tUserDistrict"].ToString().IndexOf(Session["loginname"].ToString()) < 0)
+            {
+                Response.Redirect("../logine.aspx");
+            }
             eid.Text = dsReapterl.Tables[0].Rows[0][0].ToString();
             eword.Text = dsReapterl.Tables[0].Rows[0][2].ToString();
             tUserName.Text = dsReapterl.Tables[0].Rows[0][1].ToString();

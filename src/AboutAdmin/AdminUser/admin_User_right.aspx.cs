@@ -60,6 +60,11 @@ namespace WebVote.AboutAdmin.AdminUser
 		{
 			DataSet myDS = new DataSet();
 			myDS = recoredit.UserEdit(Convert.ToInt32(Request.QueryString["id"]),"tUser");
+			//同列表:系统管理员可改全部,其他管理员只改区域权限含其名的操作员
+			if (Session["loginname"].ToString() != "系统管理员" && myDS.Tables[0].Rows[0]["tUserDistrict"].ToString().IndexOf(Session["loginname"].ToString()) < 0)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 
 			sModel = Request.QueryString["model"].ToString();
 

@@ -1,5 +1,6 @@
 #region 引用
 using System;
+using System.Data;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
@@ -43,6 +44,17 @@ namespace WebVote.AboutAdmin.AdminUser
 			}
 
 			#region 删除权限用户
+			//同列表:系统管理员可删全部,其他管理员只删区域权限含其名的操作员
+			DataSet ds = recordel.UserEdit(Convert.ToInt32(Request.QueryString["id"]), "tUser");
+			foreach (DataRow dr in ds.Tables[0].Rows)
+			{
+				if (Session["loginname"].ToString() == "系统管理员" || dr["tUserDistrict"].ToString().IndexOf(Session["loginname"].ToString()) >= 0)
+					DelPower = 1;
+			}
+			if (DelPower == 0)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			DelResult = recordel.DelUser(Convert.ToInt32(Request.QueryString["id"]));
 			
 			if(DelResult==1)
