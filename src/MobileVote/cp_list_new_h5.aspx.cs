@@ -59,6 +59,10 @@ namespace WebVote.MobileVote
             Session["cp_pic_result_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
             Session["cp_result_query_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
 
+            if (Session["OwnerId"] == null)
+            {
+                Response.Redirect("vote_login_h5.aspx");
+            }
             if (!IsPostBack)
             {
                 sOwnerId = Session["OwnerId"].ToString();

@@ -119,7 +119,8 @@ namespace WebVote.MobileVote
                  }
                  catch (Exception ex)
                  {
-                     string file = string.Format("因{0},无法下载", ex.Message);
+                     string file = string.Format("因{0},无法保存", ex.Message);
+                     sPicNewFileName = file;
                  }
                  Session["tTempPicURL"] = sPicNewFileName;
 

@@ -5,6 +5,7 @@
 <form id="Form2" runat="server">
 <p>问题：<asp:Label ID="lblOptionName" runat="server" /></p>
 <p>日期：<asp:Label ID="lblCheckDate" runat="server" /> 小区：<asp:Label ID="lblBuilding" runat="server" /> <asp:Label ID="lblCheckOper" runat="server" /></p>
+<p>上一张：<%= Session["tTempPicURL"] %></p>
 <p><input type="file" accept="image/*" capture="camera" onchange="takePic(this)" /><input type="hidden" name="img" id="img" /></p>
 <p><a href="cp_result_add_h5.aspx">返回整改</a> <asp:Button ID="btnReturn" runat="server" Text="返回" OnClick="btnReturn_Click" /></p>
 </form>

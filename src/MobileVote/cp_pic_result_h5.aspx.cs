@@ -140,7 +140,8 @@ namespace WebVote.MobileVote
 				catch(Exception ex)   
 				{
 					string msg;
-					msg = string.Format("因{0},无法下载",ex.Message);	
+					msg = string.Format("因{0},无法保存",ex.Message);	
+					FileName = msg;
 				}						//照片保存JPG，
 				Session["tTempPicURL"] = FileName;
 			}

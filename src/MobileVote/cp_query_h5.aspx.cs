@@ -68,7 +68,7 @@ namespace WebVote.MobileVote
             {
                 sOwnerId = Session["OwnerId"].ToString();
                 sAuditTitle=Convert.ToString(Request.QueryString["title"]);
-                this.lblAuditTitle.Text = sAuditTitle;
+                this.lblAuditTitle.Text = HttpUtility.HtmlEncode(sAuditTitle);
                 this.lblOwnerId.Text = sOwnerId;
                 DataSet ds = vote.Owner_List("tOwner", sOwnerId);
                 if (ds.Tables[0].Rows.Count == 0)
@@ -109,7 +109,7 @@ namespace WebVote.MobileVote
         public void Show_Table()
         {
             sBuildingCode = Session["BuildingCode"].ToString();
-            sAuditTitle = lblAuditTitle.Text.ToString();
+            sAuditTitle = HttpUtility.HtmlDecode(lblAuditTitle.Text.ToString());
             DataSet aa = evaluation.EvaluationRecord_List_AuditTitle("EvaluationRecord",sBuildingCode,sAuditTitle);
             if (aa.Tables[0].Rows.Count == 0)
             {

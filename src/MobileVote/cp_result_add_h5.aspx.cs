@@ -233,6 +233,7 @@ namespace WebVote.MobileVote
             }
 
             AddResult = evaluation.EvaluationRecord_Update_Result(sEvaluationRecordId, sResult, sPicList, iPicNum.ToString(), sResultDate, sResultOper);
+            if (AddResult == 1)
             {
                 Session["PostOK"] =true;
                 string backurl = Session["cp_result_add_h5_RetURL"].ToString();

@@ -90,7 +90,7 @@ namespace WebVote.MobileVote
 
         public void Show_Table()
         {
-            sBuildingCode = Session["BuildingCode"].ToString();
+            sBuildingCode = Convert.ToString(Session["BuildingCode"]);
 
             DataSet myDS = evaluation.EvaluationRecord_Sum_AuditTitle("EvaluationRecord", sBuildingCode);
 

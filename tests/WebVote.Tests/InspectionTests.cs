@@ -92,6 +92,11 @@ namespace WebVote.Tests
             Assert.Equal(new[] { 2, 2 }, JpegSize(path.Replace("EvaluationPic/", "EvaluationPic/small/").Replace(".jpg", "small.jpg")));
             b.Get("/MobileVote/cp_add_h5.aspx");
             Assert.Contains(path, b.Html);
+            // a photo that can't be read is said so, and not recorded
+            b.Get("/MobileVote/cp_pic_h5.aspx");
+            b.Post(new Dictionary<string, string> { { "img", "data:image/png;base64,AAAA" } }, null);
+            Assert.Contains("无法保存", b.Html);
+            Assert.Equal("1", Sql.Run("SELECT COUNT(*) FROM tEvaluationPicList WHERE iEvaluationLogId=@log", "@log", log).ToString());
         }
 
         [Fact]
@@ -202,6 +207,7 @@ namespace WebVote.Tests
             Record(log, "77", "楼道有垃圾", 2, "", "七月测评");
             Record(log, "77", "路灯不亮", 3, "", "七月测评");
             Record(log, "77", "电梯故障", 4, "", "八月测评");
+            Record(log, "77", "井盖缺失", 6, "", "九月<复查>");
             b.Get("/MobileVote/cp_summary_h5.aspx");
             Assert.Matches("七月测评</a></td><td>[^<]*</td><td>2</td><td>5</td><td>95</td>", b.Html);
             Assert.Matches("八月测评</a></td><td>[^<]*</td><td>1</td><td>4</td><td>96</td>", b.Html);
@@ -209,6 +215,10 @@ namespace WebVote.Tests
             Assert.Contains("路灯不亮", b.Html);
             Assert.DoesNotContain("电梯故障", b.Html);
             Assert.Contains("得分：<b>95</b>", b.Html);
+            b.Get("/MobileVote/cp_query_h5.aspx?title=" + Uri.EscapeDataString("九月<复查>"));
+            Assert.Contains("九月&lt;复查&gt;", b.Html);
+            Assert.Contains("井盖缺失", b.Html);
+            Assert.Contains("得分：<b>94</b>", b.Html);
         }
 
         // 整改查询 from the menu straight after signing in, before any other inspection page.
@@ -239,6 +249,8 @@ namespace WebVote.Tests
             Assert.EndsWith("/MobileVote/cp_pic_result_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
+            b.Post(new Dictionary<string, string> { { "img", "data:image/png;base64,AAAA" } }, null);
+            Assert.Contains("无法保存", b.Html);
             b.Get("/MobileVote/cp_result_add_h5.aspx");
             string first = Sql.Run("SELECT MIN(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=@id", "@id", id).ToString();
             string last = Sql.Run("SELECT MAX(iId) FROM tEvaluationPicList WHERE iEvaluationRecordId=@id", "@id", id).ToString();
