@@ -168,7 +168,7 @@ namespace WebVote.MobileVote
                     tUpdtOper = myTable.Rows[i]["tUpdtOper"].ToString();
 
                     sFullFileName = sFullFileName.Replace("../", "http://files.example/doc/");
-                    sFullFileName = sFullFileName.Replace(@"\","/");
+                    sFullFileName = HttpUtility.HtmlEncode(sFullFileName.Replace(@"\","/"));
 
                     ListItem li = new ListItem();
                     
@@ -359,7 +359,7 @@ namespace WebVote.MobileVote
 
             int EditResult = 0;
 
-            if (sFileName != "")
+            if (sFileName != null)
             {
                 if (sFileName.TrimEnd() == "")
                 {
@@ -549,7 +549,7 @@ namespace WebVote.MobileVote
             {
                 for (int i = 0; i < myTable.Rows.Count; i++)
                 {
-                    sFullFileName = myTable.Rows[i]["tPicPath"].ToString();
+                    sFullFileName = HttpUtility.HtmlEncode(myTable.Rows[i]["tPicPath"].ToString());
 
                     ListItem li = new ListItem();
 

@@ -40,7 +40,7 @@ namespace WebVote.MobileVote
             sHtml += "        $(\"#app\").remove();";
             sHtml += "        $(\"#demo\").show();";
             sHtml += "        pdfh5 = new Pdfh5('#demo', {";
-            sHtml += "    	    pdfurl: 'http://docs.example/doc/" + sFilePath + "' ";
+            sHtml += "    	    pdfurl: 'http://docs.example/doc/" + HttpUtility.JavaScriptStringEncode(sFilePath) + "' ";
             sHtml += "        });";
             sHtml += "    })";
             sHtml += "    </script>";

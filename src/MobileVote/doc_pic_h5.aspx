@@ -5,6 +5,7 @@
 <form id="Form2" runat="server">
 <p>为文档拍照：<asp:Label ID="lblFileName" runat="server" />（序号 <asp:Label ID="lblDocId" runat="server" />）</p>
 <p>操作员：<asp:Label ID="lblInputOper" runat="server" /> 日期：<asp:Label ID="lblInputDate" runat="server" /></p>
+<p>上一张：<%= Session["tTempPicURL"] %></p>
 <p><input type="file" accept="image/*" capture="camera" onchange="takePic(this)" /><input type="hidden" name="img" id="img" /></p>
 <p><a href="doc_edit_h5.aspx">返回文档</a></p>
 </form>

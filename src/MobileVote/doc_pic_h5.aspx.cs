@@ -53,7 +53,7 @@ namespace WebVote.MobileVote
 			if (string.IsNullOrEmpty(inputStr)) return;
 			try
 			{
-				sFileName=sDocId;
+				sFileName=Path.GetFileName(sDocId);//文件留在图片目录内
 				sFileName = sFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss")+".jpg";
 				String dir_one = this.sDocPicPath + "/" + sInputDateFormat + "/" + sFileName;//使用本地临时文件建立图片并保存
                 String dir_small = this.sDocPicPath + "/small/" + sInputDateFormat + "/" + sFileName.Replace(".jpg",@"small.jpg");//使用本地临时文件建立图片并保存
@@ -93,7 +93,7 @@ namespace WebVote.MobileVote
 				}
 
 			}
-			catch (Exception ex) { var a = string.Format("因{0},无法下载", ex.Message);}
+			catch (Exception ex) { var a = string.Format("因{0},无法保存", ex.Message); sFileName = a; }
 
 			Session["tTempPicURL"] = sFileName;
 	   }

@@ -54,7 +54,7 @@ namespace WebVote.MobileVote
                 {
                     s = dtOwnerNo.Rows[j]["tPicPath"].ToString();
                     s = s.Replace("../", "http://docs.example/doc/");
-                    s = s.Replace("\\", "/");
+                    s = System.Web.HttpUtility.HtmlEncode(s.Replace("\\", "/"));
                     str += "<tr align='center'>";
                     str += "<td  align='center' >";
                     str = str + "<a target=\"_blank\" ";

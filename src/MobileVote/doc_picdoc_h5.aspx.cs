@@ -47,7 +47,7 @@ namespace WebVote.MobileVote
             lblDocId.Text = sDocId;
             lblDocNo.Text = "  文件编号：" + sDocNo;
 
-            string sPicFile = @"http://files.example/doc/" + sFilePath;
+            string sPicFile = HttpUtility.HtmlEncode(@"http://files.example/doc/" + sFilePath);
             string sTmp0 = "<a target=\"_blank\" ";
             sTmp0 = sTmp0 + "href=\"doc_pic_disp_h5.aspx?picfile=" + sPicFile + "\">";
             sTmp0 = sTmp0 + "  " + string.Format("<img src='" + sPicFile + "' Height='400px' Width='100%' >",1);

@@ -13,6 +13,7 @@
 <table id="tabQuery" runat="server" visible="false">
 <tr><td><input type="file" name="f" /> <asp:Button ID="btnUpload" runat="server" Text="上传" OnClick="btnUpload_Click" /></td></tr>
 </table>
+<p><%= Message %></p>
 <asp:Literal ID="ltlFile" runat="server" />
 <asp:DataGrid ID="DataGrid" runat="server" AutoGenerateColumns="false">
 <Columns>

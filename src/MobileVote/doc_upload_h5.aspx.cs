@@ -76,8 +76,8 @@ namespace WebVote.MobileVote
 		}
 		HttpPostedFile myFile = null;
 		private string savePath = "userfile";
-		private string extensionLim = "";
-		private int fileLengthLim = 0;
+		private string extensionLim = ".pdf,.doc,.docx,.xls,.xlsx,.jpg,.jpeg";//各阅读页能打开的类型
+		private int fileLengthLim = 20480;//KB,同Web.config的maxRequestLength
 		private string filePath = "";
 		private string fileSaveMethod = "R";
 		private string message = "";
@@ -154,15 +154,19 @@ namespace WebVote.MobileVote
 			if (postedFile.ContentLength > 0)
 			{
 				strFile = Path.GetFileName(postedFile.FileName);
-				strType = strFile.Substring(strFile.LastIndexOf('.'));
+				strType = Path.GetExtension(strFile);
 				//----检查是否符合条件,非法则记录提示
-				if (extensionLim.IndexOf(strType.ToLower()) < 0)
+				if (strType == "" || extensionLim.IndexOf(strType.ToLower()) < 0)
 				{
 					message = "不能上传该类型文件，您只能上传以下文件：" + extensionLim;
 				}
 				if (postedFile.ContentLength / 1024 > fileLengthLim)
 				{
 					message = "上传的文件大于最大限制：" + fileLengthLim + "KB";
+				}
+				if (message != "")
+				{
+					return;
 				}
 				strBuilding = Session["Building"].ToString();
 				string realPath = ConfigurationSettings.AppSettings["WebVote.docPath"] + strBuilding + "/";    //服务器内部地址

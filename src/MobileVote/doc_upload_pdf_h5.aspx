@@ -13,6 +13,7 @@
 <tr><td><input type="file" id="f" runat="server" accept=".pdf" onchange="document.getElementById('txtPath').value=this.value" />
 <asp:Button ID="btnUpload" runat="server" Text="上传" OnClick="btnUpload_Click" /></td></tr>
 </table>
+<p><%= Message %></p>
 <asp:Literal ID="ltlFile" runat="server" />
 </form>
 </body>

@@ -34,7 +34,7 @@ namespace WebVote.MobileVote
         private HttpPostedFile myFile = null;       //服务端处理后保存的文件
         private string savePath = "userfile";       //保存路径
         private string extensionLim = ".pdf";       //限制类型
-        private int fileLengthLim = 0;              //限制大小
+        private int fileLengthLim = 20480;          //限制大小(KB),同Web.config的maxRequestLength
         private string filePath="";                 //上传后文件的路径
         private string fileSaveMethod = "R";        //R-重命名;E-错误;C-替换
         private string message = "";                //错误信息
@@ -200,10 +200,10 @@ namespace WebVote.MobileVote
                 string docyarnName = yarnName;
                 doczName = yarnName;
                 i = doczName.LastIndexOf('.');
-                yarnName = yarnName.Substring(i);
-                docyarnName = docyarnName.Substring(i);     //后缀
+                yarnName = System.IO.Path.GetExtension(yarnName);
+                docyarnName = System.IO.Path.GetExtension(docyarnName);     //后缀,无点时为空
                 //判断文件类型是否符合规定
-                if (extensionLim.IndexOf(yarnName.ToLower()) < 0)
+                if (yarnName == "" || extensionLim.IndexOf(yarnName.ToLower()) < 0)
                 {
                     message = "不能上传该类型文件，您只能上传以下文件：" + extensionLim;
                 }
@@ -211,6 +211,10 @@ namespace WebVote.MobileVote
                 if (postedFile.ContentLength / 1024 > fileLengthLim)
                 {
                     message = "上传的文件大于最大限制：" + fileLengthLim + "KB";
+                }
+                if (message != "")
+                {
+                    return;
                 }
                 sBuilding = Session["Building"].ToString();
                  string path = System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"] + sBuilding +"/";     //发布

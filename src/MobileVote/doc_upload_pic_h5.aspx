@@ -6,6 +6,7 @@
 <p>拍照发布为图片文档 <asp:Label ID="lblFileName" runat="server" /><asp:Label ID="lblDocId" runat="server" /></p>
 <p>操作员：<asp:Label ID="lblInputOper" runat="server" /> 日期：<asp:Label ID="lblInputDate" runat="server" /></p>
 <p><input type="file" accept="image/*" capture="camera" onchange="takePic(this)" /><input type="hidden" name="img" id="img" /></p>
+<p><%= Message %></p>
 <p><a href="doc_upload_h5.aspx">返回文档列表</a></p>
 </form>
 <script>

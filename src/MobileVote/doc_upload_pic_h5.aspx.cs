@@ -237,7 +237,7 @@ namespace WebVote.MobileVote
 				}
 				catch (Exception e)
 				{
-					String msg = string.Format("因{0},无法下载", e.Message);
+					message = string.Format("因{0},无法保存", e.Message);
 				}
 			}
 		}

@@ -38,8 +38,11 @@ namespace WebVote.MobileVote
 				Session["BuildingCode"]=sCode;
 				ImageButton1.ImageUrl="~/images/home"+sCode+".jpg";
 				DataSet ds=vote.Building_Detail("tBuilding",sCode);
-				lblTitle.Text=ds.Tables[0].Rows[0]["tName"].ToString();
-				lblAddress.Text=ds.Tables[0].Rows[0]["tAddress"].ToString();
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					lblTitle.Text=ds.Tables[0].Rows[0]["tName"].ToString();
+					lblAddress.Text=ds.Tables[0].Rows[0]["tAddress"].ToString();
+				}
 			}
 		}
 
@@ -47,6 +50,7 @@ namespace WebVote.MobileVote
 		{
 			sCode=Request.QueryString["code"]??"";
 			string iOwnerId=Request.Form["txtOwnerId"]!=null? Request.Form["txtOwnerId"]:"";
+			if (iOwnerId!=Convert.ToString(Session["OwnerId"])) iOwnerId="";	//只认已登录的本人
 			Session["OwnerId"]=iOwnerId;
 			string returnPath="vote_main_h5.aspx?code="+sCode;
 			if (iOwnerId=="") returnPath="vote_login_h5.aspx?code="+sCode; 

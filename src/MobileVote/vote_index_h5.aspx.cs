@@ -42,14 +42,15 @@ namespace WebVOTE.MobileVote
             Session["repair_request_h5_RetURL"] = Request.Url.AbsoluteUri.ToString();
             if (!this.Page.IsPostBack)
             {
-                if (this.Request.QueryString["id"] != null) sOwnerId = this.Request.QueryString["id"].ToString() ?? ""; else
+                //地址里的业主号须是已登录的本人
+                if (this.Request.QueryString["id"] != null && this.Request.QueryString["id"] == Convert.ToString(Session["OwnerId"])) sOwnerId = this.Request.QueryString["id"].ToString() ?? ""; else
                 {
                     if (Session["OwnerId"] == null)
                     {
                         //讀取隔夜Cookies
                         if (Request.Cookies["VoteOwnerCook"] != null)
                         {
-                            sOwnerId = Request.Cookies["VoteOwnerCook"]["Ownerid"].ToString();
+                            sOwnerId = WebVote.MobileVote.vote_login_h5.Get_CookOwnerId(Request.Cookies["VoteOwnerCook"]);
                             Session["OwnerId"] = sOwnerId;
                         }
                         else

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Web;
+using System.Web.Security;
 using WebClassOne;
 
 namespace WebVote.MobileVote
@@ -49,10 +50,17 @@ namespace WebVote.MobileVote
 			string sOwnerId = ds.Tables["tUser"].Rows[0]["iId"].ToString();
 			Session["OwnerId"] = sOwnerId;
 			HttpCookie cook = new HttpCookie("VoteOwnerCook");
-			cook["Ownerid"] = sOwnerId;
+			cook["Ownerid"] = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(sOwnerId, false, 1440));
 			cook.Expires = DateTime.Now.AddDays(1);
 			Response.Cookies.Add(cook);
 			Response.Redirect("vote_main_h5.aspx?code=" + sCode);
+		}
+
+		//隔夜Cookie里是登录时加密的业主号,解不开的当未登录
+		public static string Get_CookOwnerId(HttpCookie cook)
+		{
+			try { return FormsAuthentication.Decrypt(cook["Ownerid"]).Name; }
+			catch (Exception) { return "-1"; }
 		}
 	}
 }

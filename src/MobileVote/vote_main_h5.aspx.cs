@@ -46,7 +46,7 @@ namespace WebVote.MobileVote
             if (!this.Page.IsPostBack)
             {
                 //判断是微信进入，还是QueryString进入
-                    if (Request.QueryString["id"] != null)
+                    if (Request.QueryString["id"] != null && Request.QueryString["id"] == Convert.ToString(Session["OwnerId"]))   //地址里的业主号须是已登录的本人
                     {
                         sOwnerId = Request.QueryString["id"].ToString() ?? "";
                         ltlLocalStorage.Text = Get_SaveLocalStorage_Html(sOwnerId);
@@ -57,7 +57,7 @@ namespace WebVote.MobileVote
                         {
                             if (Request.Cookies["VoteOwnerCook"] != null)
                             {
-                                sOwnerId = Request.Cookies["VoteOwnerCook"]["Ownerid"].ToString();
+                                sOwnerId = vote_login_h5.Get_CookOwnerId(Request.Cookies["VoteOwnerCook"]);
                                 string sCook = "OwnerId =" + Request.Cookies["VoteOwnerCook"]["Ownerid"].ToString();
                                 Session["OwnerId"] = sOwnerId;
                             }
@@ -75,7 +75,7 @@ namespace WebVote.MobileVote
                             if (sOwnerId == "")
                             {
                                 //新登记提交调用;
-                                sCode = Request.QueryString["code"].ToString() ?? "";
+                                sCode = Request.QueryString["code"] ?? "";
                                 Response.Redirect("vote_login_h5.aspx?code=" + sCode);
                             }
                         }
@@ -85,7 +85,7 @@ namespace WebVote.MobileVote
                 if (myDS.Tables[0].Rows.Count == 0)
                 {
                     //新登记提交调用;
-                    sCode = Request.QueryString["code"].ToString() ?? "";
+                    sCode = Request.QueryString["code"] ?? "";
                     Response.Redirect("vote_login_h5.aspx?code=" + sCode);
                 }
                 else

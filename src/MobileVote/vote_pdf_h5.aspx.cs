@@ -61,7 +61,7 @@ namespace WebVote.MobileVote
             sHtml += "        $(\"#app\").remove();";
             sHtml += "        $(\"#demo\").show();";
             sHtml += "        pdfh5 = new Pdfh5('#demo', {";
-            sHtml += "    	    pdfurl: 'http://docs.example/doc/" + sFilePath + "' ";
+            sHtml += "    	    pdfurl: 'http://docs.example/doc/" + HttpUtility.JavaScriptStringEncode(sFilePath) + "' ";
             sHtml += "        });";
             sHtml += "    })";
             sHtml += "    </script>";
@@ -95,7 +95,7 @@ namespace WebVote.MobileVote
             {
                 btnPdfDisp.Text = "Pdf附件显示（" + myDS1.Tables[0].Rows.Count.ToString().Trim() + "）";
 
-                if (Session["Manager"].ToString() == "-1" || Session["UserPower"].ToString() == "2" || Session["Property"].ToString()== "物业")  btnPdfDisp.Visible = true;
+                if (Convert.ToString(Session["Manager"]) == "-1" || Convert.ToString(Session["UserPower"]) == "2" || Convert.ToString(Session["Property"])== "物业")  btnPdfDisp.Visible = true;
                 else btnPdfDisp.Visible = false;
             }
 
@@ -225,16 +225,16 @@ namespace WebVote.MobileVote
             LocalContext.Response.AddHeader("Content-Length", file_leng.ToString());
 
             byte[] bbb = new byte[512];
-            byte[] dr1 = new byte[file_leng + 512];
+            MemoryStream dr1 = new MemoryStream();
             int read1 = 0;
             int read = stream.Read(bbb, 0, bbb.Length);
             while (read > 0)
             {
-                bbb.CopyTo(dr1, read1);
+                dr1.Write(bbb, 0, read);
                 read1 += read;
                 read = stream.Read(bbb, 0, bbb.Length);
             }
-            LocalContext.Response.BinaryWrite(dr1);
+            LocalContext.Response.BinaryWrite(dr1.ToArray());
             LocalContext.Response.End();
             stream.Close();
             return "";

@@ -34,6 +34,10 @@ namespace WebVote.MobileVote
             string sDir = "\\Uploads\\";
 
             string sPath = Request.PhysicalApplicationPath;
+            if (Session["OwnerId"] == null)
+            {
+                Response.Redirect("vote_login_h5.aspx");
+            }
 
             // Specify the path on the server to
             // save the uploaded file to.
@@ -44,10 +48,18 @@ namespace WebVote.MobileVote
                 String savePath = System.Configuration.ConfigurationSettings.AppSettings["WebVote.repairPicPath"];
 
                 //将要保存的图片的名称。
-                String filename = Server.HtmlEncode(FileUpload1.FileName);
+                String filename = Server.HtmlEncode(System.IO.Path.GetFileName(FileUpload1.FileName));
 
                 //结合保存路径和图片名，形成服务器上图片保存的完整路径。
                 String fileloc = savePath + filename;
+
+                //只收10M以内的mp4、mov视频,不覆盖已有文件
+                string endStr = System.IO.Path.GetExtension(filename).ToLower();
+                if ((endStr != ".mp4" && endStr != ".mov") || FileUpload1.PostedFile.ContentLength >= 10500000 || System.IO.File.Exists(fileloc))
+                {
+                    UploadStatusLabel.Text = "Only a new mp4 or mov video under 10 MB can be uploaded.";
+                    return;
+                }
 
                 //调用SaveAs方法，将上传文件保存到服务器上。
                 FileUpload1.SaveAs(fileloc);

@@ -43,7 +43,7 @@ namespace WebVote.WebVote
             for (int i = 0; i < tablePic.Rows.Count; i++)
             {
                 url = tablePic.Rows[i]["tPicPath"].ToString();
-                url = url.Replace("../", "http://webvote.example/doc/");
+                url = HttpUtility.HtmlEncode(url.Replace("../", "http://webvote.example/doc/"));
                 ndsp += "<img id=\"imgPic" + tablePic.Rows[i]["iId"] + "\" src='" + url + "' Height='200' Width='150' >";
                 ndsp += "</br></br>";
             }

@@ -159,7 +159,7 @@ namespace WebVote.WebVote
                 {
                     sUrl = dt.Rows[i]["tPicPath"].ToString();
                     sUrl = sUrl.Replace("../", "http://portal.example/doc/");
-                    sUrl = sUrl.Replace(@"\", @"/");
+                    sUrl = HttpUtility.HtmlEncode(sUrl.Replace(@"\", @"/"));
                     ListItem li = new System.Web.UI.WebControls.ListItem();
                     li.Text = string.Format("<img src='" + sUrl + "' Height='280' Width='210' >", i.ToString().PadLeft(4, '0')) + "删除";
                     li.Value = dt.Rows[i]["iId"].ToString();

@@ -67,6 +67,9 @@ namespace WebVote.Tests
             Browser b = SignIn("661");
             Assert.Contains("文档小区661", b.Html);
             b.Post(new Dictionary<string, string>(), "btnSelect");
+            b.PostFile("btnUpload", "f", "会议记录.txt", Encoding.ASCII.GetBytes("text file"));
+            Assert.Contains("不能上传该类型文件", b.Html);
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tFileName='会议记录'").ToString());
             b.PostFile("btnUpload", "f", "会议纪要.docx", Encoding.ASCII.GetBytes("word file"));
             Assert.Contains("会议纪要", b.Html);
             Assert.Equal("doc/文档小区661/会议纪要.docx", Doc("661", "tFilePath"));
@@ -75,6 +78,9 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPdfUpload");
             Assert.EndsWith("/MobileVote/doc_upload_pdf_h5.aspx", b.Url.AbsolutePath);
             b.Post(new Dictionary<string, string>(), "btnSelect");
+            b.PostFile("btnUpload", "f", "管理规约.txt", Encoding.ASCII.GetBytes("text file"));
+            Assert.Contains("不能上传该类型文件", b.Html);
+            Assert.Equal("0", Sql.Run("SELECT COUNT(*) FROM tDocList WHERE tFileName='管理规约'").ToString());
             b.PostFile("btnUpload", "f", "管理规约.pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
             Assert.EndsWith("/MobileVote/doc_upload_h5.aspx", b.Url.AbsolutePath);
             Assert.Contains("管理规约", b.Html);
@@ -91,6 +97,8 @@ namespace WebVote.Tests
             string path = Doc("663", "tFilePath");
             Assert.Matches("^doc/文档小区663/Doc_img[0-9]{14}\\.jpg$", path);
             Assert.Equal(new[] { 4, 4 }, JpegSize(Served("/" + path)));
+            b.Post(new Dictionary<string, string> { { "img", "data:image/png;base64,AAAA" } }, null);
+            Assert.Contains("无法保存", b.Html);
         }
 
         [Fact]
@@ -155,6 +163,8 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
             string pic = Sql.Run("SELECT tPicPath FROM tDocPicList WHERE iDocId=@id", "@id", id).ToString();
             Assert.Matches("^\\.\\./DocPic\\\\" + Today + "\\\\" + id + "_img[0-9]{14}\\.jpg$", pic);
+            b.Post(new Dictionary<string, string> { { "img", "data:image/png;base64,AAAA" } }, null);
+            Assert.Contains("无法保存", b.Html);
             string file = pic.Substring(pic.LastIndexOf('\\') + 1);
             Assert.Equal(new[] { 2, 2 }, JpegSize(Served("/DocPic/small/" + Today + "/" + file.Replace(".jpg", "small.jpg"))));
             b.Get("/MobileVote/doc_edit_h5.aspx");

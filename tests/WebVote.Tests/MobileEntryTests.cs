@@ -55,12 +55,21 @@ namespace WebVote.Tests
             Assert.Contains("和平路M1号", b.Html);
             Click(b, "ImageButton1");
             Assert.EndsWith("/MobileVote/vote_login_h5.aspx", b.Url.AbsolutePath);
+            // the phone's remembered owner enters only once he has signed in
+            b.Get("/MobileVote/vote_home_h5.aspx?code=M1");
+            b.Post(new Dictionary<string, string> { { "ImageButton1.x", "1" }, { "ImageButton1.y", "1" }, { "txtOwnerId", id } }, null);
+            Assert.EndsWith("/MobileVote/vote_login_h5.aspx", b.Url.AbsolutePath);
+            b = Browser.MobileSignIn("M1", "13500000001");
             b.Get("/MobileVote/vote_home_h5.aspx?code=M1");
             b.Post(new Dictionary<string, string> { { "ImageButton1.x", "1" }, { "ImageButton1.y", "1" }, { "txtOwnerId", id } }, null);
             Assert.Equal("/MobileVote/vote_main_h5.aspx?code=M1", b.Url.PathAndQuery);
             Assert.Contains("手机M1业主之家", b.Html);
             b.Get("/MobileVote/vote_home_h5.aspx?code=M1");
             b.Post(new Dictionary<string, string>(), "btnLogin");
+            Assert.EndsWith("/MobileVote/vote_login_h5.aspx", b.Url.AbsolutePath);
+            // the main page, first visited with nothing, asks for sign-in
+            b = new Browser();
+            b.Get("/MobileVote/vote_main_h5.aspx");
             Assert.EndsWith("/MobileVote/vote_login_h5.aspx", b.Url.AbsolutePath);
         }
 
@@ -80,14 +89,26 @@ namespace WebVote.Tests
             HttpResponseMessage r = c.PostAsync(login, new FormUrlEncodedContent(form)).Result;
             Assert.Equal("/MobileVote/vote_main_h5.aspx?code=M2", r.Headers.Location.OriginalString);
             Cookie cookie = handler.CookieContainer.GetCookies(login)["VoteOwnerCook"];
-            Assert.Equal("Ownerid=" + id, cookie.Value);
+            Assert.StartsWith("Ownerid=", cookie.Value);
             Assert.True(cookie.Expires > DateTime.Now.AddHours(20));
 
-            // the cookie alone, in a new session, opens the main page
-            HttpClient next = new HttpClient(new HttpClientHandler { UseCookies = false });
-            HttpRequestMessage get = new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Browser.Root), "/MobileVote/vote_main_h5.aspx?code=M2"));
-            get.Headers.Add("Cookie", "VoteOwnerCook=Ownerid=" + id);
-            Assert.Contains("手机M2业主之家", next.SendAsync(get).Result.Content.ReadAsStringAsync().Result);
+            // the cookie alone, in a new session, opens the main page; a cookie that only names the owner does not
+            foreach (string value in new[] { cookie.Value, "Ownerid=" + id })
+            {
+                HttpClient next = new HttpClient(new HttpClientHandler { UseCookies = false });
+                HttpRequestMessage get = new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Browser.Root), "/MobileVote/vote_main_h5.aspx?code=M2"));
+                get.Headers.Add("Cookie", "VoteOwnerCook=" + value);
+                HttpResponseMessage page = next.SendAsync(get).Result;
+                Assert.Equal(value == cookie.Value, page.Content.ReadAsStringAsync().Result.Contains("手机M2业主之家"));
+            }
+
+            // a signed-in owner's pages stay his own whatever id their address names
+            string other = AddOwner("M2", "13500000022", "业主", 1, 0);
+            Browser b = Browser.MobileSignIn("M2", "13500000002");
+            b.Get("/MobileVote/vote_main_h5.aspx?code=M2&id=" + other);
+            b.Get("/MobileVote/vote_index_h5.aspx?class=11&id=" + other);
+            Assert.Contains("户13500000002", b.Html);
+            Assert.DoesNotContain("户13500000022", b.Html);
         }
 
         // The menu entries (TreeView values) a tile of the main page opens.
@@ -197,7 +218,10 @@ namespace WebVote.Tests
             string id = AddDoc("M7", 1, "公约M7", "doc/手机M7/公约M7.pdf", "最新信息");
             Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(@id,'doc/手机M7/附件M7.pdf','2026-03-01','户M7')", "@id", id);
             Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(@id,'../DocPic\\\\20260301\\\\m7.jpg')", "@id", id);
-            Browser b = Browser.MobileSignIn("M7", "13500000007");
+            Browser b = new Browser();
+            b.Get("/MobileVote/vote_pdf_h5.aspx?id=" + id);
+            Assert.Contains("pdfurl: 'http://docs.example/doc/手机M7/公约M7.pdf'", b.Html);
+            b = Browser.MobileSignIn("M7", "13500000007");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0101");
             b.Get("/MobileVote/vote_pdf_h5.aspx?id=" + id);
@@ -213,6 +237,9 @@ namespace WebVote.Tests
             Assert.Contains("pdfurl: 'http://docs.example/doc/手机M7//附件M7.pdf'", b.Html);
             b.Post(new Dictionary<string, string>(), "btnReturn");
             Assert.EndsWith("/MobileVote/doc_pdf_list_h5.aspx", b.Url.AbsolutePath);
+            Sql.Run("INSERT INTO tDocPdfList(iDocId,tFilePath,dUpdtDate,tUpdtOper) VALUES(@id,'doc/手机M7/O''Neil附件.pdf','2026-03-01','户M7')", "@id", id);
+            b.Get("/MobileVote/doc_pdf_disp_h5.aspx?id=" + Sql.Run("SELECT MAX(iId) FROM tDocPdfList"));
+            Assert.Contains("pdfurl: 'http://docs.example/doc/手机M7//O\\u0027Neil附件.pdf'", b.Html);
 
             b.Get("/MobileVote/vote_pdf_h5.aspx?id=" + id);
             b.Post(new Dictionary<string, string>(), "btnPicDisp");
@@ -261,14 +288,14 @@ namespace WebVote.Tests
         {
             AddBuilding("M9");
             AddOwner("M9", "13500000009", "业主", 2, 0);
-            string pic = AddDoc("M9", 1, "海报M9", "doc/手机M9/海报M9.jpg", "通知公告");
+            string pic = AddDoc("M9", 1, "海报M9", "doc/手机M9/O'Neil海报.jpg", "通知公告");
             string photos = AddDoc("M9", 2, "照片M9", "", "通知公告");
             Sql.Run("INSERT INTO tDocPicList(iDocId,tPicPath) VALUES(@photos,'../DocPic\\\\20260302\\\\m9.jpg')", "@photos", photos);
             Browser b = Browser.MobileSignIn("M9", "13500000009");
             b.Get("/MobileVote/vote_index_h5.aspx?class=11");
             b.Get("/MobileVote/vote_bulletin_h5.aspx?class=0102");
             b.Get("/MobileVote/doc_picdoc_h5.aspx?id=" + pic);
-            Assert.Contains("href=\"doc_pic_disp_h5.aspx?picfile=http://files.example/doc/手机M9/海报M9.jpg\"", b.Html);
+            Assert.Contains("href=\"doc_pic_disp_h5.aspx?picfile=http://files.example/doc/手机M9/O&#39;Neil海报.jpg\"", b.Html);
             Assert.Contains("文件编号：1", b.Html);
             b.Post(new Dictionary<string, string>(), "btnReturn");
             Assert.EndsWith("/MobileVote/vote_bulletin_h5.aspx", b.Url.AbsolutePath);
@@ -279,19 +306,32 @@ namespace WebVote.Tests
         }
 
         [Fact]
-        public void VideoPlaysAndAFileIsUploaded()
+        public void VideoPlaysAndASignedInOwnerUploadsANewVideo()
         {
-            Browser b = new Browser();
-            b.Get("/MobileVote/vote_video_h5.aspx?src=../RepairPic/m10.mp4");
-            Assert.Contains("<source src=\"../RepairPic/m10.mp4\" type=\"video/mp4\">", b.Html);
-            MultipartFormDataContent form = new MultipartFormDataContent();
-            foreach (KeyValuePair<string, string> f in Browser.Fields(b.Html))
-                form.Add(new StringContent(f.Value), f.Key);
-            form.Add(new StringContent("上传"), "UploadButton");
-            form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("m10 video")), "FileUpload1", "m10.mp4");
-            b.Read(b.Client.PostAsync(b.Url, form).Result);
-            Assert.Contains("uploaded successfully", b.Html);
-            Assert.Equal("m10 video", File.ReadAllText(Src + "RepairPic/m10.mp4"));
+            AddBuilding("M10");
+            AddOwner("M10", "13500000010", "业主", 1, 0);
+            string name = "m10-" + DateTime.Now.Ticks + ".mp4";
+            File.Delete(Src + "RepairPic/m10.txt");
+            Func<Browser, string, string> upload = (b, file) =>
+            {
+                b.Get("/MobileVote/vote_video_h5.aspx?src=../RepairPic/m10.mp4");
+                Assert.Contains("<source src=\"../RepairPic/m10.mp4\" type=\"video/mp4\">", b.Html);
+                MultipartFormDataContent form = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> f in Browser.Fields(b.Html))
+                    form.Add(new StringContent(f.Value), f.Key);
+                form.Add(new StringContent("上传"), "UploadButton");
+                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("m10 video")), "FileUpload1", file);
+                return b.Read(b.Client.PostAsync(b.Url, form).Result);
+            };
+            Browser visitor = new Browser();
+            upload(visitor, name);
+            Assert.EndsWith("/MobileVote/vote_login_h5.aspx", visitor.Url.AbsolutePath);
+            Browser owner = Browser.MobileSignIn("M10", "13500000010");
+            Assert.Contains("uploaded successfully", upload(owner, name));
+            Assert.Equal("m10 video", File.ReadAllText(Src + "RepairPic/" + name));
+            Assert.Contains("Only a new mp4", upload(owner, name));
+            Assert.Contains("Only a new mp4", upload(owner, "m10.txt"));
+            Assert.False(File.Exists(Src + "RepairPic/m10.txt"));
         }
 
         [Fact]
