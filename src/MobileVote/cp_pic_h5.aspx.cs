@@ -79,7 +79,7 @@ namespace WebVote.MobileVote
                  {
                      sPicNewFileName = sBuildingCode.Trim();
 
-                     sPicNewFileName = sPicNewFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + PicNum + ".jpg";
+                     sPicNewFileName = sPicNewFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss") + PicNum + ".jpg";
                      string newPath = sCpPicPath + "/" + sCheckDate + "/" + sPicNewFileName; //大图 保存路径
                      string Path_Small = sCpPicPath + @"/small" + "/" + sCheckDate + "/" + sPicNewFileName.Replace(".jpg", "small.jpg"); //小图 保存路径
 

@@ -95,7 +95,7 @@ namespace WebVote.MobileVote
 				try
 				{
 					FileName=sBuildingCode.Trim();
-					FileName=FileName  +  "_img"+ Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMddhhmmss") +sPicNum+".jpg";
+					FileName=FileName  +  "_img"+ Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMddHHmmss") +sPicNum+".jpg";
 					string FilePath_Name;
 					string FilePath_Name_small;
 					string FilePath_Name_small_New;					

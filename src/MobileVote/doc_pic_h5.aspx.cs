@@ -54,7 +54,7 @@ namespace WebVote.MobileVote
 			try
 			{
 				sFileName=Path.GetFileName(sDocId);//文件留在图片目录内
-				sFileName = sFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss")+".jpg";
+				sFileName = sFileName + "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss")+".jpg";
 				String dir_one = this.sDocPicPath + "/" + sInputDateFormat + "/" + sFileName;//使用本地临时文件建立图片并保存
                 String dir_small = this.sDocPicPath + "/small/" + sInputDateFormat + "/" + sFileName.Replace(".jpg",@"small.jpg");//使用本地临时文件建立图片并保存
 

@@ -53,10 +53,11 @@ namespace WebVote.MobileVote
                 string fileName = "";
                 bool isCreated = false;
                 fileName = strRecordId;
-                fileName = fileName + "_audio" + System.Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss")+".mp3";
+                fileName = fileName + "_audio" + System.Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss")+".mp3";
                 string sFileName = sRepairPicPath + "/" + sInputDateTime + "/" + fileName;
                 string sPhotoName = strPath + "/" + sInputDateTime + "/" + fileName;
 
+                System.IO.Directory.CreateDirectory(sRepairPicPath + "/" + sInputDateTime);   //当天目录
                 System.IO.File.WriteAllBytes(sFileName, blobData);
                 for (int i = 0; i < 10000; i++)
                 {

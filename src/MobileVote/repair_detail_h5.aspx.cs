@@ -77,7 +77,7 @@ namespace WebVote.MobileVote
             {
                 if (Request.QueryString["repairrequestid"] == null)
                 {
-                    sRepairRequestId = Session["RepairRequestId"].ToString();
+                    sRepairRequestId = Convert.ToString(Session["RepairRequestId"]);
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace WebVote.MobileVote
         public void Show_Table()
         {
             string sOptions = "";
-            string UpdateOper = Session["Name"].ToString().Trim();
+            string UpdateOper = Convert.ToString(Session["Name"]).Trim();
             Fill_QueryCond();
 
             DataSet Ds = repair.RepairLog_List("RepairLog", sRepairRequestId);
@@ -304,8 +304,9 @@ namespace WebVote.MobileVote
         protected void btnOK_Click(object sender, System.EventArgs e)
         {
             sRepairRequestId = lblRepairRequestId.Text.ToString();
+            if (Session["Name"] == null) { Response.Write("<script>window.opener=null;window.close();</script>"); return; }
             string sName = Session["Name"].ToString().Trim();
-            string sRelation = Session["Relation"].ToString().Trim();
+            string sRelation = Convert.ToString(Session["Relation"]).Trim();
             string sInputOper = sName;
             string sContent = txtReply.Text.ToString();
             string sInputDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -361,7 +362,8 @@ namespace WebVote.MobileVote
                 vScore = "非常满意";
             }
             i = repair.RepairRequest_Update(sRepairRequestId, vScore);
-            if (i == 1)
+            if (i == 1 && Session["repair_detail_h5_RetURL"] == null) Response.Write("<script>window.opener=null;window.close();</script>");
+            else if (i == 1)
             {
                 string RetURL = Session["repair_detail_h5_RetURL"].ToString();
                 Response.Redirect(RetURL);

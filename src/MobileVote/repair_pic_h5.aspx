@@ -4,6 +4,7 @@
 <body>
 <form id="Form2" runat="server">
 <p>操作员：<asp:Label ID="lblInputOper" runat="server" /> 日期：<asp:Label ID="lblInputDate" runat="server" /></p>
+<p>上一张：<%= Session["tTempPicURL"] %></p>
 <p><input type="file" accept="image/*" capture="camera" onchange="takePic(this)" /><input type="hidden" name="img" id="img" /></p>
 <p><a href="repair_detail_h5.aspx">返回报修单</a></p>
 </form>

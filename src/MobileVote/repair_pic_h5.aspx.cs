@@ -58,12 +58,14 @@ namespace WebVote.MobileVote
                 string sRepairLogId= repair.Get_RepairLogId(sRequestId, sInputOper, sDate, sType);
 
                 tMapPath = sRequestId;
-                tMapPath += "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + ".jpg";
+                tMapPath += "_img" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss") + ".jpg";
 
                 string repairPath = sRepairPicPath +"/"+ sInputDate +"/" + tMapPath;
                 string repairPath_small =sRepairPicPath+ "/small/"+ sInputDate + "/" + tMapPath.Replace(".jpg", "small.jpg");
                 string showPath = mapPath + "/"+ sInputDate +"/" + tMapPath;
 
+                Directory.CreateDirectory(sRepairPicPath + "/" + sInputDate);   //当天目录
+                Directory.CreateDirectory(sRepairPicPath + "/small/" + sInputDate);
                 string sTemp = inputStr.Substring(inputStr.IndexOf("base64,") + 7);
                
                 byte[] bt = Convert.FromBase64String(sTemp.Trim(new char[] { '\0' }));
@@ -113,7 +115,8 @@ namespace WebVote.MobileVote
             }
             catch (Exception ex)
             {
-                string sErrorinfo = string.Format("因{0},无法下载", ex.Message);
+                string sErrorinfo = string.Format("因{0},无法保存", ex.Message);
+                tMapPath = sErrorinfo;
             }
             Session["tTempPicURL"] = tMapPath;
         }

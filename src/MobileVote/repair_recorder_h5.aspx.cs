@@ -57,11 +57,12 @@ namespace WebVote.MobileVote
                 // create a unique name for the file
                 string sFileName = "";
                 sFileName = sRepairRequestId;
-                sFileName = sFileName + "_audio" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + ".mp3";
+                sFileName = sFileName + "_audio" + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss") + ".mp3";
                 string strFileName = sRepairPicPath + "/" + sDateFolder + "/" + sFileName;
                 string strFileName_SQL = saveBlobPath + "/" + sDateFolder + "/" + sFileName;
 
                 // create the file
+                Directory.CreateDirectory(sRepairPicPath + "/" + sDateFolder);
                 File.WriteAllBytes(strFileName, blobData);
                 for (int num = 0; num < 10000; num++)
                 {

@@ -50,10 +50,16 @@ namespace WebVote.MobileVote
                 {
                     string filename = System.Web.HttpUtility.HtmlEncode(FileUpload1.FileName);
                     string endStr = Path.GetExtension(filename);
+                    if (endStr.ToLower() != ".mp4" && endStr.ToLower() != ".mov")   //只收mp4、mov视频
+                    {
+                        Response.Write("<script>alert('只能上传mp4或mov视频');</script>");
+                        return;
+                    }
                     sTempUrl = sRequestId;
-                    sTempUrl += "_" + sType + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddhhmmss") + endStr;
+                    sTempUrl += "_" + sType + Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss") + endStr;
                     string repairPath = sRepairPicPath + "/" + sInputDate + "/" + sTempUrl;
                     string showPath = sMapPath + "/" + sInputDate + "/" + sTempUrl;
+                    Directory.CreateDirectory(sRepairPicPath + "/" + sInputDate);   //当天目录
                     FileUpload1.SaveAs(repairPath);
 
                     int i = 0;

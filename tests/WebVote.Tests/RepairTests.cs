@@ -135,6 +135,8 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnVedio");
             b.PostFile("btnUpload", "FileUpload1", "v.mp4", new byte[10500000]);
             Assert.EndsWith("/MobileVote/repair_video_h5.aspx", b.Url.AbsolutePath);
+            b.PostFile("btnUpload", "FileUpload1", "说明.txt", Encoding.ASCII.GetBytes("text"));
+            Assert.Contains("只能上传mp4或mov视频", b.Html);
             b.PostFile("btnUpload", "FileUpload1", "v.mp4", Encoding.ASCII.GetBytes("mp4 video"));
             string video = Regex.Match(b.Html, "<source src='([^']+)' type='video/mp4'>").Groups[1].Value;
             Assert.Equal("mp4 video", Encoding.ASCII.GetString(Served(video)));
@@ -145,6 +147,53 @@ namespace WebVote.Tests
             string audio = Regex.Match(b.Html, "<source src='([^']+)' type='audio/mp3'>").Groups[1].Value;
             Assert.Equal("recorded audio", Encoding.ASCII.GetString(Served(audio)));
             Assert.Equal("3", Sql.Run("SELECT COUNT(*) FROM tRepairPicList WHERE iRepairRequestId=@id", "@id", id).ToString());
+        }
+
+        // The day's first photo or recording, before anything made the day's folder; a photo that can't be read is said so.
+        [Fact]
+        public void TheDaysFirstPhotoAndRecordingAreKept()
+        {
+            string mobile = Owner("85", "1", "郑一", "5-505", "本人", "业主", 0);
+            string id = Request("85", "郑一", "屋顶漏雨");
+            Browser b = SignIn(mobile, "repair_request_h5.aspx");
+            b.Get("/MobileVote/repair_detail_h5.aspx?repairrequestid=" + id);
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../src/RepairPic/");
+            foreach (string day in new[] { folder + Today, folder + "small/" + Today })
+                if (Directory.Exists(day)) Directory.Delete(day, true);
+            b.Get("/MobileVote/repair_pic_h5.aspx");
+            b.Post(new Dictionary<string, string> { { "img", Photo } }, null);
+            Assert.Equal(0xD8, Served(Sql.Run("SELECT tPicPath FROM tRepairPicList WHERE iRepairRequestId=@id", "@id", id).ToString())[1]);
+            b.Post(new Dictionary<string, string> { { "img", "data:image/png;base64,AAAA" } }, null);
+            Assert.Contains("无法保存", b.Html);
+
+            Directory.Delete(folder + Today, true);
+            Send(b, "repair_audio_h5.aspx", new ByteArrayContent(Encoding.ASCII.GetBytes("first audio")));
+            string audio = Regex.Match(b.Html, "<source src='([^']+)' type='audio/mp3'>").Groups[1].Value;
+            Assert.Equal("first audio", Encoding.ASCII.GetString(Served(audio)));
+        }
+
+        // An owner who opens his request from its link, with no list page before it, replies and closes it.
+        [Fact]
+        public void FromALinkTheOwnerRepliesAndClosesAndAVisitorSeesTheClosedRequest()
+        {
+            string mobile = Owner("86", "1", "冯二", "6-606", "本人", "业主", 0);
+            string id = Request("86", "冯二", "路灯不亮");
+            Browser visitor = new Browser();
+            visitor.Get("/MobileVote/repair_detail_h5.aspx?repairrequestid=" + id);
+            Assert.Contains("路灯不亮", visitor.Html);
+
+            Browser b = SignIn(mobile, "vote_index_h5.aspx?class=21");
+            b.Get("/MobileVote/repair_detail_h5.aspx?repairrequestid=" + id);
+            b.Post(new Dictionary<string, string> { { "txtReply", "今晚能修好吗" } }, "btnOK");
+            Assert.Contains("今晚能修好吗", b.Html);
+            b.Post(new Dictionary<string, string>(), "btnClose");
+            b.Post(new Dictionary<string, string> { { "rblScore", "满意" } }, "btnConfirm");
+            Assert.Contains("window.close()", b.Html);
+            Assert.Equal("完成|满意", Sql.Run("SELECT CONCAT_WS('|',tStatus,tScore) FROM tRepairRequest WHERE iId=@id", "@id", id));
+
+            visitor.Get("/MobileVote/repair_detail_h5.aspx?repairrequestid=" + id);
+            Assert.Contains("报修单已完成，得分：满意", visitor.Html);
+            Assert.Contains("今晚能修好吗", visitor.Html);
         }
     }
 }
