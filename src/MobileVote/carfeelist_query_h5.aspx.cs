@@ -82,7 +82,8 @@ namespace WebVote.MobileVote
 
             sBuilding = Session["Building"].ToString();
             DataSet ds = vote.UnitNo_Detail("tUnitNo", sUnitNo);
-            lblUnitNo.Text = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
+            if (ds.Tables[0].Rows.Count == 0) lblUnitNo.Text = sUnitNo;
+            else lblUnitNo.Text = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
             ds = null;
 
 

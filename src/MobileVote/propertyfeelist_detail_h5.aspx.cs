@@ -55,6 +55,11 @@ namespace WebVote.MobileVote
             String sPropertyFeeListId = Convert.ToString(Request.QueryString["propertyfeelistid"]);
             DataSet ds = property.PropertyFeeList_Detail("tPropertyFeeList", sPropertyFeeListId);
             sUnitNo = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
+            //同查询页:物业和管理员可看各户,其他业主只看本户
+            if (Convert.ToString(Session["Property"]) != "物业" && Convert.ToString(Session["Manager"]) != "-1" && sUnitNo != vote.Get_Owner_UnitNo(Convert.ToString(Session["OwnerId"])))
+            {
+                Response.Redirect("vote_login_h5.aspx");
+            }
             lblPayDate.Text = string.Format("{0:yyyy-MM-dd}", Convert.ToDateTime(ds.Tables[0].Rows[0]["dPayDate"]));
             lblAmount.Text = string.Format("{0:N2}", Convert.ToDouble(ds.Tables[0].Rows[0]["mAmount"]));
             lblStartDate.Text = string.Format("{0:yyyy年MM月}", Convert.ToDateTime(ds.Tables[0].Rows[0]["dStartDate"]));

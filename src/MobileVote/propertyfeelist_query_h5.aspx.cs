@@ -81,10 +81,14 @@ namespace WebVote.MobileVote
             sBuilding = Session["Building"].ToString();
 
             DataSet dsO = vote.UnitNo_Detail("tUnitNo", sUnitNo);
-            lblUnitNo.Text = dsO.Tables[0].Rows[0]["tUnitNo"].ToString();
-            lblArea.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["nArea"]));
-            lblPrice.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["mPrice"]));
-            lblPropertyFee.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["mPropertyFee"]));
+            if (dsO.Tables[0].Rows.Count == 0) lblUnitNo.Text = sUnitNo;
+            else
+            {
+                lblUnitNo.Text = dsO.Tables[0].Rows[0]["tUnitNo"].ToString();
+                lblArea.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["nArea"]));
+                lblPrice.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["mPrice"]));
+                lblPropertyFee.Text = String.Format("{0:N2}", Convert.ToDouble(dsO.Tables[0].Rows[0]["mPropertyFee"]));
+            }
             dsO = null;
 
             Session["UnitNoQ"] = sUnitNo;

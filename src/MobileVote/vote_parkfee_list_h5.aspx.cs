@@ -41,7 +41,7 @@ namespace WebVote.MobileVote
             sBuilding = Session["Building"].ToString();
             sMonth1 = Request.QueryString["month1"] ?? "";
             sMonth2 = Request.QueryString["month2"] ?? "";
-            txtMonth.Text = sMonth1 + "-" + sMonth2;
+            txtMonth.Text = System.Web.HttpUtility.HtmlEncode(sMonth1 + "-" + sMonth2);
         }
         protected void btnReturn_Click(object sender, EventArgs e)
         {

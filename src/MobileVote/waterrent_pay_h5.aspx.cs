@@ -156,6 +156,7 @@ namespace WebVote.MobileVote
 
         protected void btnPay_Click(object sender, System.EventArgs e)
         {
+            Session["PayFee"] = Get_WaterRent();   //支付页按此收费
             string sRURL = "../PayApi/WxPayApi/wxpayapi.aspx?fee=" + Get_WaterRent() + "&uid=" + lblBuildingCode.Text + "&oid=" + lblOwnerId.Text;
             Response.Redirect(sRURL);
         }

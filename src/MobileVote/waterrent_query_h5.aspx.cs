@@ -57,8 +57,12 @@ namespace WebVote.MobileVote
             sBuilding = Session["Building"].ToString();
 
             DataSet ds = this.vote.UnitNo_Detail("tUnitNo", sUnitNo);
-            this.lblUnitNo.Text = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
-            this.lblOwnerList.Text = ds.Tables[0].Rows[0]["tOwnerList"].ToString();
+            if (ds.Tables[0].Rows.Count == 0) this.lblUnitNo.Text = sUnitNo;
+            else
+            {
+                this.lblUnitNo.Text = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
+                this.lblOwnerList.Text = ds.Tables[0].Rows[0]["tOwnerList"].ToString();
+            }
             ds = null;
             Session["UnitNoQ"] = sUnitNo;
             sMonth1 = "";

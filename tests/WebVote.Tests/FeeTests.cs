@@ -67,6 +67,9 @@ namespace WebVote.Tests
             m.Post(new Dictionary<string, string> { { "txtUnitNoQ", "W1-102" } }, "btnQuery");
             Assert.Contains("33.30", m.Html);
             Assert.DoesNotContain("22.20", m.Html);
+            m.Post(new Dictionary<string, string> { { "txtUnitNoQ", "W1-999" } }, "btnQuery");
+            Assert.Contains(">W1-999<", m.Html);
+            Assert.DoesNotContain("33.30", m.Html);
         }
 
         [Fact]
@@ -103,6 +106,10 @@ namespace WebVote.Tests
             b.Post(new Dictionary<string, string>(), "btnPay");
             Assert.EndsWith("/PayApi/WxPayApi/wxpayapi.aspx", b.Url.AbsolutePath);
             Assert.Contains("fee=10.00", b.Url.Query);
+            Assert.Contains("应缴金额：10.00", b.Html);
+            // back from WeChat's sign-in, the order is for the ticked bills whatever fee the address names
+            b.Get(b.Url.PathAndQuery.Replace("fee=10.00", "fee=0.01") + "&code=openid589");
+            Assert.Contains("\"total_fee\":\"1000\"", b.Html);
             Assert.Contains("应缴金额：10.00", b.Html);
         }
 
@@ -159,6 +166,8 @@ namespace WebVote.Tests
             Assert.DoesNotContain("532.00", b.Html); Assert.DoesNotContain("533.00", b.Html);
             b.Post(new Dictionary<string, string>(), "btnReturn");
             Assert.EndsWith("/vote_parkfee_query_h5.aspx", b.Url.AbsolutePath);
+            b.Get("/MobileVote/vote_parkfee_list_h5.aspx?month1=" + Uri.EscapeDataString("2026<01") + "&month2=202612");
+            Assert.Contains("2026&lt;01-202612", b.Html);
         }
 
         [Fact]
@@ -189,6 +198,11 @@ namespace WebVote.Tests
             Assert.Contains("551.00", b.Html); Assert.Contains("552.00", b.Html);
             b.Post(new Dictionary<string, string>(), "btnReturn");
             Assert.EndsWith("/vote_index_h5.aspx", b.Url.AbsolutePath);
+            Browser m = Owner("C2-103", "阳光小区", "业主", -1);
+            m.Get("/MobileVote/carfeelist_query_h5.aspx");
+            m.Post(new Dictionary<string, string> { { "txtUnitNoQ", "C2-999" } }, "btnQuery");
+            Assert.Contains(">C2-999<", m.Html);
+            Assert.DoesNotContain("551.00", m.Html);
         }
 
         [Fact]
@@ -216,27 +230,38 @@ namespace WebVote.Tests
             Assert.Contains("2026年01月", b.Html); Assert.Contains("2026年12月", b.Html);
             Assert.Contains("全年物业费", b.Html);
             Assert.Contains(">180.00<", b.Html);
+            // another unit's payment is not shown to this owner
+            PropertyFee("R2-102", "572", DateTime.Now.AddMonths(-1), "");
+            b.Get("/MobileVote/propertyfeelist_detail_h5.aspx?propertyfeelistid=" + Sql.Run("SELECT MAX(iId) FROM tPropertyFeeList"));
+            Assert.EndsWith("/MobileVote/vote_login_h5.aspx", b.Url.AbsolutePath);
         }
 
         [Fact]
         public void PayMakesAnUnpaidOrderOnlyAfterSignIn()
         {
-            Browser b = new Browser();
-            b.Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=12.50&uid=01&oid=1&code=openid581");
+            Unit("W5-101", "80", "2", "160");
+            Water("W5-101", "202405", 5, "12.50", "未缴");
+            Browser b = Owner("W5-101", "阳光小区", "业主", 0);
+            b.Get("/MobileVote/waterrent_pay_h5.aspx");
+            b.Post(new Dictionary<string, string>(), "btnPay");
+            Assert.DoesNotContain("$('#submit').click();", b.Html);
+            b.Get(b.Url.PathAndQuery + "&code=openid581");
             Assert.Contains("\"package\":\"prepay_id=wx", b.Html);
             Assert.Contains("\"total_fee\":\"1250\"", b.Html);
             Assert.Contains("$('#submit').click();", b.Html);
-            b.Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=12.50&uid=01&oid=1");
-            Assert.DoesNotContain("$('#submit').click();", b.Html);
         }
 
-        // After another owner's order, a page without sign-in or with a refused order (fee 0.00) offers no order.
+        // After another owner's order, a page without its own bills to pay offers no order.
         [Fact]
         public void APayPageWithoutItsOwnOrderCarriesNone()
         {
-            new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=9.90&uid=01&oid=2&code=openid591");
-            Assert.DoesNotContain("prepay_id", new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=9.90&uid=01&oid=3"));
-            string html = new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=0.00&uid=01&oid=3&code=openid592");
+            Unit("W6-101", "80", "2", "160");
+            Water("W6-101", "202405", 5, "9.90", "未缴");
+            Browser b = Owner("W6-101", "阳光小区", "业主", 0);
+            b.Get("/MobileVote/waterrent_pay_h5.aspx");
+            b.Post(new Dictionary<string, string>(), "btnPay");
+            Assert.Contains("prepay_id", b.Get(b.Url.PathAndQuery + "&code=openid591"));
+            string html = new Browser().Get("/PayApi/WxPayApi/wxpayapi.aspx?fee=9.90&uid=01&oid=3&code=openid592");
             Assert.Contains("下单失败", html);
             Assert.DoesNotContain("prepay_id", html);
         }

@@ -31,10 +31,10 @@ namespace WebVote.PayApi.WxPayApi
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            //获取收费金额
-            if (Request.QueryString["fee"] != null)
+            //获取收费金额:缴费页算好存在Session里,不取地址中的
+            if (Session["PayFee"] != null)
             {
-                amount = Request.QueryString["fee"];
+                amount = Session["PayFee"].ToString();
             }
             //获取物业公司uid,业主oid
             if (Request.QueryString["uid"] != null)
@@ -51,11 +51,11 @@ namespace WebVote.PayApi.WxPayApi
                 //调用【网页授权获取用户信息】接口获取到用户在该公众号下的Openid
                 //生成订单10分钟有效，超过10分钟需要重新生成订单。
                 JsApiPay jsApiPay = new JsApiPay(this);
-                if (Request.QueryString["fee"] != null)
+                if (Session["PayFee"] != null)
                 {
-                    double dd = double.Parse(Request.QueryString["fee"]) * 100;
+                    double dd = double.Parse(Session["PayFee"].ToString()) * 100;
                     jsApiPay.total_fee = int.Parse(dd.ToString());
-                    amount = Request.QueryString["fee"];
+                    amount = Session["PayFee"].ToString();
                 }
                 if (String.IsNullOrEmpty(openid))
                 {                 
