@@ -69,7 +69,7 @@ namespace WebVote.AboutAdminData
                 {
                     if (Request.ServerVariables["HTTP_VIA"] != null)
                             {
-                                AdminLastLoginIpD = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                                AdminLastLoginIpD = Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"];
                             }
                             else
                             {

@@ -97,7 +97,7 @@ namespace WebVote.WebData
                 Response.Cookies["havecount"].Value = "yes";
                 if (Request.ServerVariables["HTTP_VIA"] != null)
                 {
-                    VisitedIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                    VisitedIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"];
                 }
                 else
                 {

@@ -35,7 +35,7 @@ namespace WebVote.WebData
 			if (Session["jusername"] != null)
 			{
 				TABLE1.Visible=false;
-				lusername.Text=Session["note"].ToString();
+				lusername.Text=Convert.ToString(Session["note"]);
 				int UserCount=login.MessageExits(Session["jusername"].ToString());
 				if (UserCount>0)
 				{

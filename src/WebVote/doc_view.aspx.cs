@@ -48,7 +48,7 @@ namespace WebVote.WebVote
                 ndsp += "</br></br>";
             }
 
-            if (Session["nUserPower"].ToString() != "0" || Session["bManager"].ToString() == "-1")
+            if (Session["nUserPower"] != null && (Session["nUserPower"].ToString() != "0" || Session["bManager"].ToString() == "-1"))
             {
                 ltlPic.Text = ndsp;
             }

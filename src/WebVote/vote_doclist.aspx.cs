@@ -67,7 +67,7 @@ namespace WebVote.WebVote
                 Session["supervisor"] = "true";
                 string sWebModel = Session["tUserWebModel"].ToString();
 
-                if (sWebModel.IndexOf("业委会信息管理") == -1) Response.Write("<script>alert('无权限，请重新登录！');window.location.href='login.aspx'</script>");
+                if (sWebModel.IndexOf("业委会信息管理") == -1) { Response.Write("<script>alert('无权限，请重新登录！');window.location.href='login.aspx'</script>"); Response.End(); }
 
                 txtBuilding.Text = Session["Building"].ToString();
                 txtBuildingCode.Text = Session["BuildingCode"].ToString();

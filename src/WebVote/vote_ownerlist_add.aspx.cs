@@ -199,7 +199,7 @@ namespace WebVote.WebVote
                     Label6.Text = "请输入业主姓名"; 
                 }
                 else if (vote.Get_Mobile_Double(sExcelRow, sBuilding, sUnitNo, sName, sMobile)) { Label6.Text = "小区+栋室号+用户名+手机号不能重复"; }
-                else if (vote.Get_Vote_Double(sExcelRow, sBuilding, sUnitNo, "-1"))
+                else if (sVote == "-1" && vote.Get_Vote_Double(sExcelRow, sBuilding, sUnitNo, "-1"))
                 { Label6.Text = "小区+栋室号+投票权不能重复"; }
                 else
                 {

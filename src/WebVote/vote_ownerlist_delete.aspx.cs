@@ -28,7 +28,10 @@ namespace WebVote.WebVote
             string sId = Convert.ToString(Request.QueryString["id"]);
             if (Session["jusername"] == null) { Response.Redirect("login.aspx"); }
             else { if (!IsPostBack) { } }
-            DelResult = vote.OwnerList_Delete(sId);
+            //只在打开时删本楼盘的业主
+            System.Data.DataSet ds = vote.Owner_List("tOwner", sId);
+            if (!IsPostBack && ds.Tables[0].Rows.Count == 1 && ds.Tables[0].Rows[0]["tBuilding"].ToString() == Session["Building"].ToString())
+                DelResult = vote.OwnerList_Delete(sId);
             if (DelResult == 1)
             {
                 Label6.Text = "删除成功!";

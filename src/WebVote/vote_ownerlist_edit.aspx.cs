@@ -80,6 +80,11 @@ namespace WebVote.WebVote
 			}
 			else
 			{
+				if (Session["tUserWebModel"].ToString().IndexOf("业委会信息管理") == -1)
+				{
+					Response.Write("<script>alert('无权限，请重新登录！');window.location.href='login.aspx'</script>");
+					Response.End();
+				}
 				string sBuilding;
 				sBuilding = Session["Building"].ToString();
 				txtBuilding.Text=sBuilding ;
@@ -283,7 +288,7 @@ namespace WebVote.WebVote
 					}
 					else
 					{
-						if (vote.Get_Vote_Double(id,building,unitno,"-1"))
+						if (sVote=="-1" && vote.Get_Vote_Double(id,building,unitno,"-1"))
 						{
 							Label6.Text="小区+栋室号+投票权不能重复";						
 						}
@@ -322,6 +327,13 @@ namespace WebVote.WebVote
 			ddlBuildingNo.SelectedValue=dsUnitNo.Tables[0].Rows[0]["tBuildingNo"].ToString();       
 			ddlRoomNo.SelectedValue=dsUnitNo.Tables[0].Rows[0]["tRoom"].ToString();       
 			txtFloor.Text=dsUnitNo.Tables[0].Rows[0]["tFloor"].ToString();
+			//面积、金额和科目随新房号
+			txtArea.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["nArea"]);
+			txtAmount1.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["mAmount1"]);
+			txtAmount2.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["mAmount2"]);
+			txtAmount3.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["mAmount3"]);
+			txtAmount4.Text=String.Format("{0:F2}", dsUnitNo.Tables[0].Rows[0]["mAmount4"]);
+			ddlKind.SelectedValue=dsUnitNo.Tables[0].Rows[0]["tKind"].ToString();
 		}
 
 

@@ -39,7 +39,10 @@ namespace WebVote.WebVote
                 }
                 #endregion 
             }
-            DelResult = vote.UnitNoList_Delete(sUnitId);
+            //只在打开时删本楼盘的栋室号
+            System.Data.DataSet ds = vote.UnitNo_List("tUnitNo", sUnitId);
+            if (!IsPostBack && ds.Tables[0].Rows.Count == 1 && ds.Tables[0].Rows[0]["tBuilding"].ToString() == Session["Building"].ToString())
+                DelResult = vote.UnitNoList_Delete(sUnitId);
 
             if (DelResult == 1)
             {

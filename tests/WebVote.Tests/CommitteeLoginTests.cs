@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Net.Http;
 using Xunit;
 
 namespace WebVote.Tests
@@ -21,6 +22,11 @@ namespace WebVote.Tests
             Assert.EndsWith("/WebVote/index.aspx", b.Url.AbsolutePath);
             Assert.Contains("文员甲", b.Html);
             Assert.Contains("vote_unitnolist.aspx", b.Html);
+            // the home page's first visit through a proxy that names itself only
+            HttpRequestMessage get = new HttpRequestMessage(HttpMethod.Get, b.Url);
+            get.Headers.Add("Cookie", "ASP.NET_SessionId=" + b.Handler.CookieContainer.GetCookies(b.Url)["ASP.NET_SessionId"].Value);
+            get.Headers.Add("Via", "1.1 proxy");
+            Assert.Contains("文员甲", new HttpClient(new HttpClientHandler { UseCookies = false }).SendAsync(get).Result.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -54,6 +54,15 @@ namespace WebVote.Tests
             b = SignIn("C0", "物业信息管理");
             b.Get("/WebVote/vote_ownerlist.aspx");
             Assert.Contains("无权限，请重新登录！", b.Html);
+            // nor are the module's documents or an owner's edit page shown
+            Sql.Run("INSERT INTO tDocList(iNo,tFileName,tFilePath,tClass,bDisp,dIssueDate,tBuildingCode,tBuilding) VALUES(1,'零号通知','doc/委员会小区C0/零号通知.pdf','通知公告',-1,NOW(),'C0','委员会小区C0')");
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding) VALUES('零号业主','13600000001','pw','C0','委员会小区C0')");
+            b.Get("/WebVote/vote_doclist.aspx");
+            Assert.Contains("无权限，请重新登录！", b.Html);
+            Assert.DoesNotContain("零号通知", b.Html);
+            b.Get("/WebVote/vote_ownerlist_edit.aspx?id=" + Db("SELECT iId FROM tOwner WHERE tMobile='13600000001'"));
+            Assert.Contains("无权限，请重新登录！", b.Html);
+            Assert.DoesNotContain("零号业主", b.Html);
         }
 
         [Fact]
@@ -104,6 +113,12 @@ namespace WebVote.Tests
             b.Get("/WebVote/vote_unitnolist_delete.aspx?id=" + id);
             Assert.EndsWith("/WebVote/vote_unitnolist.aspx", b.Url.AbsolutePath);
             Assert.DoesNotContain("71202", b.Html);
+            // another building's unit stays
+            Sql.Run("INSERT INTO tUnitNo(tUnitNo,tBuilding,tBuildingCode) VALUES('C9-1','委员会小区C9','C9')");
+            string other = Db("SELECT iId FROM tUnitNo WHERE tUnitNo='C9-1'");
+            b.Get("/WebVote/vote_unitnolist_delete.aspx?id=" + other);
+            Assert.Contains("删除未完成", b.Html);
+            Assert.Equal("1", Db("SELECT COUNT(*) FROM tUnitNo WHERE iId=@id", "@id", other));
         }
 
         [Fact]
@@ -112,7 +127,7 @@ namespace WebVote.Tests
             Browser b = SignIn("C3");
             Sql.Run("INSERT INTO tBuildingNo(tCode,tName,tBuilding) VALUES('3','三号楼','委员会小区C3')");
             Sql.Run("INSERT INTO tRoomNo(tCode,tName,tBuilding) VALUES('01','01','委员会小区C3'),('02','02','委员会小区C3')");
-            Sql.Run("INSERT INTO tUnitNo(tBuildingNo,tFloor,tRoom,tUnitNo,tBuilding,tBuildingCode) VALUES('3','1','01','3101','委员会小区C3','C3'),('3','5','02','3502','委员会小区C3','C3')");
+            Sql.Run("INSERT INTO tUnitNo(tBuildingNo,tFloor,tRoom,tUnitNo,tBuilding,tBuildingCode,nArea) VALUES('3','1','01','3101','委员会小区C3','C3',90),('3','5','02','3502','委员会小区C3','C3',0)");
             Go(b, "vote_ownerlist_add.aspx", null, "ddlUnitNo", "3502", "__EVENTTARGET", "ddlUnitNo");
             Assert.Equal("5", Value(b, "txtFloor"));
             Assert.Contains("<option selected=\"selected\" value=\"02\">", b.Html);
@@ -123,7 +138,7 @@ namespace WebVote.Tests
 
             Go(b, "vote_ownerlist_add.aspx", "btnOK", "ddlUnitNo", "3502", "txtFloor", "5", "txtName", "钱七", "txtMobile", "13600000301");
             Assert.Contains("小区+栋室号+用户名+手机号不能重复", b.Html);
-            Go(b, null, "btnOK", "txtName", "孙八", "txtMobile", "13600000302");
+            Go(b, null, "btnOK", "txtName", "孙八", "txtMobile", "13600000302", "ddlVote", "1");
             Assert.Contains("小区+栋室号+投票权不能重复", b.Html);
             Go(b, null, "btnOK", "ddlUnitNo", "3101");
             Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
@@ -139,13 +154,27 @@ namespace WebVote.Tests
             Go(b, null, "btnOK");
             Assert.DoesNotContain("孙八", b.Html);
 
+            // an owner without the vote joins a unit that has its voter
+            Go(b, "vote_ownerlist_add.aspx", "btnOK", "ddlUnitNo", "3502", "txtFloor", "5", "txtName", "周十", "txtMobile", "13600000303");
+            Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
+            Assert.Equal("0", Db("SELECT bVote FROM tOwner WHERE tMobile='13600000303'"));
+
             string id = Db("SELECT iId FROM tOwner WHERE tMobile='13600000301'");
+            // another unit brings its own area
+            Go(b, "vote_ownerlist_edit.aspx?id=" + id, null, "ddlUnitNo", "3101", "__EVENTTARGET", "ddlUnitNo");
+            Assert.Equal("90.00", Value(b, "txtArea"));
             Go(b, "vote_ownerlist_edit.aspx?id=" + id, "btnOK", "txtNickName", "小钱");
             Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
             Assert.Equal("小钱 -1", Db("SELECT CONCAT(tNickName,' ',bVote) FROM tOwner WHERE iId=@id", "@id", id));
             b.Get("/WebVote/vote_ownerlist_delete.aspx?id=" + id);
             Assert.EndsWith("/WebVote/vote_ownerlist.aspx", b.Url.AbsolutePath);
             Assert.DoesNotContain("钱七", b.Html);
+            // another building's owner stays
+            Sql.Run("INSERT INTO tOwner(tName,tMobile,tPassword,tBuildingCode,tBuilding) VALUES('别处业主','13600000309','pw','C9','委员会小区C9')");
+            string other = Db("SELECT iId FROM tOwner WHERE tMobile='13600000309'");
+            b.Get("/WebVote/vote_ownerlist_delete.aspx?id=" + other);
+            Assert.Contains("删除未完成", b.Html);
+            Assert.Equal("1", Db("SELECT COUNT(*) FROM tOwner WHERE iId=@id", "@id", other));
         }
 
         static void Upload(Browser b, string fileName, string text)
@@ -191,6 +220,10 @@ namespace WebVote.Tests
             b.Get("/WebVote/doc_view.aspx?id=" + id);
             Assert.Contains("<iframe src='http://webvote.example/doc/委员会小区C4/业主大会决议.pdf'", b.Html);
             Assert.Contains("src='http://webvote.example/doc/DocPic\\20260301\\p1.jpg'", b.Html);
+            Browser visitor = new Browser();
+            visitor.Get("/WebVote/doc_view.aspx?id=" + id);
+            Assert.Contains("<iframe src='http://webvote.example/doc/委员会小区C4/业主大会决议.pdf'", visitor.Html);
+            Assert.DoesNotContain("p1.jpg", visitor.Html);
             b.Get("/WebVote/vote_doclist_delete.aspx?id=" + id);
             Assert.Equal("0", Db("SELECT bDisp FROM tDocList WHERE iId=@id", "@id", id));
         }
