@@ -56,21 +56,20 @@ namespace WebVote.AboutAdmin
 			string fontstyle="宋体";
 			//字体大小
 			int fontSize=11;
-			int yword=10*checknumber.Length;
 			//先设定图片的宽度和高度
-			int   imgwidth=yword;            //图片的宽度（x轴方向的误差值）
+			int   imgwidth=10*checknumber.Length;            //图片的宽度（x轴方向的误差值）
 
 			//定义一个图片的高度变量
-			int imgheihgt=15;
+			int imgheight=15;
 			//先定义一些颜色
 			Color bgcolor=Color.White;
 			Color numcolor=Color.DarkRed;
 
 
 			Font   f   =   new   Font(fontstyle,fontSize,FontStyle.Bold);
-			Bitmap   bmp   =   new Bitmap(imgwidth, imgheihgt, PixelFormat.Format32bppArgb);              
+			Bitmap   bmp   =   new Bitmap(imgwidth, imgheight, PixelFormat.Format32bppArgb);              
 			Graphics   g   =   Graphics.FromImage(bmp);
-			Rectangle   rect   =   new   Rectangle(0,   0,   imgwidth,   imgheihgt);
+			Rectangle   rect   =   new   Rectangle(0,   0,   imgwidth,   imgheight);
 			g.FillRectangle(new SolidBrush(bgcolor),   rect);
 		
 			g.DrawString(   "" +checknumber+"",   f,   new   SolidBrush(numcolor),   2,   2);

@@ -63,8 +63,8 @@ namespace WebVote.AboutAdminData
             }
             else
             {
-                string password = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(this.password.Text.Trim(), "MD5");
-                int dblCheck = aboutlogin.SelectUsernameA(username.Text.Trim(),password);
+                string md5word = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(this.password.Text.Trim(), "MD5");
+                int dblCheck = aboutlogin.SelectUsernameA(username.Text.Trim(),md5word);
                 if (dblCheck == 1)
                 {
                     if (Request.ServerVariables["HTTP_VIA"] != null)
@@ -84,12 +84,12 @@ namespace WebVote.AboutAdminData
                             }
                             int iCheck = aboutlogin.EditAdminLast(username.Text.Trim(), System.DateTime.Now.ToString(), AdminLastLoginIpD);
 
-                            DataSet dsLocation = new DataSet();
-                            dsLocation = aboutlogin.AdminDet(username.Text.Trim(), "Admin_Infor");
+                            DataSet dsAdmin = new DataSet();
+                            dsAdmin = aboutlogin.AdminDet(username.Text.Trim(), "Admin_Infor");
 
-                            Session["loginname"] = dsLocation.Tables[0].Rows[0][1].ToString();
-                            Session["adminpower"] = dsLocation.Tables[0].Rows[0][4].ToString();
-                            Session["adminchannel"] = dsLocation.Tables[0].Rows[0][5].ToString();
+                            Session["loginname"] = dsAdmin.Tables[0].Rows[0][1].ToString();
+                            Session["adminpower"] = dsAdmin.Tables[0].Rows[0][4].ToString();
+                            Session["adminchannel"] = dsAdmin.Tables[0].Rows[0][5].ToString();
                             Session["admincheck"] = Session.SessionID;
                             
                             Response.Redirect("mainboard.aspx");

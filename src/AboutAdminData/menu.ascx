@@ -2,7 +2,7 @@
 <asp:Repeater ID="parent" runat="server">
   <ItemTemplate>
     <p><b><%# Eval("ChannelName") %></b></p>
-    <asp:Repeater ID="child" runat="server" DataSource='<%# getOrdersDataSource(Eval("ChannelId").ToString()) %>'>
+    <asp:Repeater ID="child" runat="server" DataSource='<%# getChildDataSource(Eval("ChannelId").ToString()) %>'>
       <ItemTemplate><p>&nbsp;&nbsp;<a href='<%# Eval("ChannelUrl") %>'><%# Eval("ChannelName") %></a></p></ItemTemplate>
     </asp:Repeater>
   </ItemTemplate>

@@ -17,7 +17,7 @@ namespace WebVote.AboutAdminData
 
         public AboutManage rsparent = new AboutManage();
 		#region Web 窗体设计器生成的代码
-        protected object getOrdersDataSource(string id)
+        protected object getChildDataSource(string id)
         {
         dsReapterc = new DataSet();
         dsReapterc = rsparent.ChannelRepeaterC("Admin_channel");

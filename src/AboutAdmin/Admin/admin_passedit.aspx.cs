@@ -29,7 +29,7 @@ namespace WebVote.AboutAdmin.Admin
         protected System.Web.UI.WebControls.Label Label6;
         protected System.Web.UI.WebControls.HyperLink HyperLink2;
 
-        public WebClassOne.AboutAdminD channeltype = new WebClassOne.AboutAdminD();  //声明类
+        public WebClassOne.AboutAdminD aboutadmin = new WebClassOne.AboutAdminD();  //声明类
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
@@ -72,7 +72,7 @@ namespace WebVote.AboutAdmin.Admin
 
             //判断旧密码是否输入正确
 			string wordold=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(wordo.Text.Trim(),"MD5");
-			int channellogin=channeltype.SelectUsernameA(Session["loginname"].ToString(),wordold);
+			int channellogin=aboutadmin.SelectUsernameA(Session["loginname"].ToString(),wordold);
 			if(channellogin==0)
 			{
 				Response.Write("<script>alert('旧密码输入错误,请重新输入!');history.back();</script>");
@@ -81,7 +81,7 @@ namespace WebVote.AboutAdmin.Admin
 
             //更新新密码
 			string wordnew=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(wordn.Text.Trim(),"MD5");
-			int i=channeltype.EditPass(Session["loginname"].ToString(),wordnew);
+			int i=aboutadmin.EditPass(Session["loginname"].ToString(),wordnew);
 			if(i==1)
 			{	
 				TABLE1.Visible=false;

@@ -111,9 +111,9 @@ namespace WebVote.AboutAdmin.AdminUser
 			CheckBox ua;
 			// SDK VERSON 1.0 ENCRYPT PASSWORD MD5-32
 			string opPassword=FormsAuthentication.HashPasswordForStoringInConfigFile(tPassword.Text.Trim(),"MD5");
-			string nontu;
-			nontu= opPassword.Substring(8, opPassword.Length-16);			
-			AddResult=	UserAdd.AddWebUser(tUserName.Text.Trim(),opPassword,nontu,tPasswordTip.Text.Trim(),tNote.Text.Trim(),tUserEmail.Text.Trim(),tMobile.Text.Trim(), Convert.ToInt32(nUserPower.SelectedValue.Trim()), Convert.ToInt32(rblIsValid.SelectedValue),tWebModel,tHouseModel);
+			string md5password;
+			md5password= opPassword.Substring(8, opPassword.Length-16);			
+			AddResult=	UserAdd.AddWebUser(tUserName.Text.Trim(),opPassword,md5password,tPasswordTip.Text.Trim(),tNote.Text.Trim(),tUserEmail.Text.Trim(),tMobile.Text.Trim(), Convert.ToInt32(nUserPower.SelectedValue.Trim()), Convert.ToInt32(rblIsValid.SelectedValue),tWebModel,tHouseModel);
 			if (AddResult==1)
 			{
 				Label6.Text="操作员添加成功，";

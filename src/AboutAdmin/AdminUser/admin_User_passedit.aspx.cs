@@ -12,7 +12,7 @@ namespace WebVote.AboutAdmin.AdminUser
 {
 	public partial class admin_User_passedit : System.Web.UI.Page
 	{
-		public AboutAdminD channeltype = new AboutAdminD();
+		public AboutAdminD aboutadmin = new AboutAdminD();
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
 			if (Session["loginname"] == null)
@@ -51,7 +51,7 @@ namespace WebVote.AboutAdmin.AdminUser
             else
             {
                 string pass1 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(wordo.Text.Trim(), "MD5");
-                int count =channeltype.SelectUsernameA(Session["loginname"].ToString(), pass1);
+                int count =aboutadmin.SelectUsernameA(Session["loginname"].ToString(), pass1);
                 if (count==0)
                 {/*如果用户提供了错误的标识及时跳转*/
                     Response.Write("<script>alert('旧密码输入错误,请重新输入!');history.back();</script>");
@@ -60,7 +60,7 @@ namespace WebVote.AboutAdmin.AdminUser
                 else
                 {
                     string pass = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(wordn.Text.Trim(), "MD5");
-                    int nReturn = channeltype.EditPass(Session["loginname"].ToString(), pass);
+                    int nReturn = aboutadmin.EditPass(Session["loginname"].ToString(), pass);
                     if (nReturn == 1)
                     {
                         TABLE1.Visible = false;

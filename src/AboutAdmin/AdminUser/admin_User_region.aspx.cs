@@ -86,8 +86,8 @@ namespace WebVote.AboutAdmin.AdminUser
             foreach (DataGridItem myDItem in DataGrid.Items)
             {
                 CheckBox myCheck = (CheckBox)myDItem.FindControl("SelectCheckBox");
-                int aa = sDis.IndexOf("*" + myDItem.Cells[2].Text + "*");
-                if (aa >= 0)
+                int tempindex = sDis.IndexOf("*" + myDItem.Cells[2].Text + "*");
+                if (tempindex >= 0)
                 {
                     myCheck.Checked = true;
                     iSelect = iSelect + 1;

@@ -78,13 +78,13 @@ namespace WebVote.AboutAdmin.AdminUser
 
 			string tUserDistrict = myDS.Tables[0].Rows[0]["tUserDistrict"].ToString();
 
-			DataSet tUserModel = new AboutVote().Building_List("tBuilding");
-			DataGrid.DataSource = tUserModel.Tables[0];
+			DataSet dsBuilding = new AboutVote().Building_List("tBuilding");
+			DataGrid.DataSource = dsBuilding.Tables[0];
 			DataGrid.DataBind();
 			sDistrict = ddlDistrict.SelectedItem.Text.ToString();
 			sRegion= ddlRegion.SelectedItem.Text.ToString();
 
-			int tSumcount =tUserModel.Tables[0].Rows.Count;		 
+			int tSumcount =dsBuilding.Tables[0].Rows.Count;		 
 			int tSumselect=0;
 			foreach (DataGridItem di in DataGrid.Items)
 			{	   
