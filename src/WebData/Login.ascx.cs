@@ -62,7 +62,7 @@ namespace WebVote.WebData
 
             int count = login.UsernameCount(username.Text.Trim().Replace("'", "''"), pass2, qihuiDate);
 
-            string myPath = "";
+            string myDistrict = "";
 
             if (count == 1)
             {
@@ -83,7 +83,7 @@ namespace WebVote.WebData
                     Session["Building"] = ds1.Tables[0].Rows[0]["tBuilding"].ToString();
                     Session["bManager"] = "-1";
 
-                    myPath = ds1.Tables[0].Rows[0]["tUserDistrict"].ToString();
+                    myDistrict = ds1.Tables[0].Rows[0]["tUserDistrict"].ToString();
 
                 }
                 else

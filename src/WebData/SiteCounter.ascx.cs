@@ -81,9 +81,7 @@ namespace WebVote.WebData
 
             public static string Browser(string strPara)
             {
-                string strReturn = null;
-                strReturn = strPara.Replace("MSIE", "Internet Explorer");
-                return strReturn;
+                return strPara.Replace("MSIE", "Internet Explorer");
             }
         }
         #endregion
@@ -151,7 +149,7 @@ namespace WebVote.WebData
                 //判断搜索引擎
                 if (ViewState["url"] != null)
                 {
-                    string[,] strSeacher ={
+                    string[,] strSearcher ={
 									  {"sina.com.cn","新浪搜索"},
 									  {"sohu.com","搜狐搜索"},
 									  {"baidu.com","百度搜索"},
@@ -170,14 +168,14 @@ namespace WebVote.WebData
                                                                           {"218.244.44.6","网络实名"},
 									  {"218.244.44.37","网络实名"},
 								  };
-                    int Upper = strSeacher.GetLength(0);
+                    int Upper = strSearcher.GetLength(0);
                     for (int Upperi = 0; Upperi < Upper; Upperi++)
                     {
                         for (int i = 0; i < 2; i++)
                         {
-                            int thisIndex = url.ToString().IndexOf(strSeacher[Upperi, 0]);
+                            int thisIndex = url.ToString().IndexOf(strSearcher[Upperi, 0]);
                             if (thisIndex >= 0)
-                                VisitedMethod = strSeacher[Upperi, 1];
+                                VisitedMethod = strSearcher[Upperi, 1];
                         }
                     }
                     if (VisitedMethod == null)

@@ -172,7 +172,7 @@ namespace WebVote.WebVote
         {
             int iReturn = 0;
             string filename = "归类码清单";
-            string workshttname = "Sheet1";
+            string worksheetname = "Sheet1";
             if (iReturn == 1)
             {
             }

@@ -211,8 +211,7 @@ namespace WebVote.WebVote
                     if (AddResult == 1)
                     {
                         Label6.Text = "文件添加成功，";
-                        string url = "vote_ownerlist.aspx";
-                        Response.Redirect(url);
+                        Response.Redirect("vote_ownerlist.aspx");
                     }
                     else
                     {

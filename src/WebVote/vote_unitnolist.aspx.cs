@@ -122,7 +122,7 @@ namespace WebVote.WebVote
         protected void btnOutput_Click(object sender, System.EventArgs e)
         {
             int iActiveNo = 0;
-            string sTempTtile = "归类码清单";
+            string sTempTitle = "归类码清单";
             string sTempSheetName = "Sheet1";
             if (iActiveNo == 1)
             {
@@ -273,7 +273,7 @@ namespace WebVote.WebVote
         protected void btnOutput_Click(object sender, System.EventArgs e)
         {
             int iActiveNo = 0;
-            string sTempTtile = "归类码清单";
+            string sTempTitle = "归类码清单";
             string sTempSheetName = "Sheet1";
             if (iActiveNo == 1)
             {

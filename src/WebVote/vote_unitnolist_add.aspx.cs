@@ -90,14 +90,14 @@ namespace WebVote.WebVote
         protected void btnOK_Click(object sender, EventArgs e)
         {
             
-            string ufloor = ddlBuildingNo.SelectedValue.ToString();
-            string utabcode = txtFloor.Text.ToString();
-            string uunitno = ddlRoomNo.SelectedItem.Value.ToString();
-            string unitcode = ufloor + utabcode + uunitno;
+            string buildingno = ddlBuildingNo.SelectedValue.ToString();
+            string floor = txtFloor.Text.ToString();
+            string roomno = ddlRoomNo.SelectedItem.Value.ToString();
+            string unitcode = buildingno + floor + roomno;
             string building = txtBuilding.Text.ToString();
             string buildingcode = txtBuildingCode.Text.ToString();
-            int me = 0;//判断输入框是否数字
-            bool isNum = int.TryParse(utabcode, out me);
+            int ifloor = 0;//判断输入框是否数字
+            bool isNum = int.TryParse(floor, out ifloor);
             if (!isNum)
             {
                 Label6.Text = "楼层必须输入数字";
@@ -108,7 +108,7 @@ namespace WebVote.WebVote
                 this.Label6.Text = "请输入栋室号";
                 return;
             }
-            AddResult = vote.UnitNo_Insert(ufloor, utabcode, uunitno, unitcode, building, buildingcode);
+            AddResult = vote.UnitNo_Insert(buildingno, floor, roomno, unitcode, building, buildingcode);
             if (AddResult == 1)
             {
                 this.Label6.Text = "添加成功，";
