@@ -44,7 +44,7 @@ namespace WebVote.MobileVote
 		}
 		private void Base64StringToImage(string inputStr)
 		{
-			string InvoicePicPath="../DocPic";
+			string DocPicUrlPath="../DocPic";
 			string sFileName="";
 			string sDocId = Session["DocId"].ToString().Trim(),sInputOper=Session["Name"].ToString().Trim();
 			string sInputDateTime=System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -59,7 +59,7 @@ namespace WebVote.MobileVote
                 String dir_small = this.sDocPicPath + "/small/" + sInputDateFormat + "/" + sFileName.Replace(".jpg",@"small.jpg");//使用本地临时文件建立图片并保存
 
                 //服务器端相对根目录
-				String GetfilePath = InvoicePicPath + @"\" + sInputDateFormat + @"\" + sFileName;
+				String GetfilePath = DocPicUrlPath + @"\" + sInputDateFormat + @"\" + sFileName;
 				//将Base64String转换为byte[]	
 				byte[] arr = Convert.FromBase64String(inputStr.Substring(inputStr.IndexOf("base64,") + 7).Trim('\0'));	
                
@@ -80,8 +80,7 @@ namespace WebVote.MobileVote
 					//为确保上传成功，进行循环，直到确认已上传到服务器后方结束循环，继续工作
 					for (int k=0;k<50000;k++)
 					{
-						bool aa = File.Exists(dir_one);
-						if (aa==true)
+						if (File.Exists(dir_one))
 						{
 							nInput = vote.DocPicList_Insert(sDocId, GetfilePath, sInputDateTime, sInputOper);
 							break;
@@ -93,7 +92,7 @@ namespace WebVote.MobileVote
 				}
 
 			}
-			catch (Exception ex) { var a = string.Format("因{0},无法保存", ex.Message); sFileName = a; }
+			catch (Exception ex) { sFileName = string.Format("因{0},无法保存", ex.Message); }
 
 			Session["tTempPicURL"] = sFileName;
 	   }

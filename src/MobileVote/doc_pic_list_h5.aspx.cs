@@ -43,16 +43,16 @@ namespace WebVote.MobileVote
         {
             string s;
             sDocId = lblDocId.Text.ToString();
-            DataSet dsOwnerNo =new DataSet();
-            DataTable dtOwnerNo = new DataTable();
-            dsOwnerNo = vote.DocPicList_DocId("tDocPicList", sDocId, "");
-            dtOwnerNo = dsOwnerNo.Tables[0];
+            DataSet dsDocPic =new DataSet();
+            DataTable dtDocPic = new DataTable();
+            dsDocPic = vote.DocPicList_DocId("tDocPicList", sDocId, "");
+            dtDocPic = dsDocPic.Tables[0];
             string str = "<table id=\"lstPic\" cellSpacing=\"0\"  cellPadding=\"2\" width=\"100%\" align=\"center\" border=\"1\">";
-            if (dtOwnerNo.Rows.Count != 0)
+            if (dtDocPic.Rows.Count != 0)
             {
-                for (int j = 0; j < dtOwnerNo.Rows.Count; j++)
+                for (int j = 0; j < dtDocPic.Rows.Count; j++)
                 {
-                    s = dtOwnerNo.Rows[j]["tPicPath"].ToString();
+                    s = dtDocPic.Rows[j]["tPicPath"].ToString();
                     s = s.Replace("../", "http://docs.example/doc/");
                     s = System.Web.HttpUtility.HtmlEncode(s.Replace("\\", "/"));
                     str += "<tr align='center'>";
@@ -67,7 +67,7 @@ namespace WebVote.MobileVote
             }
             str += "</table>";
             ltlPic.Text = str;
-            dsOwnerNo = null;
+            dsDocPic = null;
             GC.Collect();
         }
         protected void btnReturn_Click(object sender, System.EventArgs e)

@@ -30,11 +30,11 @@ namespace WebVote.MobileVote
             DataSet ds = vote.DocList_List_iId(iId);
             string tFilePath = ds.Tables[0].Rows[0]["tFilePath"].ToString();
             string tBuilding = ds.Tables[0].Rows[0]["tBuilding"].ToString();
-            string bManagerDoc = ds.Tables[0].Rows[0]["iNo"].ToString();
+            string sDocNo = ds.Tables[0].Rows[0]["iNo"].ToString();
             tFilePath = tBuilding+"/" + vote.Get_DocName(tFilePath);
             txtDocName.Text = tFilePath;
             lblDocId.Text = iId;
-            lblDocNo.Text = "  文件编号：" + bManagerDoc;
+            lblDocNo.Text = "  文件编号：" + sDocNo;
 
             DataSet tmpds = new DataSet();
             DataTable tmpDt = new DataTable();       

@@ -177,9 +177,9 @@ namespace WebVote.MobileVote
                 postedFile.SaveAs(realPath + strFile);
                 strFileName = strFile.Replace(strType, "");
                 strFilePath = realPath + strFile;
-                int iREturn = vote.DocList_Insert(strFileName, strFilePath, strClass,strDisp, strVote, strIssueDate, strStartDate, strCloseDate, strBuildingCode,strBuilding,
+                int iReturn = vote.DocList_Insert(strFileName, strFilePath, strClass,strDisp, strVote, strIssueDate, strStartDate, strCloseDate, strBuildingCode,strBuilding,
 					strManager, strOper, strOperDate);
-				if (iREturn == 1)
+				if (iReturn == 1)
 				{
 					this.Show_Table();
 					tabQuery.Visible = false;

@@ -149,14 +149,14 @@ namespace WebVote.MobileVote
         protected void btnUpload_Click(object sender, EventArgs e)
         {
             int i;
-            string sLimitedName = lblBuildingCode.Text.ToString().ToUpper();
+            string sBuildingCode = lblBuildingCode.Text.ToString().ToUpper();
             string sBuilding = lblBuilding.Text.ToString();
             string sFileName = "";
             string sFilePath = "";
             string sClass = "最新信息";
 
             string sDisp = "-1";
-            sClass = vote.Get_Building_Class(sLimitedName);
+            sClass = vote.Get_Building_Class(sBuildingCode);
 
             switch (sDisp)
             {
@@ -195,15 +195,15 @@ namespace WebVote.MobileVote
 
             if (postedFile.ContentLength > 0)
             {
-                string yarnName = System.IO.Path.GetFileName(postedFile.FileName);
-                string doczName = yarnName;
-                string docyarnName = yarnName;
-                doczName = yarnName;
-                i = doczName.LastIndexOf('.');
-                yarnName = System.IO.Path.GetExtension(yarnName);
-                docyarnName = System.IO.Path.GetExtension(docyarnName);     //后缀,无点时为空
+                string extName = System.IO.Path.GetFileName(postedFile.FileName);
+                string docName = extName;
+                string docExtName = extName;
+                docName = extName;
+                i = docName.LastIndexOf('.');
+                extName = System.IO.Path.GetExtension(extName);
+                docExtName = System.IO.Path.GetExtension(docExtName);     //后缀,无点时为空
                 //判断文件类型是否符合规定
-                if (yarnName == "" || extensionLim.IndexOf(yarnName.ToLower()) < 0)
+                if (extName == "" || extensionLim.IndexOf(extName.ToLower()) < 0)
                 {
                     message = "不能上传该类型文件，您只能上传以下文件：" + extensionLim;
                 }
@@ -223,10 +223,10 @@ namespace WebVote.MobileVote
                     System.IO.Directory.CreateDirectory(path);
                 }
                 //开始上传文件
-                postedFile.SaveAs(path + doczName);                             
-                sFileName=doczName.Replace(docyarnName, "");
-                sFilePath = path + doczName;
-                int r = vote.DocList_Insert(sFileName, sFilePath, sClass, sDisp, sVote, sIssueDate, sDeadLine, sCurrentDate, sLimitedName, sBuilding, sManager, sOper, sOperDateTime);
+                postedFile.SaveAs(path + docName);                             
+                sFileName=docName.Replace(docExtName, "");
+                sFilePath = path + docName;
+                int r = vote.DocList_Insert(sFileName, sFilePath, sClass, sDisp, sVote, sIssueDate, sDeadLine, sCurrentDate, sBuildingCode, sBuilding, sManager, sOper, sOperDateTime);
                 if (r == 1)
                 {
                    Response.Redirect("doc_upload_h5.aspx");

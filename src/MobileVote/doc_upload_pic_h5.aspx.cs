@@ -139,17 +139,17 @@ namespace WebVote.MobileVote
         {
             String sBuildingCode = Session["BuildingCode"].ToString(); ;
             String sBuilding = Session["Building"].ToString(); ;
-            String doc_content = "";
+            String doc_name = "";
             String sPatrolClass = "最新信息";
-            String sBuildingClass = "-1";
+            String sDisp = "-1";
             sPatrolClass = vote.Get_Building_Class(sBuildingCode);
-            switch (sBuildingClass)//把传进来的数字转换成对应的状态
+            switch (sDisp)//把传进来的数字转换成对应的状态
             {
                 case "1":
-                    sBuildingClass = "-1";
+                    sDisp = "-1";
                     break;
                 case "2":
-                    sBuildingClass = "0";
+                    sDisp = "0";
                     break;
                 default:
                     break;
@@ -166,7 +166,7 @@ namespace WebVote.MobileVote
                 default:
                     break;
             }
-            string sInduction = "-1";
+            string sManager = "-1";
             string sInputDate = Convert.ToDateTime(System.DateTime.Now).ToString("yyyy-MM-dd");
             string sBeginDate = Convert.ToDateTime(System.DateTime.Now).ToString("yyyy-MM-dd");
             string sEndDate = Convert.ToDateTime(System.DateTime.Now).ToString("yyyy-MM-dd");
@@ -194,7 +194,7 @@ namespace WebVote.MobileVote
 				{
 					FileName = "Doc" ;
 					FileName = FileName + "_img" + Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMddHHmmss") + extension;
-	                doc_content = FileName.Replace(extension, "");
+	                doc_name = FileName.Replace(extension, "");
 					string result_path = path + FileName;
 					String sDate;
 					sDate = System.DateTime.Now.ToString("yyyy-MM-dd");
@@ -220,9 +220,9 @@ namespace WebVote.MobileVote
 							{
 								File.Copy(resPath, result_path, true);
 								int iReturn;
-	                            iReturn = vote.DocList_Insert(doc_content, result_path, sPatrolClass, sBuildingClass, sUsed,
+	                            iReturn = vote.DocList_Insert(doc_name, result_path, sPatrolClass, sDisp, sUsed,
 	                                                   sInputDate, sBeginDate, sEndDate, sBuildingCode,
-	                                                   sBuilding, sInduction, sInputOper, sInputDateTime);
+	                                                   sBuilding, sManager, sInputOper, sInputDateTime);
 								break;
 							}
 
@@ -232,7 +232,7 @@ namespace WebVote.MobileVote
 					}
 					finally
 					{
-						if (memStream != null) ((IDisposable)memStream).Dispose();
+						if (memStream != null) memStream.Dispose();
 					}
 				}
 				catch (Exception e)

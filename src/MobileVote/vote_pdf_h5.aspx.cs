@@ -136,14 +136,14 @@ namespace WebVote.MobileVote
         /// <returns></returns>
         public string SaveRemoteFile(string saveLoadFile, string pdfFile)
         {
-            string savaUrl;
-            savaUrl = saveLoadFile + Guid.NewGuid().ToString("D") + ".pdf";
+            string saveUrl;
+            saveUrl = saveLoadFile + Guid.NewGuid().ToString("D") + ".pdf";
             Uri u = new Uri(pdfFile);
             HttpWebRequest req = (HttpWebRequest)System.Net.WebRequest.Create(u);
             var rst = req.GetResponse();
             using (Stream stream = rst.GetResponseStream())
             {
-                using (FileStream fs = File.Create(savaUrl))
+                using (FileStream fs = File.Create(saveUrl))
                 {
                     byte[] b = new byte[102400];
                     int i = 1;
@@ -154,7 +154,7 @@ namespace WebVote.MobileVote
                     }
                 }
             }
-            return savaUrl;
+            return saveUrl;
         }
 
          public string httppdf(string filePath, string startPath)   //定义下载pdf文件代码功能。（安装报告）
@@ -202,9 +202,7 @@ namespace WebVote.MobileVote
         public string httppdf_download(string sFileName, string sFileUrl)   //定义下载pdf文件代码功能。
         {
             string filePath = sFileUrl;
-            var name1 = sFileName;
-            string _name = filePath;
-            string[] _values = _name.Split('.');
+            string[] _values = filePath.Split('.');
             long file_leng = GetHttpLength(filePath);
             if (file_leng == 745 || file_leng == 0)   //文件不存在
             {
@@ -221,7 +219,7 @@ namespace WebVote.MobileVote
             LocalContext.Response.ContentType = "application/pdf";
             LocalContext.Response.ContentEncoding = Encoding.UTF8;
             LocalContext.Response.Charset = "";
-            LocalContext.Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(name1 + "." + _values[_values.Length - 1], Encoding.UTF8));
+            LocalContext.Response.AppendHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(sFileName + "." + _values[_values.Length - 1], Encoding.UTF8));
             LocalContext.Response.AddHeader("Content-Length", file_leng.ToString());
 
             byte[] bbb = new byte[512];

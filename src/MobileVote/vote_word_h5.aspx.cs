@@ -50,8 +50,8 @@ namespace WebVote.MobileVote
 			if (!IsPostBack)
 			{
 				FillControl();
-				int iPos=((string)sFileName).LastIndexOf("/");
-				sFileName=((string)sFileName).Substring(iPos+1,((string)sFileName).Length-iPos-1);
+				int iPos=sFileName.LastIndexOf("/");
+				sFileName=sFileName.Substring(iPos+1,sFileName.Length-iPos-1);
 
 				string sUrl="http://www.pfile.com.cn/api/profile/onlinePreview?url=http://webvote.example/doc/"
 							+sBuilding+"/"+sFileName;
@@ -95,10 +95,9 @@ namespace WebVote.MobileVote
 			lblFilePath.Text=sFilePath;
 			lblBuilding.Text=sBuilding;
 			//语法为： WordToHtml(word文件路径，生成html路径) 
-			string sPath = sFilePath;
-			sFileName = sPath;
+			sFileName = sFilePath;
 			//转为HTML文件
-			WordToHtml(sPath, System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"]+sBuilding);
+			WordToHtml(sFilePath, System.Configuration.ConfigurationSettings.AppSettings["WebVote.docPath"]+sBuilding);
 		}
 
 		override protected void OnInit(EventArgs e)
@@ -138,7 +137,7 @@ namespace WebVote.MobileVote
 		}
 		//项目需要添加Microsoft.Office.Interop.Word的应用程序集引用
 		//语法为： WordToHtml(word文件路径，生成html路径)
-		private void WordToHtml(object wordFileName, string htmlWord)
+		private void WordToHtml(object wordFileName, string htmlPath)
 		{
 			Microsoft.Office.Interop.Word.ApplicationClass wordApp = new Microsoft.Office.Interop.Word.ApplicationClass();
 			//实例化word对象 
@@ -160,7 +159,7 @@ namespace WebVote.MobileVote
 			//文档对应的Type
 			Type docType = doc.GetType();
 			//返回文件名（例如：3.doc或者4.doc）
-			object fileName = htmlWord + "/" + Path.GetFileNameWithoutExtension(((string)wordFileName).ToString()) + ".html";//保存为html格式
+			object fileName = htmlPath + "/" + Path.GetFileNameWithoutExtension(((string)wordFileName).ToString()) + ".html";//保存为html格式
 
 			docType.InvokeMember( 
 				"SaveAs", 
