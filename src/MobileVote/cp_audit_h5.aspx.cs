@@ -108,11 +108,11 @@ namespace WebVote.MobileVote
 			ds=null;
 			GC.Collect();  
 
-			CheckBox tmpchkselectfalg;
+			CheckBox tmpchkselectflag;
 			foreach (DataGridItem myitem in DataGrid.Items)
 			{ 
-				tmpchkselectfalg=(CheckBox)myitem.FindControl("SelectCheckBox");
-				tmpchkselectfalg.Checked=true; 
+				tmpchkselectflag=(CheckBox)myitem.FindControl("SelectCheckBox");
+				tmpchkselectflag.Checked=true; 
 			}
 		}
 
@@ -134,14 +134,14 @@ namespace WebVote.MobileVote
 			string myError="";			
 			int iSum=0;  
 			DataGridItem myItem;
-			CheckBox tmpchkselectfalg;
+			CheckBox tmpchkselectflag;
 			foreach(Object o in DataGrid.Items) 
 			{
 				myItem=(DataGridItem)o;
-				tmpchkselectfalg=(CheckBox)myItem.FindControl("SelectCheckBox");
-				if (tmpchkselectfalg!=null)
+				tmpchkselectflag=(CheckBox)myItem.FindControl("SelectCheckBox");
+				if (tmpchkselectflag!=null)
 				{
-					if(tmpchkselectfalg.Checked)
+					if(tmpchkselectflag.Checked)
 					{
 						iSum=iSum+1;  
 					}
@@ -172,14 +172,14 @@ namespace WebVote.MobileVote
 		private int Add_Selection(DataGridItem item,string sAuditOper,string sAuditDate,string sAuditTitle)
 		{
 			int result=0; 
-			string sEvaluationLogId=""; 
-			CheckBox tmpchkselectfalg=(CheckBox)item.FindControl("SelectCheckBox");
-			if (tmpchkselectfalg!=null)
+			string sEvaluationRecordId=""; 
+			CheckBox tmpchkselectflag=(CheckBox)item.FindControl("SelectCheckBox");
+			if (tmpchkselectflag!=null)
 			{
-				if(tmpchkselectfalg.Checked)
+				if(tmpchkselectflag.Checked)
 				{
-					sEvaluationLogId=item.Cells[1].Text;  
-					result=evaluation.EvaluationRecord_Update_AuditTitle(sEvaluationLogId,sAuditOper,sAuditDate,sAuditTitle);
+					sEvaluationRecordId=item.Cells[1].Text;  
+					result=evaluation.EvaluationRecord_Update_AuditTitle(sEvaluationRecordId,sAuditOper,sAuditDate,sAuditTitle);
 					if(result==1)
 					{	
 					} 

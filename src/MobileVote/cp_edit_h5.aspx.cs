@@ -227,13 +227,13 @@ namespace WebVote.MobileVote
                     sBuilding = Session["Building"].ToString();
                     sBuildingCode = Session["BuildingCode"].ToString();
 
-                    DataSet mydsCompanyList = new DataSet();
-                    mydsCompanyList = evaluation.CpOptionList("tCpOption", sItemName, sBuildingCode);
-                    ddlOption.DataSource = mydsCompanyList.Tables[0].DefaultView;
-                    ddlOption.DataTextField = mydsCompanyList.Tables[0].Columns["tName"].ToString();
-                    ddlOption.DataValueField = mydsCompanyList.Tables[0].Columns["tCode"].ToString();
+                    DataSet mydsOptionList = new DataSet();
+                    mydsOptionList = evaluation.CpOptionList("tCpOption", sItemName, sBuildingCode);
+                    ddlOption.DataSource = mydsOptionList.Tables[0].DefaultView;
+                    ddlOption.DataTextField = mydsOptionList.Tables[0].Columns["tName"].ToString();
+                    ddlOption.DataValueField = mydsOptionList.Tables[0].Columns["tCode"].ToString();
                     ddlOption.DataBind();
-                    mydsCompanyList = null;
+                    mydsOptionList = null;
 
                     Response.Write("<script>location.href = \"#lblOption\";</script>");
                 }

@@ -86,9 +86,9 @@ namespace WebVote.MobileVote
                      string sDbPath = sTempPicPath + "/" + sCheckDate + "/" +sPicNewFileName; //保存数据库的 地址
                
 
-                     string imageName = inputStr.Substring(inputStr.IndexOf("base64,") + 7);//将‘，’前面的多余字符串删掉
+                     string sBase64 = inputStr.Substring(inputStr.IndexOf("base64,") + 7);//将‘，’前面的多余字符串删掉
 
-                     byte[] arr = Convert.FromBase64String(imageName.Trim(new char[1]));//将纯净资源Base64转换成等效的8位无符号整形数组
+                     byte[] arr = Convert.FromBase64String(sBase64.Trim(new char[1]));//将纯净资源Base64转换成等效的8位无符号整形数组
                      using (MemoryStream ms = new MemoryStream(arr))
                      {
                          Bitmap map = new Bitmap(ms);
@@ -119,8 +119,7 @@ namespace WebVote.MobileVote
                  }
                  catch (Exception ex)
                  {
-                     string file = string.Format("因{0},无法保存", ex.Message);
-                     sPicNewFileName = file;
+                     sPicNewFileName = string.Format("因{0},无法保存", ex.Message);
                  }
                  Session["tTempPicURL"] = sPicNewFileName;
 

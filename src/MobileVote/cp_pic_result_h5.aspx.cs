@@ -98,10 +98,10 @@ namespace WebVote.MobileVote
 					FileName=FileName  +  "_img"+ Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMddHHmmss") +sPicNum+".jpg";
 					string FilePath_Name;
 					string FilePath_Name_small;
-					string FilePath_Name_small_New;					
+					string FilePath_Name_Db;					
 					FilePath_Name= sCpPicPath +"/"+ sCheckDate +"/"+ FileName;
 					FilePath_Name_small= sCpPicPath +"/small/"+ sCheckDate +"/"+ FileName.Replace(".jpg","small.jpg");
-					FilePath_Name_small_New=LittlePic+"/"+ sCheckDate +"/"+FileName;
+					FilePath_Name_Db=LittlePic+"/"+ sCheckDate +"/"+FileName;
 					
 					//把base64编码(没有base64头：去掉前缀data:image/jpeg;base64,)还原成图片
 
@@ -111,18 +111,18 @@ namespace WebVote.MobileVote
 					using (MemoryStream ms = new MemoryStream(arr))
 					{
 						Bitmap bmp = new Bitmap(ms);
-						System.Drawing.Bitmap shealthcard=new System.Drawing.Bitmap(bmp,bmp.Width,bmp.Height);
-						System.Drawing.Graphics graphics=System.Drawing.Graphics.FromImage(shealthcard);
+						System.Drawing.Bitmap bmpBig=new System.Drawing.Bitmap(bmp,bmp.Width,bmp.Height);
+						System.Drawing.Graphics graphics=System.Drawing.Graphics.FromImage(bmpBig);
 						graphics.DrawImage(bmp,0,0);
 						graphics.Dispose();
 
-						shealthcard.Save(FilePath_Name,System.Drawing.Imaging.ImageFormat.Jpeg);
+						bmpBig.Save(FilePath_Name,System.Drawing.Imaging.ImageFormat.Jpeg);
 
-						System.Drawing.Image imgNew = PercentImage(shealthcard,0.5);
+						System.Drawing.Image imgNew = PercentImage(bmpBig,0.5);
 						imgNew.Save(FilePath_Name_small, System.Drawing.Imaging.ImageFormat.Jpeg);
 						imgNew.Dispose();
 			
-						shealthcard.Dispose();
+						bmpBig.Dispose();
 						ms.Close();
 
 						for (int i = 0; i < 10000; i++)
@@ -130,7 +130,7 @@ namespace WebVote.MobileVote
 							isOK = System.IO.File.Exists(FilePath_Name );
 							if (isOK)  
 							{ 
-								AddResult=evaluation.EvaluationPicList_Insert(sEvaluationLogId,sEvaluationRecordId,"0",FilePath_Name_small_New);
+								AddResult=evaluation.EvaluationPicList_Insert(sEvaluationLogId,sEvaluationRecordId,"0",FilePath_Name_Db);
 						
 								break;
 							}
@@ -139,9 +139,7 @@ namespace WebVote.MobileVote
 				}
 				catch(Exception ex)   
 				{
-					string msg;
-					msg = string.Format("因{0},无法保存",ex.Message);	
-					FileName = msg;
+					FileName = string.Format("因{0},无法保存",ex.Message);	
 				}						//照片保存JPG，
 				Session["tTempPicURL"] = FileName;
 			}

@@ -110,30 +110,30 @@ namespace WebVote.MobileVote
         {
             sBuildingCode = Session["BuildingCode"].ToString();
             sAuditTitle = HttpUtility.HtmlDecode(lblAuditTitle.Text.ToString());
-            DataSet aa = evaluation.EvaluationRecord_List_AuditTitle("EvaluationRecord",sBuildingCode,sAuditTitle);
-            if (aa.Tables[0].Rows.Count == 0)
+            DataSet ds = evaluation.EvaluationRecord_List_AuditTitle("EvaluationRecord",sBuildingCode,sAuditTitle);
+            if (ds.Tables[0].Rows.Count == 0)
             {
-                DataGrid.DataSource = aa.Tables[0];
+                DataGrid.DataSource = ds.Tables[0];
                 DataGrid.DataBind();
                 ShowStats();
             }
             else
             {
-                DataGrid.DataSource = aa.Tables[0];
+                DataGrid.DataSource = ds.Tables[0];
                 DataGrid.DataBind();
                 ShowStats();
             }
-            aa = null;
+            ds = null;
             GC.Collect();  
         }
 
         private void ShowStats()
         {
-            int nn = 100 - evaluation.EvaluationRecord_nScore_Dec_AuditTitle(sBuildingCode,sAuditTitle);
+            int nScore = 100 - evaluation.EvaluationRecord_nScore_Dec_AuditTitle(sBuildingCode,sAuditTitle);
             int nCurrentIndex = this.DataGrid.CurrentPageIndex + 1;
             this.lblCurrentIndex.Text = "当前页：<font color=\"red\"><b>" + nCurrentIndex + "</b>";
             this.lblPageCount.Text = "总页数：<b>" + this.DataGrid.PageCount + "</b>";
-            this.lblPageSize.Text = "得分：<b>" + nn.ToString() + "</b>";
+            this.lblPageSize.Text = "得分：<b>" + nScore.ToString() + "</b>";
         }
         protected void btnReturn_Click(object sender, System.EventArgs e)
         {

@@ -148,8 +148,8 @@ namespace WebVote.MobileVote
         #region
         protected void DataGrid_DeleteCommand(Object sender, DataGridCommandEventArgs e)
         {
-            string filename = e.CommandArgument.ToString();
-            int DelNum = evaluation.EvaluationPicList_Delete("", filename);
+            string sPicId = e.CommandArgument.ToString();
+            int DelNum = evaluation.EvaluationPicList_Delete("", sPicId);
 
             sEvaluationRecordId = Session["EvaluationRecordId"].ToString();
             DataSet ds = evaluation.CpPicList_EvaluationRecordId("tCpPicList", sEvaluationRecordId, "");
@@ -187,8 +187,7 @@ namespace WebVote.MobileVote
         protected void btnAddPic_Click(object sender, System.EventArgs e)
         {
             Create_Path();
-            string url = "cp_pic_result_h5.aspx";
-            Response.Redirect(url); 
+            Response.Redirect("cp_pic_result_h5.aspx"); 
             
         }
         
