@@ -133,17 +133,17 @@ namespace WebVote.MobileVote
 			sMobile=lblMobile.Text.ToString(); 
 			sUnitNo=txtUnitNo.Text.ToString();  		
 			sRelation=Convert.ToString(ViewState["Relation"]);
-			string sWorkDate="";  
-			string iContent=txtContent.Text.ToString(); 
-			string iStatus=""; 
+			string sSolve="";  
+			string sContent=txtContent.Text.ToString(); 
+			string sCode=""; 
 			string dCreateDate=System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");  
 			int result=0;		
 			string myError="";
-			if (iContent=="")  myError+="维修内容不能为空。";
+			if (sContent=="")  myError+="维修内容不能为空。";
 			if(myError=="")
 			{ 			
-				result=repair.RepairRequest_Insert(sBuildingCode, sBuilding, sUnitNo, iStatus, iContent,sName,
-					dCreateDate,sWorkDate,sMobile,sRelation);   
+				result=repair.RepairRequest_Insert(sBuildingCode, sBuilding, sUnitNo, sCode, sContent,sName,
+					dCreateDate,sSolve,sMobile,sRelation);   
 				if(result>0)
 				{	
 					rblOwner.Visible=false;
@@ -165,7 +165,7 @@ namespace WebVote.MobileVote
 
 		protected void btnQuery_Click(object sender, System.EventArgs e)
 		{
-			string sBuildingCode=Session["Building"].ToString(); 
+			string sBuilding=Session["Building"].ToString(); 
 			string sUnitNo=txtUnitNoQ.Text.ToString(); 
 			string sName=txtNameQ.Text.ToString(); 
 			string myError=""; 
@@ -175,7 +175,7 @@ namespace WebVote.MobileVote
 			{Response.Write("<script>alert('"+myError+"')</script>");}
 			else
 			{
-				DataSet ds=vote.Owner_List_Query("tOwner",sBuildingCode,sName,sUnitNo,
+				DataSet ds=vote.Owner_List_Query("tOwner",sBuilding,sName,sUnitNo,
 					"","","","","",""); 	
 				rblOwner.DataSource =ds.Tables[0].DefaultView;
 				rblOwner.DataTextField=ds.Tables[0].Columns["tOwner"].ToString();

@@ -37,27 +37,25 @@ namespace WebVote.MobileVote
             string strRecordId = Session["RepairRequestId"].ToString().Trim();
             string strOperator = Session["Name"].ToString().Trim();
             string strRelation = Session["Relation"].ToString().Trim();
-            string nRepairPicType = "audio";
+            string sContentType = "audio";
             string sInputDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            string sInputDateTime = DateTime.Now.ToString("yyyy-MM-dd");
+            string sDateFolder = DateTime.Now.ToString("yyyy-MM-dd");
 
             int r = 0;
             string sRepairLogId = "";
 
             if (blobData.Length > 0)
             {
-                r = repair.RepairLog_Insert(strRecordId, strOperator, sInputDate, strRelation, nRepairPicType, "3");
-                sRepairLogId = repair.Get_RepairLogId(strRecordId, strOperator, sInputDate, nRepairPicType);
-                int intLength = blobData.Length;
+                r = repair.RepairLog_Insert(strRecordId, strOperator, sInputDate, strRelation, sContentType, "3");
+                sRepairLogId = repair.Get_RepairLogId(strRecordId, strOperator, sInputDate, sContentType);
 
                 string fileName = "";
-                bool isCreated = false;
                 fileName = strRecordId;
                 fileName = fileName + "_audio" + System.Convert.ToDateTime(DateTime.Now).ToString("yyyyMMddHHmmss")+".mp3";
-                string sFileName = sRepairPicPath + "/" + sInputDateTime + "/" + fileName;
-                string sPhotoName = strPath + "/" + sInputDateTime + "/" + fileName;
+                string sFileName = sRepairPicPath + "/" + sDateFolder + "/" + fileName;
+                string sPhotoName = strPath + "/" + sDateFolder + "/" + fileName;
 
-                System.IO.Directory.CreateDirectory(sRepairPicPath + "/" + sInputDateTime);   //当天目录
+                System.IO.Directory.CreateDirectory(sRepairPicPath + "/" + sDateFolder);   //当天目录
                 System.IO.File.WriteAllBytes(sFileName, blobData);
                 for (int i = 0; i < 10000; i++)
                 {

@@ -74,17 +74,17 @@ namespace WebVote.MobileVote
                     #region 生成图片
                     Bitmap bp = null;
                     Bitmap bp1;
-                    Graphics grapgic;
+                    Graphics graphic;
 
                     Bitmap bp2;
 
                     bp = new Bitmap(ms);
 
                     bp1 = new Bitmap(bp, bp.Width, bp.Height);
-                    grapgic = Graphics.FromImage(bp1);
-                    grapgic.DrawImage(bp, 0, 0);
+                    graphic = Graphics.FromImage(bp1);
+                    graphic.DrawImage(bp, 0, 0);
                                       
-                    grapgic.Dispose();
+                    graphic.Dispose();
                     bp1.Save(repairPath, ImageFormat.Jpeg);
                     //小图
                     bp2 = PercentImage(bp1, 0.5);
@@ -115,8 +115,7 @@ namespace WebVote.MobileVote
             }
             catch (Exception ex)
             {
-                string sErrorinfo = string.Format("因{0},无法保存", ex.Message);
-                tMapPath = sErrorinfo;
+                tMapPath = string.Format("因{0},无法保存", ex.Message);
             }
             Session["tTempPicURL"] = tMapPath;
         }

@@ -45,14 +45,14 @@ namespace WebVote.MobileVote
             string sName = Session["Name"].ToString().Trim();
             string sRelation = Session["Relation"].ToString().Trim();
             string sContentType = "audio";
-            string s = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            string sInputDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string sDateFolder = DateTime.Now.ToString("yyyy-MM-dd");
             int i = 0;
             string sRepairLogId = "";
             if (blobData.Length > 0)
             {
-                i = repair.RepairLog_Insert(sRepairRequestId, sName, s, sRelation, sContentType, "3");
-                sRepairLogId = repair.Get_RepairLogId(sRepairRequestId, sName, s, sContentType);
+                i = repair.RepairLog_Insert(sRepairRequestId, sName, sInputDate, sRelation, sContentType, "3");
+                sRepairLogId = repair.Get_RepairLogId(sRepairRequestId, sName, sInputDate, sContentType);
 
                 // create a unique name for the file
                 string sFileName = "";
