@@ -78,10 +78,10 @@ namespace WebVote.MobileVote
             if (this.tabQuery.Visible) this.sUnitNo = txtUnitNoQ.Text.ToString();
             else this.sUnitNo = vote.Get_Owner_UnitNo(sOwnerId);
             sBuilding = Session["Building"].ToString();
-            DataSet a = vote.UnitNo_Detail("tUnitNo", sUnitNo);
-            if (a.Tables[0].Rows.Count == 0) lblUnitNo.Text = sUnitNo;
-            else lblUnitNo.Text = a.Tables[0].Rows[0]["tUnitNo"].ToString();
-            a = null;
+            DataSet ds = vote.UnitNo_Detail("tUnitNo", sUnitNo);
+            if (ds.Tables[0].Rows.Count == 0) lblUnitNo.Text = sUnitNo;
+            else lblUnitNo.Text = ds.Tables[0].Rows[0]["tUnitNo"].ToString();
+            ds = null;
             Session["UnitNoQ"] = sUnitNo;
         }
 

@@ -25,9 +25,9 @@ namespace WebVote.WxApi
 
 		public void Get_Data()
 		{
-			string userid= Request.Params["unitno"].ToString();
+			string unitno= Request.Params["unitno"].ToString();
 			DataSet ds = new DataSet();
-			ds = water.WaterRent_List("WaterRent", userid, "未缴", "", "");
+			ds = water.WaterRent_List("WaterRent", unitno, "未缴", "", "");
 			DataTable dt = ds.Tables[0];
 			string strJson="";
 			if(dt.Rows.Count>0)

@@ -53,8 +53,8 @@ namespace WebVote.PayApi.WxPayApi
                 JsApiPay jsApiPay = new JsApiPay(this);
                 if (Session["PayFee"] != null)
                 {
-                    double dd = double.Parse(Session["PayFee"].ToString()) * 100;
-                    jsApiPay.total_fee = int.Parse(dd.ToString());
+                    double dFee = double.Parse(Session["PayFee"].ToString()) * 100;
+                    jsApiPay.total_fee = int.Parse(dFee.ToString());
                     amount = Session["PayFee"].ToString();
                 }
                 if (String.IsNullOrEmpty(openid))
