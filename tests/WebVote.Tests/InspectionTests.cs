@@ -192,8 +192,7 @@ namespace WebVote.Tests
                 if (k.EndsWith("SelectCheckBox") && k != box) form.Remove(k);
             form["txtAuditTitle"] = "七六测评";
             form["btnOK"] = "x";
-            HttpResponseMessage r = b.Client.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result;
-            string html = b.Read(r);
+            string html = b.Read(b.Client.PostAsync(b.Url, new FormUrlEncodedContent(form)).Result);
             Assert.Contains("成功发布1个问题", html);
             Assert.Equal("七六测评|", Sql.Run("SELECT CONCAT_WS('|',a.tAuditTitle,o.tAuditTitle) FROM tEvaluationRecord a, tEvaluationRecord o WHERE a.iId=@mine AND o.iId=@other", "@mine", mine, "@other", other));
             Assert.Equal("初审通过", Sql.Run("SELECT tStatus FROM tEvaluationLog WHERE iId=@log", "@log", log));

@@ -41,8 +41,7 @@ namespace WebVote.Tests
 
         static string Send(Browser b, string path, HttpContent content)
         {
-            HttpResponseMessage r = b.Client.PostAsync(new Uri(b.Url, path), content).Result;
-            return b.Read(r);
+            return b.Read(b.Client.PostAsync(new Uri(b.Url, path), content).Result);
         }
 
         static byte[] Served(string link)

@@ -71,8 +71,7 @@ namespace WebVote.Tests
             ByteArrayContent content = new ByteArrayContent(body.ToArray());
             content.Headers.TryAddWithoutValidation("Content-Type", "multipart/form-data; boundary=" + boundary);
             string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            HttpResponseMessage response = Client.PostAsync(new Uri(Url, action), content).Result;
-            return Read(response);
+            return Read(Client.PostAsync(new Uri(Url, action), content).Result);
         }
 
         // A control's posted name: the name that equals the ID or ends with $ID.

@@ -46,7 +46,7 @@ namespace TalveTec.Web.MyLib
             ImageRect.Width = Width;
             ImageRect.Height = Height;
             MyBrowser.DrawToBitmap(OriginalImage, ImageRect);
-            System.Drawing.Image tImg = (System.Drawing.Image)OriginalImage;
+            System.Drawing.Image tImg = OriginalImage;
             System.Drawing.Image resizedImage = new Bitmap(twidth, theight, tImg.PixelFormat);
             Graphics newg = Graphics.FromImage(resizedImage);
             newg.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
@@ -56,8 +56,7 @@ namespace TalveTec.Web.MyLib
             newg.DrawImage(tImg, newrct);
             try
             {
-                Bitmap PartialPage = (Bitmap)resizedImage;
-                return PartialPage;
+                return (Bitmap)resizedImage;
             }
             catch (Exception ex)
             {
